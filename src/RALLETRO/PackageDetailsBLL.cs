@@ -1,0 +1,11 @@
+using USPDHUBDAL;
+
+namespace RALLETRO
+{
+    public class SubPackages
+    {
+        public string Description { get; set; }
+
+        public string Value { get; set; }
+    }
+}
