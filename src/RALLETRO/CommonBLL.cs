@@ -6,7 +6,7 @@ using System.Xml;
 using System.Text;
 using System.Drawing;
 using System.Text.RegularExpressions;
-using USPDHUBDAL;
+using WELMEVEXDAL;
 using System.Xml.Linq;
 using System.Web;
 using System.Net;
@@ -48,22 +48,22 @@ namespace RALLETRO
         public void AddandUpdateEmaiContacts(string firstname, string lastname, string email, string address, string phone,
             string description, int userid,int schID,string emailType,int contactID)
         {
-            USPDHUBDAL.CommonDAL.AddandUpdateEmaiContacts(firstname, lastname, email, address, phone, description, userid, schID, emailType, contactID);
+            WELMEVEXDAL.CommonDAL.AddandUpdateEmaiContacts(firstname, lastname, email, address, phone, description, userid, schID, emailType, contactID);
         }
 
         public DataTable SelectEmailContact(int userID,int contactID)
         {
-            return USPDHUBDAL.CommonDAL.SelectEmailContact(userID,contactID);
+            return WELMEVEXDAL.CommonDAL.SelectEmailContact(userID,contactID);
         }
 
         public int DeleteEmailContact(int contactID)
         {
-            return USPDHUBDAL.CommonDAL.DeleteEmailContact(contactID);
+            return WELMEVEXDAL.CommonDAL.DeleteEmailContact(contactID);
         }
 
         public DataTable GetEmailContacts(bool flag,int userID)
         {
-            return USPDHUBDAL.CommonDAL.GetEmailContacts(flag,userID);
+            return WELMEVEXDAL.CommonDAL.GetEmailContacts(flag,userID);
         }
 
         #endregion
@@ -82,7 +82,7 @@ namespace RALLETRO
             string regionCode, string regionName, string zipCode, string latitude, string longitude, string ipAddress,
             string browser)
         {
-            USPDHUBDAL.CommonDAL.UpdateUserTracking(schHisID, emailType, countryCode, countryName, cityName,
+            WELMEVEXDAL.CommonDAL.UpdateUserTracking(schHisID, emailType, countryCode, countryName, cityName,
                 regionCode,
                 regionName, zipCode, latitude, longitude, ipAddress, browser);
         }
@@ -736,9 +736,9 @@ namespace RALLETRO
                 decimal Total_Amount = 0.00m;
                 decimal totalAmount = 0.00m;
                 string description = string.Empty;
-                string domain = USPDHUBDAL.CommonDAL.GetVerticalDomain(vertical);
+                string domain = WELMEVEXDAL.CommonDAL.GetVerticalDomain(vertical);
                 string To = "";
-                DataTable dt1 = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(domainName, "EmailAccounts");
+                DataTable dt1 = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(domainName, "EmailAccounts");
                 if (dt1.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt1.Rows)
@@ -748,7 +748,7 @@ namespace RALLETRO
                     }
                 }
                 string rootPath = "";
-                DataTable dt2 = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(domainName, "Paths");
+                DataTable dt2 = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(domainName, "Paths");
                 if (dt2.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt2.Rows)
@@ -902,9 +902,9 @@ namespace RALLETRO
                 decimal OrderTotal = 0.00m;
                 decimal totalAmount = 0.00m;
                 string description = string.Empty;
-                string domain = USPDHUBDAL.CommonDAL.GetVerticalDomain(Vertical);
+                string domain = WELMEVEXDAL.CommonDAL.GetVerticalDomain(Vertical);
                 string To = "";
-                DataTable dt1 = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(DomainName, "EmailAccounts");
+                DataTable dt1 = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(DomainName, "EmailAccounts");
                 if (dt1.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt1.Rows)
@@ -914,7 +914,7 @@ namespace RALLETRO
                     }
                 }
                 string rootPath = "";
-                DataTable dt2 = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(DomainName, "Paths");
+                DataTable dt2 = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(DomainName, "Paths");
                 if (dt2.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt2.Rows)
@@ -1138,7 +1138,7 @@ namespace RALLETRO
                 }
                 UtilitiesBLL objutil = new UtilitiesBLL();
                 string emailinfo = "";
-                DataTable dtEmailID = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(domainName, "EmailAccounts");
+                DataTable dtEmailID = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(domainName, "EmailAccounts");
                 if (dtEmailID.Rows.Count > 0)
                 {
                     foreach (DataRow row in dtEmailID.Rows)
@@ -1186,7 +1186,7 @@ namespace RALLETRO
         public void SendRepresentationEmail(int profileID,string verticalValue)
         {
             string verticalDomain = "";
-            DataTable dtinfo = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(verticalValue, "VerticalNames");
+            DataTable dtinfo = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(verticalValue, "VerticalNames");
             if (dtinfo.Rows.Count > 0)
             {
                 foreach (DataRow row in dtinfo.Rows)
@@ -1199,7 +1199,7 @@ namespace RALLETRO
                 }
             }
             string emailID = "";
-            DataTable dtEmailID = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(verticalValue, "EmailAccounts");
+            DataTable dtEmailID = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(verticalValue, "EmailAccounts");
             if (dtEmailID.Rows.Count > 0)
             {
                 foreach (DataRow row in dtEmailID.Rows)
@@ -1330,7 +1330,7 @@ namespace RALLETRO
 
                 UtilitiesBLL objutil = new UtilitiesBLL();
                 string emailinfo = "";
-                DataTable dtEmailID = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(domainName, "EmailAccounts");
+                DataTable dtEmailID = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(domainName, "EmailAccounts");
                 if (dtEmailID.Rows.Count > 0)
                 {
                     foreach (DataRow row in dtEmailID.Rows)
@@ -1442,37 +1442,37 @@ namespace RALLETRO
         {
             if (typeName == "Bulletin")
             {
-                DataTable dt = USPDHUBDAL.BusinessDAL.GetTabDetailsByModule("Bulletins", bulletinID, userID);
+                DataTable dt = WELMEVEXDAL.BusinessDAL.GetTabDetailsByModule("Bulletins", bulletinID, userID);
                 if (dt.Rows.Count > 0)
                     moduleName = dt.Rows[0]["TabName"].ToString();
             }
             else if (typeName == "Update")
             {
-                DataTable dt = USPDHUBDAL.BusinessDAL.GetTabDetailsByModule("Updates", bulletinID, userID);
+                DataTable dt = WELMEVEXDAL.BusinessDAL.GetTabDetailsByModule("Updates", bulletinID, userID);
                 if (dt.Rows.Count > 0)
                     moduleName = dt.Rows[0]["TabName"].ToString();
             }
             else if (typeName == "Event")
             {
-                DataTable dt = USPDHUBDAL.BusinessDAL.GetTabDetailsByModule("EventCalendar", bulletinID, userID);
+                DataTable dt = WELMEVEXDAL.BusinessDAL.GetTabDetailsByModule("EventCalendar", bulletinID, userID);
                 if (dt.Rows.Count > 0)
                     moduleName = dt.Rows[0]["TabName"].ToString();
             }
             else if (typeName == "survey")
             {
-                DataTable dt = USPDHUBDAL.BusinessDAL.GetTabDetailsByModule("Surveys", bulletinID, userID);
+                DataTable dt = WELMEVEXDAL.BusinessDAL.GetTabDetailsByModule("Surveys", bulletinID, userID);
                 if (dt.Rows.Count > 0)
                     moduleName = dt.Rows[0]["TabName"].ToString();
             }
             else if (typeName == "calendar addon")
             {
-                DataTable dt = USPDHUBDAL.BusinessDAL.GetTabDetailsByModule("CalendarAddOn", bulletinID, userID);
+                DataTable dt = WELMEVEXDAL.BusinessDAL.GetTabDetailsByModule("CalendarAddOn", bulletinID, userID);
                 if (dt.Rows.Count > 0)
                     moduleName = dt.Rows[0]["TabName"].ToString();
             }
             else
             {
-                DataTable dt = USPDHUBDAL.BusinessDAL.GetTabDetailsByModule("AddOn", bulletinID, userID);
+                DataTable dt = WELMEVEXDAL.BusinessDAL.GetTabDetailsByModule("AddOn", bulletinID, userID);
                 if (dt.Rows.Count > 0)
                     moduleName = dt.Rows[0]["TabName"].ToString();
             }
@@ -1629,7 +1629,7 @@ namespace RALLETRO
             if (dom != "")
             {
                 HttpContext.Current.Session["VerticalDomain"] = dom;
-                DataTable dt = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(dom, "Paths");
+                DataTable dt = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(dom, "Paths");
                 if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt.Rows)
@@ -1833,7 +1833,7 @@ namespace RALLETRO
         public string GetConfigSettings(string pProfileID,string pType, string pConfigName)
         {
             string valueName = "";
-            string verticalname = USPDHUBDAL.MServiceDAL.GetVerticalNameByProfileID(Convert.ToInt32(pProfileID));
+            string verticalname = WELMEVEXDAL.MServiceDAL.GetVerticalNameByProfileID(Convert.ToInt32(pProfileID));
             DataTable dtprof = BusinessDAL.GetProfileDetailsByProfileID(Convert.ToInt32(pProfileID));
             string countryCode = Convert.ToString(dtprof.Rows[0]["Profile_County"]);
             string domainName = GetDomainNameByCountryVertical(verticalname, countryCode.Trim());
@@ -2417,7 +2417,7 @@ namespace RALLETRO
                 }
 
                 string registeredAppName = "";
-                DataTable dt = USPDHUBDAL.PrivateModuleDAL.GetAppDisplayName(pProfileID);
+                DataTable dt = WELMEVEXDAL.PrivateModuleDAL.GetAppDisplayName(pProfileID);
                 if (dt.Rows.Count > 0)
                 {
                     registeredAppName = Convert.ToString(dt.Rows[0]["App_Name"]);
@@ -2472,7 +2472,7 @@ namespace RALLETRO
             {
                 var twilio = new Twilio.TwilioRestClient(AccountSid, AuthToken);
                 var message = twilio.SendMessage(FromNumber, CountryPhoneCode + pToMobileNumber, content, "");
-                USPDHUBDAL.CommonDAL.Insert_OTP_Logs(content, pProfileID, 0, "", pToMobileNumber, "", "", methodName);
+                WELMEVEXDAL.CommonDAL.Insert_OTP_Logs(content, pProfileID, 0, "", pToMobileNumber, "", "", methodName);
             }
             catch (Exception ex)
             {
@@ -2719,7 +2719,7 @@ namespace RALLETRO
 
         public DataTable GetCallModuleDefaultitems(string domainName,string pModuleType)
         {
-           return USPDHUBDAL.CommonDAL.GetCallModuleDefaultitems(domainName, pModuleType);
+           return WELMEVEXDAL.CommonDAL.GetCallModuleDefaultitems(domainName, pModuleType);
         }
 
         public int InsertUpdatePublicCallIndexData(int CustomID, int ProfileID, int UserID, string Title, string ImageUrls,
@@ -2728,7 +2728,7 @@ namespace RALLETRO
             int ModifyUser, int UserModuleID, bool IsDeleted, bool IsPublish, bool IsPublic, string Email_Subject, string SMS_Subject, string Description,
             string PreviewHtml,bool IsVisible, bool IsInitiatesPhoneCall,bool IsPredefinedMessage, bool IsAnonymous,bool IsUploadImage)
         {
-            int Resultid= USPDHUBDAL.CommonDAL.InsertUpdatePublicCallIndexData(CustomID, ProfileID, UserID, Title, ImageUrls,
+            int Resultid= WELMEVEXDAL.CommonDAL.InsertUpdatePublicCallIndexData(CustomID, ProfileID, UserID, Title, ImageUrls,
             MobileNumber, IsAutoEmail, Email_Description, Email_GroupIDs, IsAutoTextMessage,
             SMS_Description, SMS_GroupIDs, IsGPSInformation, IsAllPhoneInformation, IsActive, CreatedUser,
             ModifyUser, UserModuleID, IsDeleted, IsPublish, IsPublic, Email_Subject, SMS_Subject, Description, PreviewHtml, IsVisible, IsInitiatesPhoneCall, IsPredefinedMessage, IsAnonymous, IsUploadImage);
@@ -2741,7 +2741,7 @@ namespace RALLETRO
                 string URL = rootPath + "/OnlinePublicCallItem.aspx?CID=" + EncryptDecrypt.DESEncrypt(Convert.ToString(CustomID)).Replace("=", "irhmalli").Replace("+", "irhPASS");
                 URL = longurlToshorturl(URL);
 
-                USPDHUBDAL.CommonDAL.UpdateShortenURl(CustomID, URL, "PublicCallAddOns");
+                WELMEVEXDAL.CommonDAL.UpdateShortenURl(CustomID, URL, "PublicCallAddOns");
             }
 
             return Resultid;
@@ -2829,7 +2829,7 @@ namespace RALLETRO
             }
             catch (Exception err)
             {
-                USPDHUBDAL.CommonDAL.InsertErrorLog("ERROR", Convert.ToString(err.Message), Convert.ToString(err.StackTrace), Convert.ToString(err.InnerException), Convert.ToString(err.Data), "ReviewMembership.aspx.cs", "InsertDefaultCallItems");
+                WELMEVEXDAL.CommonDAL.InsertErrorLog("ERROR", Convert.ToString(err.Message), Convert.ToString(err.StackTrace), Convert.ToString(err.InnerException), Convert.ToString(err.Data), "ReviewMembership.aspx.cs", "InsertDefaultCallItems");
             }
         }
 
@@ -2837,7 +2837,7 @@ namespace RALLETRO
             string appIcon, string tabName, bool isActive, DateTime createdDate, DateTime modifyDate, DateTime expiredDate,
             string manageUrl, bool isHasChilds,string pButtonType, string purchaseType ,string pAccessType ="",int pOrderDetailsID=0)
         {
-          return  USPDHUBDAL.CommonDAL.InsertUserCustomModules(ProfileID, UserID, createdUser, module, appIcon, tabName,
+          return  WELMEVEXDAL.CommonDAL.InsertUserCustomModules(ProfileID, UserID, createdUser, module, appIcon, tabName,
                                                isActive, createdDate, modifyDate, expiredDate, pButtonType, purchaseType,
                                                manageUrl, isHasChilds, pAccessType, pOrderDetailsID);
         }
@@ -2878,7 +2878,7 @@ namespace RALLETRO
                 }
 
                 string registeredAppName = "";
-                DataTable dt = USPDHUBDAL.PrivateModuleDAL.GetAppDisplayName(pProfileID);
+                DataTable dt = WELMEVEXDAL.PrivateModuleDAL.GetAppDisplayName(pProfileID);
                 if (dt.Rows.Count > 0)
                 {
                     registeredAppName = Convert.ToString(dt.Rows[0]["App_Name"]);
@@ -3024,7 +3024,7 @@ namespace RALLETRO
         }
         public void InsertErrorLog(string pErrorType, string pMessage, string pStrackTrace, string pInnerException, string pData, string pPageName, string pMethodName)
         {
-            USPDHUBDAL.CommonDAL.InsertErrorLog(pErrorType, pMessage, pStrackTrace, pInnerException, pData, pPageName, pMethodName);
+            WELMEVEXDAL.CommonDAL.InsertErrorLog(pErrorType, pMessage, pStrackTrace, pInnerException, pData, pPageName, pMethodName);
         }
 
         public string GetAddressByLatitude_Longitude(string pLatitude,string pLongitude)

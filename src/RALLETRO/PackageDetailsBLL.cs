@@ -1,4 +1,4 @@
-using USPDHUBDAL;
+using WELMEVEXDAL;
 
 namespace RALLETRO
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using USPDHUBDAL;
+using WELMEVEXDAL;
 using System.Data;
 using System.IO;
 using System.Data.SqlClient;
@@ -891,7 +891,7 @@ namespace RALLETRO
             {
                 if (strHTML != "")
                 {
-                    string siteName = USPDHUBDAL.CommonDAL.GetVerticalDomain(Vertical);
+                    string siteName = WELMEVEXDAL.CommonDAL.GetVerticalDomain(Vertical);
                     string rootURL = "";
 
                     DataTable dtConfig = CommonDAL.GetVerticalConfigsByType(DomainName, ConfigTypes.Paths.ToString());
@@ -968,9 +968,9 @@ namespace RALLETRO
                     decimal totalBillable = 0.00M;
 
                     string DueDate = string.Empty;
-                    string siteName = USPDHUBDAL.CommonDAL.GetVerticalDomain(Vertical);
+                    string siteName = WELMEVEXDAL.CommonDAL.GetVerticalDomain(Vertical);
                     string supportMail = "";
-                    DataTable dataTable = USPDHUBDAL.CommonDAL.GetVerticalConfigsByType(DomainName, "EmailAccounts");
+                    DataTable dataTable = WELMEVEXDAL.CommonDAL.GetVerticalConfigsByType(DomainName, "EmailAccounts");
                     if (dataTable.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dataTable.Rows)

@@ -1,0 +1,62 @@
+using System;
+using System.Data;
+
+namespace WELMEVEXDAL
+{
+    public static class SMSDAL
+    {
+        public static DataTable GetManageSMS(int pProfileID)
+        {
+            return DataAccess.GetDataTable("SELECT SMS_ID, Message, User_ID, Profile_ID, Mobile_Numbers, Created_Date FROM T_SMS WHERE Profile_ID=@ProfileID AND IsDeleted=0 ORDER BY Created_Date DESC, SMS_ID DESC",
+                new { ProfileID = pProfileID });
+        }
+
+        public static int InsertSMSDetails(string pMessage, int pUserID, int pProfileID, string pMobileNumbers)
+        {
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_SMS (Message, User_ID, Profile_ID, Mobile_Numbers) VALUES (@Message, @UserID, @ProfileID, @MobileNumbers); SELECT LAST_INSERT_ID();",
+                new { Message = pMessage, UserID = pUserID, ProfileID = pProfileID, MobileNumbers = pMobileNumbers }));
+        }
+
+        public static void DeleteSMS(int pSMSID)
+        {
+            DataAccess.ExecuteNonQuery("UPDATE T_SMS SET IsDeleted=1 WHERE SMS_ID=@SMSID", new { SMSID = pSMSID });
+        }
+
+        public static DataTable GetSMSDetailsBySMSID(int pSMSID)
+        {
+            return DataAccess.GetDataTable("SELECT SMS_ID, Message, User_ID, Profile_ID, Mobile_Numbers, Created_Date FROM T_SMS WHERE SMS_ID=@SMSID AND IsDeleted=0",
+                new { SMSID = pSMSID });
+        }
+
+        public static DataTable GetGroupsByUserID(int UserID, bool IsPrivateModule)
+        {
+            return DataAccess.GetDataTable("SELECT ContactGroup_ID, GroupName, Group_Type FROM T_ContactGroups WHERE User_ID=@UserID AND IsPrivateModule=@IsPrivateModule AND IsActive=1 ORDER BY GroupName",
+                new { UserID, IsPrivateModule });
+        }
+
+        public static DataTable GetContactsByContactGroupID(string ContactGroupIDs, int UserID, bool checkflag)
+        {
+            return DataAccess.GetDataTable("SELECT Contact_ID, ContactGroup_ID, FirstName, LastName, Email, Mobile_Number FROM T_Contacts WHERE User_ID=@UserID AND IsActive=1 AND FIND_IN_SET(ContactGroup_ID, REPLACE(@ContactGroupIDs, ' ', ''))"
+                + " AND (@checkflag=0 OR IFNULL(Mobile_Number, '')<>'') ORDER BY FirstName, LastName",
+                new { ContactGroupIDs, UserID, checkflag });
+        }
+
+        public static int AddSMSNotification(string pushMessage, int ContactID, int GroupID, int pushID, DateTime dtSentDate, int ProfileID, int sentFlag)
+        {
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_SMSNotifications (Message, Contact_ID, ContactGroup_ID, Push_ID, Sent_Date, Profile_ID, Sent_Flag) VALUES (@pushMessage, @ContactID, @GroupID, @pushID, @dtSentDate, @ProfileID, @sentFlag); SELECT LAST_INSERT_ID();",
+                new { pushMessage, ContactID, GroupID, pushID, dtSentDate, ProfileID, sentFlag }));
+        }
+
+        public static DataTable GetAllSMSCount(int ProfileID)
+        {
+            return DataAccess.GetDataTable("SELECT (SELECT IFNULL(SUM(SMS_Count), 0) FROM T_SMSPurchases WHERE Profile_ID=@ProfileID) AS Purchased_Count,"
+                + " (SELECT COUNT(*) FROM T_SMS WHERE Profile_ID=@ProfileID) AS Sent_Count",
+                new { ProfileID });
+        }
+
+        public static bool CheckPurchaseSMSExists(int ProfileID)
+        {
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_SMSPurchases WHERE Profile_ID=@ProfileID", new { ProfileID })) > 0;
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+using System.Linq;
+using WELMEVEXDAL;
+using Xunit;
+
+namespace RALLETRO.Tests
+{
+    [Collection("Database")]
+    public class SMSBLLTests
+    {
+        private readonly SMSBLL sms = new SMSBLL();
+
+        [Fact]
+        public void SentSmsIsListedCountedAndGoneOnceDeleted()
+        {
+            var (userID, profileID) = DatabaseFixture.NewProfile();
+            int smsID = sms.InsertSMSDetails("Road closed on Main St", userID, profileID, "5551230001,5551230002");
+
+            Assert.Equal("Road closed on Main St", sms.GetManageSMS(profileID).Rows[0]["Message"]);
+            Assert.Equal("5551230001,5551230002", sms.GetSMSDetailsBySMSID(smsID).Rows[0]["Mobile_Numbers"]);
+            Assert.Equal(1L, sms.GetAllSMSCount(profileID).Rows[0]["Sent_Count"]);
+
+            sms.DeleteSMS(smsID);
+            Assert.Empty(sms.GetManageSMS(profileID).Rows);
+            Assert.Empty(sms.GetSMSDetailsBySMSID(smsID).Rows);
+        }
+
+        [Fact]
+        public void PurchaseOfSmsIsFoundOnlyForItsProfile()
+        {
+            var (_, profileID) = DatabaseFixture.NewProfile();
+            var (_, otherProfileID) = DatabaseFixture.NewProfile();
+            Assert.False(sms.CheckPurchaseSMSExists(profileID));
+
+            DataAccess.ExecuteNonQuery("INSERT INTO T_SMSPurchases (Profile_ID, SMS_Count) VALUES (@profileID, 500)", new { profileID });
+            Assert.True(sms.CheckPurchaseSMSExists(profileID));
+            Assert.False(sms.CheckPurchaseSMSExists(otherProfileID));
+            Assert.Equal(500m, Convert.ToDecimal(sms.GetAllSMSCount(profileID).Rows[0]["Purchased_Count"]));
+        }
+
+        [Fact]
+        public void RecipientsComeFromTheChosenGroupsAndNotificationIsStored()
+        {
+            var (userID, profileID) = DatabaseFixture.NewProfile();
+            int staff = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ContactGroups (User_ID, GroupName) VALUES (@userID, 'Staff'); SELECT LAST_INSERT_ID();", new { userID }));
+            DataAccess.ExecuteNonQuery("INSERT INTO T_ContactGroups (User_ID, GroupName, Group_Type, IsPrivateModule) VALUES (@userID, 'Private', 'privatemodulegroup', 1)", new { userID });
+            int parents = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ContactGroups (User_ID, GroupName) VALUES (@userID, 'Parents'); SELECT LAST_INSERT_ID();", new { userID }));
+            DataAccess.ExecuteNonQuery("INSERT INTO T_Contacts (User_ID, ContactGroup_ID, FirstName, Mobile_Number) VALUES (@userID, @staff, 'Ann', '5550001'), (@userID, @staff, 'Bob', ''), (@userID, @parents, 'Cy', '5550003')",
+                new { userID, staff, parents });
+
+            Assert.Equal(new[] { "Parents", "Staff" }, sms.GetGroupsByUserID(userID, false).Rows.Cast<DataRow>().Select(r => (string)r["GroupName"]));
+            Assert.Equal("Private", sms.GetGroupsByUserID(userID, true).Rows[0]["GroupName"]);
+
+            DataTable withMobile = sms.GetContactsByContactGroupID(staff + "," + parents, userID, true);
+            Assert.Equal(new[] { "Ann", "Cy" }, withMobile.Rows.Cast<DataRow>().Select(r => (string)r["FirstName"]));
+            Assert.Equal(2, sms.GetContactsByContactGroupID(staff.ToString(), userID, false).Rows.Count);
+
+            int contactID = Convert.ToInt32(withMobile.Rows[0]["Contact_ID"]);
+            int notificationID = sms.AddSMSNotification("Meeting at 6", contactID, staff, 0, new DateTime(2026, 12, 10, 9, 0, 0), profileID, 1);
+            Assert.Equal("Meeting at 6", DataAccess.ExecuteScalar("SELECT Message FROM T_SMSNotifications WHERE SMSNotification_ID=@notificationID AND Contact_ID=@contactID", new { notificationID, contactID }));
+        }
+    }
+}
