@@ -15,6 +15,10 @@ CREATE TABLE T_Users (
     user_country VARCHAR(100),
     Role_ID INT,
     Parent_UserID INT,
+    Vertical VARCHAR(50),
+    Optout_Flag TINYINT(1) NOT NULL DEFAULT 0,
+    Auto_Email TINYINT(1) NOT NULL DEFAULT 1,
+    IsTraining TINYINT(1) NOT NULL DEFAULT 0,
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
@@ -51,6 +55,9 @@ CREATE TABLE T_Profiles (
     Profile_Entity VARCHAR(100),
     Local_memberships TEXT,
     Template_Name VARCHAR(100),
+    Vertical VARCHAR(50),
+    SubscriptionType_ID INT,
+    App_Name VARCHAR(100),
     Profile_logo_path VARCHAR(255),
     latitude1 DECIMAL(10,6),
     longitude1 DECIMAL(10,6),
@@ -69,13 +76,6 @@ CREATE TABLE T_SMS (
     Mobile_Numbers TEXT,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
-);
-
-CREATE TABLE T_SMSPurchases (
-    Purchase_ID INT AUTO_INCREMENT PRIMARY KEY,
-    Profile_ID INT NOT NULL,
-    SMS_Count INT NOT NULL,
-    Purchase_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
 CREATE TABLE T_SMSNotifications (
@@ -227,6 +227,327 @@ CREATE TABLE T_AutoShareDetails (
     Sent_Flag INT NOT NULL DEFAULT 0
 );
 
+CREATE TABLE T_ErrorLog (
+    ErrorLog_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Error_Type VARCHAR(20),
+    Message TEXT,
+    Stack_Trace TEXT,
+    Inner_Exception TEXT,
+    Data TEXT,
+    Page_Name VARCHAR(255),
+    Method_Name VARCHAR(255),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Verticals (
+    Vertical_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Vertical_Name VARCHAR(50) NOT NULL,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Country VARCHAR(50) NOT NULL DEFAULT 'United States',
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_VerticalConfigs (
+    Config_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Vertical_ID INT NOT NULL,
+    Config_Type VARCHAR(50) NOT NULL,
+    Name VARCHAR(100) NOT NULL,
+    Value TEXT
+);
+
+CREATE TABLE T_SiteConfig (
+    Config_Name VARCHAR(100) PRIMARY KEY,
+    Config_Value TEXT
+);
+
+CREATE TABLE T_States (
+    State_ID INT AUTO_INCREMENT PRIMARY KEY,
+    state_code VARCHAR(5) NOT NULL,
+    State_Name VARCHAR(100) NOT NULL,
+    Country VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE T_ZipCodes (
+    Zipcode VARCHAR(20) NOT NULL,
+    City VARCHAR(100) NOT NULL,
+    state_code VARCHAR(5) NOT NULL,
+    Country VARCHAR(50) NOT NULL,
+    Latitude DECIMAL(10,6),
+    Longitude DECIMAL(10,6)
+);
+
+CREATE TABLE T_ReferAFriend (
+    Refer_ID INT AUTO_INCREMENT PRIMARY KEY,
+    User_ID INT,
+    Referrer_FirstName VARCHAR(100),
+    Referrer_LastName VARCHAR(100),
+    Friend_FirstName VARCHAR(100),
+    Friend_LastName VARCHAR(100),
+    Friend_Email VARCHAR(255),
+    Message TEXT,
+    Contact_Flag TINYINT(1) NOT NULL DEFAULT 0,
+    Temp_ProfileID INT,
+    Created_By INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_UnsubscribedEmails (
+    Email VARCHAR(255) PRIMARY KEY,
+    OptOut_Flag VARCHAR(10) NOT NULL,
+    Modified_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Commissions (
+    Commission_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Commission_Name VARCHAR(100) NOT NULL,
+    Percentage INT NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_SalesPersons (
+    SalePerson_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(100),
+    FirstName VARCHAR(100),
+    LastName VARCHAR(100),
+    Email VARCHAR(255),
+    Phone VARCHAR(50),
+    Effected_Date DATETIME,
+    Comments TEXT,
+    Commission_ID INT,
+    Manager_ID INT,
+    Percentage INT,
+    Verticals VARCHAR(255),
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Orders (
+    Order_ID INT AUTO_INCREMENT PRIMARY KEY,
+    User_ID INT,
+    Profile_ID INT,
+    Inquiry_ID INT,
+    PurchaseOrder_No VARCHAR(50),
+    SalesPersonID INT,
+    Subscription_Period INT,
+    Total_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    Discount_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    Billable_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    PaidAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_OrderDetails (
+    OrderDetails_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Order_ID INT NOT NULL,
+    Item_Type INT,
+    Item_Name VARCHAR(255),
+    Quantity INT NOT NULL DEFAULT 1,
+    Total_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    OrderBillable_Amt DECIMAL(12,2) NOT NULL DEFAULT 0,
+    ParentOrderDetailsID INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_SalesReports (
+    SalesReport_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Order_ID INT NOT NULL,
+    Total_Amount DECIMAL(12,2),
+    Purchase_Amount DECIMAL(12,2),
+    SalePerson_ID INT NOT NULL,
+    Commission_Amount DECIMAL(12,2),
+    User_ID INT,
+    Transaction_Date DATETIME,
+    Percentage INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Inquiries (
+    Inquiry_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Agency_Name VARCHAR(255),
+    Email VARCHAR(255),
+    FirstName VARCHAR(100),
+    LastName VARCHAR(100),
+    Phone VARCHAR(50),
+    Inquiry_Date VARCHAR(50),
+    Remarks TEXT,
+    Title VARCHAR(100),
+    How_I_Know VARCHAR(255),
+    Vertical VARCHAR(50),
+    Country VARCHAR(50),
+    Address1 VARCHAR(255),
+    Address2 VARCHAR(255),
+    City VARCHAR(100),
+    State VARCHAR(100),
+    Zipcode VARCHAR(20),
+    Website_URL VARCHAR(255),
+    Promo_Code VARCHAR(50),
+    Sales_Code VARCHAR(50),
+    SalesPerson_ID INT,
+    Parent_ProfileID INT,
+    AffiliateInv_ID INT,
+    IsLiteVersion TINYINT(1) NOT NULL DEFAULT 0,
+    Status VARCHAR(50) NOT NULL DEFAULT 'New',
+    Facebook_Link VARCHAR(255),
+    Twitter_Link VARCHAR(255),
+    Logo VARCHAR(255),
+    IsOptionalDone TINYINT(1) NOT NULL DEFAULT 0,
+    User_ID INT,
+    Profile_ID INT,
+    Order_ID INT,
+    Subscription_Period INT,
+    Branded VARCHAR(50),
+    IsUpgrade TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Created_By INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_InquiryNotes (
+    Note_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Inquiry_ID INT NOT NULL,
+    Note_Text TEXT,
+    Added_By VARCHAR(100),
+    Note_Flag TINYINT(1) NOT NULL DEFAULT 0,
+    Next_Action_Date DATETIME,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Promocodes (
+    Promocode_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Promocode_Name VARCHAR(50) NOT NULL,
+    Domain_Name VARCHAR(100),
+    IsSingle TINYINT(1) NOT NULL DEFAULT 0,
+    Allowed_Count INT NOT NULL DEFAULT 0,
+    Used_Count INT NOT NULL DEFAULT 0,
+    IsAutoGenerated TINYINT(1) NOT NULL DEFAULT 0,
+    Product_ID INT,
+    Product_Price DECIMAL(12,2),
+    Product_Amt_Charged DECIMAL(12,2),
+    Setup_Fee DECIMAL(12,2),
+    Setup_Fee_Charged DECIMAL(12,2),
+    IsLifeTime TINYINT(1) NOT NULL DEFAULT 0,
+    Expiry_Date DATETIME,
+    Description TEXT,
+    Duration INT,
+    IsProduct TINYINT(1) NOT NULL DEFAULT 0,
+    IsDollarAmount TINYINT(1) NOT NULL DEFAULT 0,
+    IsArchive TINYINT(1) NOT NULL DEFAULT 0,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Products (
+    Product_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Product_Name VARCHAR(255) NOT NULL,
+    Price DECIMAL(12,2) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_ProfileSubscriptionTypes (
+    SubscriptionType_ID INT PRIMARY KEY,
+    Subscription_Name VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE T_GroupTypes (
+    GroupType_ID INT AUTO_INCREMENT PRIMARY KEY,
+    GroupType_Name VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE T_UserPermissions (
+    Permission_ID INT AUTO_INCREMENT PRIMARY KEY,
+    User_ID INT NOT NULL,
+    Associate_ID INT NOT NULL,
+    ModuleName VARCHAR(100) NOT NULL,
+    Settings INT NOT NULL DEFAULT 0,
+    IsTipsAdmin TINYINT(1) NOT NULL DEFAULT 0,
+    Created_By INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_UserModulePermissions (
+    ModulePermission_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    UserModule_ID INT,
+    Associate_ID INT NOT NULL,
+    Page_Title VARCHAR(100) NOT NULL,
+    IsAuthor TINYINT(1) NOT NULL DEFAULT 0,
+    IsPublisher TINYINT(1) NOT NULL DEFAULT 0,
+    IsReviewer TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleter TINYINT(1) NOT NULL DEFAULT 0,
+    Modified_By INT,
+    Modified_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_InvitationCodes (
+    InvCode_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Invitation_Code VARCHAR(20) NOT NULL UNIQUE,
+    IsPaid TINYINT(1) NOT NULL DEFAULT 0,
+    IsUsed TINYINT(1) NOT NULL DEFAULT 0,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_AffiliateInvitations (
+    AffiliateInv_ID INT AUTO_INCREMENT PRIMARY KEY,
+    FirstName VARCHAR(100),
+    LastName VARCHAR(100),
+    Email VARCHAR(255) NOT NULL,
+    Profile_ID INT NOT NULL,
+    User_ID INT,
+    InvCode_ID INT,
+    Status VARCHAR(20) NOT NULL DEFAULT 'Invited',
+    Cancelled_By INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_DataFeeds (
+    Feed_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Feeds_Type VARCHAR(50) NOT NULL,
+    UserModule_ID INT NOT NULL DEFAULT 0,
+    Feed_Title VARCHAR(255),
+    Feed_Url VARCHAR(500),
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_AudioTipsManager (
+    Audio_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT,
+    Audio_Name VARCHAR(255),
+    Audio_File VARCHAR(255),
+    IsDefault TINYINT(1) NOT NULL DEFAULT 0,
+    DefaultAudio_ID INT,
+    Audio_Type VARCHAR(50),
+    Vertical_Domain VARCHAR(100),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_AppPinCodes (
+    App_Name VARCHAR(100) PRIMARY KEY,
+    Pin_Code VARCHAR(20) NOT NULL,
+    Modified_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_CustomModuleTemplates (
+    Module_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Module_Name VARCHAR(255) NOT NULL,
+    IsTemplate TINYINT(1) NOT NULL DEFAULT 1,
+    Template_Html TEXT
+);
+
+CREATE TABLE T_CustomModuleAppIcons (
+    Icon_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Module_ID INT NOT NULL DEFAULT 0,
+    Domain_Name VARCHAR(100) NOT NULL,
+    IsPrivate TINYINT(1) NOT NULL DEFAULT 0,
+    Icon_Path VARCHAR(255) NOT NULL
+);
+
 -- Reference rows: site templates, help menus and glossary that the wizard reads
 INSERT INTO T_ezSmartSiteTemplates (Template_ID, Master_ID, Template_Name, Template_Image, Order_No) VALUES
     (1, 0, 'Classic', 'Templates/Classic.jpg', 1),
@@ -241,3 +562,35 @@ INSERT INTO T_HelpMenu (Help_ID, HelpMaster_ID, Help_Name, Help_Content, Video_F
 INSERT INTO T_Glossary (Glossary_ID, GlossaryMaster_ID, Glossary_Name, Glossary_Content, Order_No) VALUES
     (1, 0, 'A', NULL, 1),
     (2, 1, 'App Button', '<p>A button on the home screen of the app.</p>', 1);
+
+-- Reference rows: verticals, subscription types, group types, places, and the custom module catalogue
+INSERT INTO T_Verticals (Vertical_ID, Vertical_Name, Domain_Name, Country) VALUES
+    (1, 'USPDhub', 'uspdhub.com', 'United States'),
+    (2, 'Twovie', 'twovie.com', 'United States'),
+    (3, 'InSchoolHub', 'inschoolhub.com', 'Australia');
+
+INSERT INTO T_ProfileSubscriptionTypes (SubscriptionType_ID, Subscription_Name) VALUES
+    (101, 'Premium'), (102, 'Basic'), (103, 'Custom');
+
+INSERT INTO T_GroupTypes (GroupType_ID, GroupType_Name) VALUES
+    (1, 'Police Department'), (2, 'School'), (3, 'Business');
+
+INSERT INTO T_States (state_code, State_Name, Country) VALUES
+    ('IL', 'Illinois', 'United States'),
+    ('CA', 'California', 'United States'),
+    ('NSW', 'New South Wales', 'Australia');
+
+INSERT INTO T_ZipCodes (Zipcode, City, state_code, Country, Latitude, Longitude) VALUES
+    ('62701', 'Springfield', 'IL', 'United States', 39.801055, -89.643604),
+    ('62702', 'Springfield', 'IL', 'United States', 39.823240, -89.641700),
+    ('60601', 'Chicago', 'IL', 'United States', 41.885847, -87.618123),
+    ('94103', 'San Francisco', 'CA', 'United States', 37.772605, -122.410930);
+
+INSERT INTO T_CustomModuleTemplates (Module_ID, Domain_Name, Module_Name, IsTemplate) VALUES
+    (1, 'uspdhub.com', 'Most Wanted', 1),
+    (2, 'uspdhub.com', 'Blank Module', 0);
+
+INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path) VALUES
+    (0, 'uspdhub.com', 0, 'AppIcons/default.png'),
+    (1, 'uspdhub.com', 0, 'AppIcons/wanted.png'),
+    (1, 'uspdhub.com', 1, 'AppIcons/wanted-private.png');

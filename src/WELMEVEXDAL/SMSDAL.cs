@@ -5,6 +5,8 @@ namespace WELMEVEXDAL
 {
     public static class SMSDAL
     {
+        private const int SMSAddOns = (int)RALLETRO.RequestCustomFormTypes.SMSAddOns;
+
         public static DataTable GetManageSMS(int pProfileID)
         {
             return DataAccess.GetDataTable("SELECT SMS_ID, Message, User_ID, Profile_ID, Mobile_Numbers, Created_Date FROM T_SMS WHERE Profile_ID=@ProfileID AND IsDeleted=0 ORDER BY Created_Date DESC, SMS_ID DESC",
@@ -49,14 +51,15 @@ namespace WELMEVEXDAL
 
         public static DataTable GetAllSMSCount(int ProfileID)
         {
-            return DataAccess.GetDataTable("SELECT (SELECT IFNULL(SUM(SMS_Count), 0) FROM T_SMSPurchases WHERE Profile_ID=@ProfileID) AS Purchased_Count,"
+            return DataAccess.GetDataTable("SELECT (SELECT IFNULL(SUM(d.Quantity), 0) FROM T_OrderDetails d JOIN T_Orders o ON o.Order_ID=d.Order_ID WHERE o.Profile_ID=@ProfileID AND d.Item_Type=@SMSAddOns) AS Purchased_Count,"
                 + " (SELECT COUNT(*) FROM T_SMS WHERE Profile_ID=@ProfileID) AS Sent_Count",
-                new { ProfileID });
+                new { ProfileID, SMSAddOns });
         }
 
         public static bool CheckPurchaseSMSExists(int ProfileID)
         {
-            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_SMSPurchases WHERE Profile_ID=@ProfileID", new { ProfileID })) > 0;
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_OrderDetails d JOIN T_Orders o ON o.Order_ID=d.Order_ID WHERE o.Profile_ID=@ProfileID AND d.Item_Type=@SMSAddOns",
+                new { ProfileID, SMSAddOns })) > 0;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace RALLETRO.Tests
             var (_, otherProfileID) = DatabaseFixture.NewProfile();
             Assert.False(sms.CheckPurchaseSMSExists(profileID));
 
-            DataAccess.ExecuteNonQuery("INSERT INTO T_SMSPurchases (Profile_ID, SMS_Count) VALUES (@profileID, 500)", new { profileID });
+            DataAccess.ExecuteNonQuery("INSERT INTO T_Orders (Profile_ID) VALUES (@profileID); INSERT INTO T_OrderDetails (Order_ID, Item_Type, Item_Name, Quantity) VALUES (LAST_INSERT_ID(), 20001, 'SMS', 500)", new { profileID });
             Assert.True(sms.CheckPurchaseSMSExists(profileID));
             Assert.False(sms.CheckPurchaseSMSExists(otherProfileID));
             Assert.Equal(500m, Convert.ToDecimal(sms.GetAllSMSCount(profileID).Rows[0]["Purchased_Count"]));
