@@ -548,6 +548,144 @@ CREATE TABLE T_CustomModuleAppIcons (
     Icon_Path VARCHAR(255) NOT NULL
 );
 
+CREATE TABLE T_UserCustomModules (
+    UserModule_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Module_ID INT,
+    App_Icon VARCHAR(255),
+    TabName VARCHAR(255),
+    ButtonType VARCHAR(50),
+    Purchase_Type VARCHAR(50),
+    Access_Type VARCHAR(50),
+    Manage_Url VARCHAR(255),
+    IsHasChilds TINYINT(1) NOT NULL DEFAULT 0,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    IsVisible TINYINT(1) NOT NULL DEFAULT 1,
+    Order_No INT NOT NULL DEFAULT 0,
+    OrderDetails_ID INT,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modify_Date DATETIME,
+    Expired_Date DATETIME
+);
+
+CREATE TABLE T_CustomModuleItems (
+    Custom_ID INT AUTO_INCREMENT PRIMARY KEY,
+    UserModule_ID INT NOT NULL,
+    Module_ID INT,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Created_User INT,
+    Item_Title VARCHAR(255),
+    Item_Html MEDIUMTEXT,
+    Item_Xml MEDIUMTEXT,
+    Printer_Html MEDIUMTEXT,
+    Custom_Xml MEDIUMTEXT,
+    List_Description TEXT,
+    Category VARCHAR(100),
+    IsArchive TINYINT(1) NOT NULL DEFAULT 0,
+    IsCall TINYINT(1) NOT NULL DEFAULT 0,
+    IsPhotoCapture TINYINT(1) NOT NULL DEFAULT 0,
+    IsContactUs TINYINT(1) NOT NULL DEFAULT 0,
+    Expiry_Date DATETIME,
+    IsPublished TINYINT(1) NOT NULL DEFAULT 0,
+    Publish_Date DATETIME,
+    Published_By INT,
+    Order_No INT NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Short_Url VARCHAR(255),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modified_Date DATETIME
+);
+
+CREATE TABLE T_Bulletins (
+    Bulletin_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Created_User INT,
+    Bulletin_Title VARCHAR(255),
+    Bulletin_HTML MEDIUMTEXT,
+    Bulletin_XML MEDIUMTEXT,
+    Category VARCHAR(100),
+    Template_ID INT,
+    IsPublished TINYINT(1) NOT NULL DEFAULT 0,
+    Publish_Date DATETIME,
+    Expiry_Date DATETIME,
+    IsArchive TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Order_No INT NOT NULL DEFAULT 0,
+    Short_Url VARCHAR(255),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modified_Date DATETIME
+);
+
+CREATE TABLE T_BusinessUpdates (
+    UpdateId INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    UpdateTitle VARCHAR(255),
+    UpdatedText MEDIUMTEXT,
+    IsPublished TINYINT(1) NOT NULL DEFAULT 0,
+    Publish_Date DATETIME,
+    Expiry_Date DATETIME,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Order_No INT NOT NULL DEFAULT 0,
+    Short_Url VARCHAR(255),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Events (
+    EventId INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    EventTitle VARCHAR(255),
+    EventDesc MEDIUMTEXT,
+    EventStartDate DATETIME,
+    EventEndDate DATETIME,
+    IsPublished TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Short_Url VARCHAR(255),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ScheduledEmails (
+    Schedule_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Content_Type VARCHAR(50) NOT NULL,
+    Content_ID INT NOT NULL,
+    Sender_ProfileID INT,
+    Sender_UserID INT,
+    Subject VARCHAR(255),
+    Receiver_EmailIDs MEDIUMTEXT,
+    Group_IDs VARCHAR(255),
+    Sending_Date DATETIME,
+    Schedule_Date DATETIME,
+    Sent_Flag INT NOT NULL DEFAULT 0,
+    IsToday TINYINT(1) NOT NULL DEFAULT 0,
+    Contactus_Checked TINYINT(1) NOT NULL DEFAULT 0,
+    Store_Links_Checked TINYINT(1) NOT NULL DEFAULT 0,
+    Share_Bulletin VARCHAR(50),
+    Vertical_ID INT,
+    IsCancelled TINYINT(1) NOT NULL DEFAULT 0,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ScheduleHistory (
+    SchHis_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Schedule_ID INT NOT NULL,
+    User_ID INT,
+    Email VARCHAR(255) NOT NULL,
+    Sent_Date DATETIME,
+    IsOpened TINYINT(1) NOT NULL DEFAULT 0,
+    Opened_Date DATETIME,
+    IsBounced TINYINT(1) NOT NULL DEFAULT 0,
+    IsUnsubscribed TINYINT(1) NOT NULL DEFAULT 0,
+    Country_Code VARCHAR(10),
+    Country_Name VARCHAR(100),
+    City_Name VARCHAR(100)
+);
+
 -- Reference rows: site templates, help menus and glossary that the wizard reads
 INSERT INTO T_ezSmartSiteTemplates (Template_ID, Master_ID, Template_Name, Template_Image, Order_No) VALUES
     (1, 0, 'Classic', 'Templates/Classic.jpg', 1),
