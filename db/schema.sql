@@ -686,6 +686,14 @@ CREATE TABLE T_ScheduleHistory (
     City_Name VARCHAR(100)
 );
 
+-- [C-items] tables
+
+-- [C-calls] tables
+
+-- [C-common1] tables
+
+-- [C-common2] tables
+
 -- Reference rows: site templates, help menus and glossary that the wizard reads
 INSERT INTO T_ezSmartSiteTemplates (Template_ID, Master_ID, Template_Name, Template_Image, Order_No) VALUES
     (1, 0, 'Classic', 'Templates/Classic.jpg', 1),
@@ -732,3 +740,11 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
     (0, 'uspdhub.com', 0, 'AppIcons/default.png'),
     (1, 'uspdhub.com', 0, 'AppIcons/wanted.png'),
     (1, 'uspdhub.com', 1, 'AppIcons/wanted-private.png');
+
+-- [C-items] reference rows
+
+-- [C-calls] reference rows
+
+-- [C-common1] reference rows
+
+-- [C-common2] reference rows
