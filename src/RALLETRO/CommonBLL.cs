@@ -1162,7 +1162,7 @@ namespace RALLETRO
                 Type = GetAuthotTabName(typeName, bulletinID, userID, Type);
 
                 string mailBody = GetEmailMessageBody(username, userID, typeName, bulletinID, domainName, Type).Replace("#ContentBody#", data);
-                msg = objutil.SendWowzzyEmail(emailinfo, pUsername, Type + " Created By " + firstname, mailBody, "", "", domainName);
+                msg = objutil.SendTorderoEmail(emailinfo, pUsername, Type + " Created By " + firstname, mailBody, "", "", domainName);
                 if (dt.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -1172,7 +1172,7 @@ namespace RALLETRO
                             string emailId = dt.Rows[i]["Username"].ToString();
                             int userid = Convert.ToInt32(dt.Rows[i]["User_ID"].ToString());
                             mailBody = GetEmailMessageBody(username, userid, typeName, bulletinID, domainName, Type).Replace("#ContentBody#", data);
-                            msg = objutil.SendWowzzyEmail(emailinfo, emailId, Type + " Created By " + firstname, mailBody, "", "", domainName);
+                            msg = objutil.SendTorderoEmail(emailinfo, emailId, Type + " Created By " + firstname, mailBody, "", "", domainName);
                         }
                     }
                 }
@@ -1239,7 +1239,7 @@ namespace RALLETRO
                 sr1.Close();
                 string subject = string.Empty;
                 UtilitiesBLL objutil = new UtilitiesBLL();
-                objutil.SendWowzzyEmail(emailID, dtuserdetails.Rows[0]["Username"].ToString(), "Account Representative Details", mailBody, subject, "", verticalValue);
+                objutil.SendTorderoEmail(emailID, dtuserdetails.Rows[0]["Username"].ToString(), "Account Representative Details", mailBody, subject, "", verticalValue);
                 sr.Dispose();
                 sr1.Dispose();
             }
@@ -1369,7 +1369,7 @@ namespace RALLETRO
                 if (processType == Convert.ToInt32(ApprovalProcessTypes.Rejected))
                     Subject = "Rejected By ";
                 mailBody = GetApprovedMessageBody(usrID, typeName, bulletinID, domainName, pTitle, username, processType, remarks, initials, Type).Replace("#ContentBody#", data);
-                msg = objutil.SendWowzzyEmail(emailinfo, strUsrName, Type + " " + Subject + firstname, mailBody, CCEmails, "", domainName);
+                msg = objutil.SendTorderoEmail(emailinfo, strUsrName, Type + " " + Subject + firstname, mailBody, CCEmails, "", domainName);
             }
             catch (Exception ex)
             {

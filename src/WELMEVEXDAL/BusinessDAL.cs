@@ -25,5 +25,37 @@ namespace WELMEVEXDAL
                 new { orderID, totalAmt, purchaseAmt, salesPersonID, commsAmt, userID, transactionDate, percentage });
         }
         #endregion
+
+        #region Profiles, tabs and app stores
+        public static DataTable GetProfileDetailsByProfileID(int profileID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static DataTable GetuserdetailsByProfileID(int profileID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static DataTable GetTabDetailsByModule(string moduleName, int bulletinID, int userID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static bool CheckModuleDisplayOnOff(int pUserID, string pButtonType, int pUserModuleID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static string CheckModuleDisplayType(int pUserID, string pButtonType, int UserModuleID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static DataTable GetAppStoresLinks(int profileId)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
     }
 }

@@ -1,0 +1,24 @@
+using System;
+using System.Data;
+
+namespace WELMEVEXDAL
+{
+    public static class EventCalendarDAL
+    {
+        public static void InsertUpdateAutoShareDetails(string contentType, int contentID, int send_Status, DateTime send_Date,
+            string media_Type, int userID, int createdUserId, string contentTitle)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static void UpdateSentFlag(int contentId, int flag, int existingFlag, string contentType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static DataTable GetCalendarEventDetails(int eventID)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
