@@ -59,5 +59,27 @@ namespace RALLETRO
         {
             throw new NotImplementedException();
         }
+
+        #region Issue D
+        public DataTable GetManageButtonsByProfileID(int pProfileID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public DataTable GetMobileAppAlerts(bool isRead, int userid, string searchText, int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public DataTable GetMobileTips(bool isRead, int userid, string searchText, int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void Insert_SilentPushMessages(int profileID, DateTime createdDate, bool isSent, int itemID, string moduleName, string messageType)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
     }
 }

@@ -57,5 +57,27 @@ namespace WELMEVEXDAL
             throw new NotImplementedException();
         }
         #endregion
+
+        #region Issue D
+        public static DataTable GetProfilePhotosByProfileID(int pProfileID, int pPhotoType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static DataTable Getprofiledescription(int pProfileID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static DataTable GetProfileSettingsByprofileID(int pProfileID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static DataTable GetWebLinks(int pProfileID)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
     }
 }

@@ -9,5 +9,12 @@ namespace WELMEVEXDAL
         {
             throw new NotImplementedException();
         }
+
+        #region Issue D
+        public static DataTable GetActiveBusinessUpdates(int pProfileID)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
     }
 }

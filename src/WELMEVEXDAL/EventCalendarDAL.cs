@@ -20,5 +20,12 @@ namespace WELMEVEXDAL
         {
             throw new NotImplementedException();
         }
+
+        #region Issue D
+        public static DataTable GetAllEventsByProfileIdandSelectedMonth(int pProfileID, string pDateTime)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
     }
 }

@@ -1,0 +1,12 @@
+using System;
+
+namespace RALLETRO
+{
+    public class PrivateSmartConnectBLL
+    {
+        public void UpdatePSCAddonOrder(int customID, int OrderNo, int ID)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
