@@ -694,6 +694,16 @@ CREATE TABLE T_ScheduleHistory (
 
 -- [C-common2] tables
 
+-- [D-bulletins] tables
+
+-- [D-app] tables
+
+-- [E-a] tables
+
+-- [E-b] tables
+
+-- [E-c] tables
+
 -- Reference rows: site templates, help menus and glossary that the wizard reads
 INSERT INTO T_ezSmartSiteTemplates (Template_ID, Master_ID, Template_Name, Template_Image, Order_No) VALUES
     (1, 0, 'Classic', 'Templates/Classic.jpg', 1),
@@ -748,3 +758,13 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
 -- [C-common1] reference rows
 
 -- [C-common2] reference rows
+
+-- [D-bulletins] reference rows
+
+-- [D-app] reference rows
+
+-- [E-a] reference rows
+
+-- [E-b] reference rows
+
+-- [E-c] reference rows
