@@ -564,8 +564,10 @@ CREATE TABLE T_UserCustomModules (
     IsVisible TINYINT(1) NOT NULL DEFAULT 1,
     Order_No INT NOT NULL DEFAULT 0,
     OrderDetails_ID INT,
+    DefaultButton_ID INT,
     Created_User INT,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modified_User INT,
     Modify_Date DATETIME,
     Expired_Date DATETIME
 );
@@ -596,6 +598,7 @@ CREATE TABLE T_CustomModuleItems (
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     Short_Url VARCHAR(255),
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modified_User INT,
     Modified_Date DATETIME
 );
 
@@ -687,6 +690,35 @@ CREATE TABLE T_ScheduleHistory (
 );
 
 -- [C-items] tables
+CREATE TABLE T_DefaultAppButtons (
+    DefaultButton_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Module_ID INT,
+    TabName VARCHAR(255) NOT NULL,
+    App_Icon VARCHAR(255),
+    ButtonType VARCHAR(50) NOT NULL,
+    Manage_Url VARCHAR(255),
+    IsHasChilds TINYINT(1) NOT NULL DEFAULT 0,
+    IsInitialAddOn TINYINT(1) NOT NULL DEFAULT 0,
+    Order_No INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE T_Forms (
+    Form_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Form_Name VARCHAR(255) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_PurchasedForms (
+    PurchasedForm_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Form_ID INT NOT NULL,
+    UserModule_ID INT NOT NULL,
+    Module_ID INT,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
 
 -- [C-calls] tables
 
@@ -742,6 +774,13 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
     (1, 'uspdhub.com', 1, 'AppIcons/wanted-private.png');
 
 -- [C-items] reference rows
+INSERT INTO T_DefaultAppButtons (DefaultButton_ID, Domain_Name, Module_ID, TabName, App_Icon, ButtonType, Manage_Url, IsHasChilds, IsInitialAddOn, Order_No) VALUES
+    (1, 'uspdhub.com', NULL, 'Bulletins', 'AppIcons/bulletins.png', 'Bulletins', 'ManageBulletins.aspx', 1, 0, 1),
+    (2, 'uspdhub.com', 1, 'Most Wanted', 'AppIcons/wanted.png', 'AddOn', 'ManageAddOns.aspx', 1, 1, 2);
+
+INSERT INTO T_Forms (Form_ID, Domain_Name, Form_Name) VALUES
+    (1, 'uspdhub.com', 'Incident Report'),
+    (2, 'uspdhub.com', 'Volunteer Sign-up');
 
 -- [C-calls] reference rows
 

@@ -23,7 +23,18 @@ namespace RALLETRO
 
         public void CreateImage(string folderPath, int profileID, int userID, int itemID, string htmlString)
         {
-            throw new NotImplementedException();
+            string text = System.Text.RegularExpressions.Regex.Replace(htmlString, @"<\s*(br|/p|/div|/li|/tr|/h\d)[^>]*>", "\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            text = System.Web.HttpUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "")).Trim();
+            string folder = System.IO.Path.Combine(folderPath.Replace('\\', System.IO.Path.DirectorySeparatorChar), profileID.ToString());
+            System.IO.Directory.CreateDirectory(folder);
+            using (var font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 12))
+            using (var bitmap = new System.Drawing.Bitmap(640, 480))
+            using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(System.Drawing.Color.White);
+                graphics.DrawString(text, font, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(20, 20, 600, 440));
+                bitmap.Save(System.IO.Path.Combine(folder, itemID + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
         }
         #endregion
     }

@@ -6,192 +6,267 @@ namespace WELMEVEXDAL
     public static class AddOnDAL
     {
         #region Add-on items
+        private const string ItemSelect = "SELECT i.Custom_ID, i.UserModule_ID, i.Module_ID, i.Profile_ID, i.User_ID, i.Created_User, i.Item_Title AS Bulletin_Title, i.Item_Html AS Bulletin_HTML, i.Item_Xml AS Bulletin_XML,"
+            + " i.Printer_Html, i.Custom_Xml, i.List_Description, i.Category, i.IsArchive, i.IsCall, i.IsPhotoCapture, i.IsContactUs, i.Expiry_Date, i.IsPublished, i.Publish_Date, i.Published_By, i.Order_No,"
+            + " i.Short_Url, i.Created_Date, i.Modified_Date FROM T_CustomModuleItems i";
+
         public static DataTable GetAddOnById(int customModuleId)
         {
-            throw new NotImplementedException();
+            return GetUserCustomModuleById(customModuleId);
         }
 
         public static DataTable GetAllManageAddOns(int Filter, string Category, int userID, int customModuleId)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ItemSelect + " WHERE i.User_ID=@userID AND i.UserModule_ID=@customModuleId AND i.IsDeleted=0 AND i.IsArchive=(@Filter=3)"
+                + " AND (@Filter NOT IN (1, 2) OR i.IsPublished=(@Filter=1)) AND (IFNULL(@Category, '')='' OR i.Category=@Category) ORDER BY i.Order_No, i.Custom_ID",
+                new { Filter, Category, userID, customModuleId });
         }
 
         public static DataTable GetCustomModuleByID(int customID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ItemSelect + " WHERE i.Custom_ID=@customID", new { customID });
         }
 
         public static void DeleteCustomModule(int customID)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_CustomModuleItems SET IsDeleted=1, Modified_Date=NOW() WHERE Custom_ID=@customID", new { customID });
         }
 
         public static void UpdateCustomModulePublish(bool flag, int UserID, int MUserID, int customID, DateTime? PublishDate, bool IsPublished)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_CustomModuleItems SET IsPublished=@IsPublished, Publish_Date=IF(@flag, @PublishDate, Publish_Date), Published_By=IF(@flag, @MUserID, Published_By),"
+                + " Modified_User=@MUserID, Modified_Date=NOW() WHERE Custom_ID=@customID AND User_ID=@UserID", new { flag, UserID, MUserID, customID, PublishDate, IsPublished });
         }
 
         public static int UpdateOrder(int customID, int OrderNo, int ID)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_CustomModuleItems SET Order_No=@OrderNo, Modified_User=@ID, Modified_Date=NOW() WHERE Custom_ID=@customID", new { customID, OrderNo, ID });
         }
 
         public static DataTable GetPublishedItemsByID(int userID, int customModuleID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ItemSelect + " WHERE i.User_ID=@userID AND i.UserModule_ID=@customModuleID AND i.IsDeleted=0 AND i.IsArchive=0 AND i.IsPublished=1"
+                + " AND (i.Publish_Date IS NULL OR i.Publish_Date<=NOW()) AND (i.Expiry_Date IS NULL OR i.Expiry_Date>NOW()) ORDER BY i.Order_No, i.Custom_ID", new { userID, customModuleID });
         }
 
         public static DataTable CheckAvailability(int UserID, string BulletinName, string Type, int customModuleID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ItemSelect + " WHERE i.User_ID=@UserID AND i.UserModule_ID=@customModuleID AND i.Item_Title=@BulletinName AND IFNULL(i.Category, '')=IFNULL(@Type, '') AND i.IsDeleted=0",
+                new { UserID, BulletinName, Type, customModuleID });
         }
 
         public static int CopyItem(int customID, string BulletinTitle, int UserID, int cUserID)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_CustomModuleItems (UserModule_ID, Module_ID, Profile_ID, User_ID, Created_User, Item_Title, Item_Html, Item_Xml, Printer_Html, Custom_Xml,"
+                + " List_Description, Category, IsCall, IsPhotoCapture, IsContactUs, Expiry_Date, Order_No) SELECT UserModule_ID, Module_ID, Profile_ID, @UserID, @cUserID, @BulletinTitle, Item_Html, Item_Xml,"
+                + " Printer_Html, Custom_Xml, List_Description, Category, IsCall, IsPhotoCapture, IsContactUs, Expiry_Date, Order_No FROM T_CustomModuleItems WHERE Custom_ID=@customID; SELECT LAST_INSERT_ID();",
+                new { customID, BulletinTitle, UserID, cUserID }));
         }
 
         public static int AddUpdateItem(int profileID, int userID, int cUserID, int customID, int customModuleId, int moduleID, string bulletinTitle, string bulletinHtml,
             string bulletinXml, bool isArchive, bool isCall, bool isPhotoCapture, bool isContactUs, DateTime? expiryDate, bool isPublished, DateTime? publishDate,
             int? publishedBy, string categoryName, string printerHtml, string customXML, string listDescription)
         {
-            throw new NotImplementedException();
+            var values = new
+            {
+                profileID, userID, cUserID, customID, customModuleId, moduleID, bulletinTitle, bulletinHtml, bulletinXml, isArchive, isCall, isPhotoCapture, isContactUs, expiryDate,
+                isPublished, publishDate, publishedBy, categoryName, printerHtml, customXML, listDescription
+            };
+            if (customID == 0)
+            {
+                return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_CustomModuleItems (UserModule_ID, Module_ID, Profile_ID, User_ID, Created_User, Item_Title, Item_Html, Item_Xml, Printer_Html, Custom_Xml,"
+                    + " List_Description, Category, IsArchive, IsCall, IsPhotoCapture, IsContactUs, Expiry_Date, IsPublished, Publish_Date, Published_By) VALUES (@customModuleId, @moduleID, @profileID, @userID, @cUserID,"
+                    + " @bulletinTitle, @bulletinHtml, @bulletinXml, @printerHtml, @customXML, @listDescription, @categoryName, @isArchive, @isCall, @isPhotoCapture, @isContactUs, @expiryDate, @isPublished, @publishDate,"
+                    + " @publishedBy); SELECT LAST_INSERT_ID();", values));
+            }
+            DataAccess.ExecuteNonQuery("UPDATE T_CustomModuleItems SET Item_Title=@bulletinTitle, Item_Html=@bulletinHtml, Item_Xml=@bulletinXml, Printer_Html=@printerHtml, Custom_Xml=@customXML,"
+                + " List_Description=@listDescription, Category=@categoryName, IsArchive=@isArchive, IsCall=@isCall, IsPhotoCapture=@isPhotoCapture, IsContactUs=@isContactUs, Expiry_Date=@expiryDate,"
+                + " IsPublished=@isPublished, Publish_Date=@publishDate, Published_By=@publishedBy, Modified_User=@cUserID, Modified_Date=NOW() WHERE Custom_ID=@customID", values);
+            return customID;
         }
         #endregion
 
         #region Item campaigns
+        private const string ItemContentType = "CUSTOMMODULE";
+        private const string ItemCampaigns = " FROM T_ScheduledEmails s JOIN T_CustomModuleItems i ON i.Custom_ID=s.Content_ID";
+        private const string WithRecipients = ItemCampaigns + " JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID";
+        private const string LiveCampaigns = " WHERE s.Content_Type='" + ItemContentType + "' AND s.IsCancelled=0";
+        private const string RecipientCounts = "COUNT(h.SchHis_ID) AS Sent_Count, IFNULL(SUM(h.IsOpened), 0) AS Opened_Count, IFNULL(SUM(h.IsBounced), 0) AS Bounced_Count,"
+            + " IFNULL(SUM(h.IsUnsubscribed), 0) AS OptOut_Count";
+
         public static int CheckforItemSchedule(int UserID, int customModuleID)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*)" + ItemCampaigns + LiveCampaigns + " AND s.Sent_Flag=0 AND s.Sender_UserID=@UserID AND i.UserModule_ID=@customModuleID",
+                new { UserID, customModuleID }));
         }
 
         public static string GetItemMaxScheduleingDate(int UserID, int customModuleID)
         {
-            throw new NotImplementedException();
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT MAX(s.Sending_Date)" + ItemCampaigns + LiveCampaigns + " AND s.Sent_Flag=0 AND s.Sender_UserID=@UserID AND i.UserModule_ID=@customModuleID",
+                new { UserID, customModuleID }));
         }
 
         public static int CheckItemSendingCountforSendingDate(int UserID, DateTime EventSendingDate, int customModuleID)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*)" + ItemCampaigns + LiveCampaigns + " AND s.Sender_UserID=@UserID AND i.UserModule_ID=@customModuleID AND DATE(s.Sending_Date)=DATE(@EventSendingDate)",
+                new { UserID, EventSendingDate, customModuleID }));
         }
 
         public static int InsertItemScheduleDetails(int customID, int SenderProfileID, int SenderUserID, string SchduleEventSubject, string ReceiverEmailID,
             DateTime SendingDate, DateTime ScheduleDate, int SentFlag, bool IsToday, string GroupID, bool ContactusChecked, string ShareBulletin,
             int ID, int verticalID, bool storeLinksChecked)
         {
-            throw new NotImplementedException();
+            int scheduleID = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ScheduledEmails (Content_Type, Content_ID, Sender_ProfileID, Sender_UserID, Subject, Receiver_EmailIDs, Group_IDs, Sending_Date,"
+                + " Schedule_Date, Sent_Flag, IsToday, Contactus_Checked, Store_Links_Checked, Share_Bulletin, Vertical_ID, Created_User) VALUES (@ContentType, @customID, @SenderProfileID, @SenderUserID,"
+                + " @SchduleEventSubject, @ReceiverEmailID, @GroupID, @SendingDate, @ScheduleDate, @SentFlag, @IsToday, @ContactusChecked, @storeLinksChecked, @ShareBulletin, @verticalID, @ID); SELECT LAST_INSERT_ID();",
+                new { ContentType = ItemContentType, customID, SenderProfileID, SenderUserID, SchduleEventSubject, ReceiverEmailID, SendingDate, ScheduleDate, SentFlag, IsToday, GroupID, ContactusChecked, ShareBulletin, ID, verticalID, storeLinksChecked }));
+            foreach (string email in ReceiverEmailID.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                DataAccess.ExecuteNonQuery("INSERT INTO T_ScheduleHistory (Schedule_ID, User_ID, Email, Sent_Date) VALUES (@scheduleID, @SenderUserID, @Email, IF(@SentFlag=1, @SendingDate, NULL))",
+                    new { scheduleID, SenderUserID, Email = email.Trim(), SentFlag, SendingDate });
+            }
+            return scheduleID;
         }
 
         public static int UnsubscribeItemForSchMasterHisIDandUserID(int customID, int UserID, string UserEmail)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_ScheduleHistory h JOIN T_ScheduledEmails s ON s.Schedule_ID=h.Schedule_ID SET h.IsUnsubscribed=1" + LiveCampaigns
+                + " AND s.Content_ID=@customID AND h.User_ID=@UserID AND h.Email=@UserEmail", new { customID, UserID, UserEmail });
         }
 
         public static void CancelItemCampaign(int customID)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_ScheduledEmails s SET s.IsCancelled=1" + LiveCampaigns + " AND s.Content_ID=@customID AND s.Sent_Flag=0", new { customID });
         }
 
         public static DataTable GetScheduledDetailsByCustomID(int customID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Custom_ID, s.Subject, s.Receiver_EmailIDs, s.Group_IDs, s.Sending_Date, s.Schedule_Date, s.Sent_Flag" + ItemCampaigns + LiveCampaigns
+                + " AND s.Content_ID=@customID AND s.Sent_Flag=0 ORDER BY s.Sending_Date", new { customID });
         }
 
         public static DataTable GetCampaignItemDetailsByDates(int customID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Custom_ID, s.Subject, s.Sending_Date, s.Schedule_Date, s.Sent_Flag, " + RecipientCounts + ItemCampaigns
+                + " LEFT JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID" + LiveCampaigns
+                + " AND s.Content_ID=@customID GROUP BY s.Schedule_ID ORDER BY s.Sending_Date DESC", new { customID });
         }
 
         public static int GetItemCountforDayforUserDateAndCustomID(int UserID, DateTime SendingDate, int BulletinID)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*)" + ItemCampaigns + LiveCampaigns + " AND s.Sender_UserID=@UserID AND s.Content_ID=@BulletinID AND DATE(s.Sending_Date)=DATE(@SendingDate)",
+                new { UserID, SendingDate, BulletinID }));
         }
 
         public static DataTable GetSendItemsByProfileID(int profileID, int customerModuleID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Custom_ID, i.Item_Title AS Bulletin_Title, s.Subject, s.Receiver_EmailIDs, s.Sending_Date" + ItemCampaigns + LiveCampaigns
+                + " AND s.Sent_Flag=1 AND s.Sender_ProfileID=@profileID AND i.UserModule_ID=@customerModuleID ORDER BY s.Sending_Date DESC", new { profileID, customerModuleID });
         }
 
         public static DataTable GetOptOutCountForItems(int customId)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT COUNT(h.SchHis_ID) AS OptOut_Count" + WithRecipients + LiveCampaigns
+                + " AND s.Content_ID=@customId AND h.IsUnsubscribed=1", new { customId });
         }
 
         public static DataSet GetItemsCount(int customID, int flag, int ProfileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataSet("SELECT " + RecipientCounts + WithRecipients + LiveCampaigns
+                + " AND s.Sent_Flag=1 AND i.Profile_ID=@ProfileID AND (@flag<>1 OR s.Content_ID=@customID)", new { customID, flag, ProfileID });
         }
 
         public static DataTable GetItemDetailsBySchID(int schID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Custom_ID, i.UserModule_ID, i.Item_Title AS Bulletin_Title, i.Item_Html AS Bulletin_HTML, s.Sender_ProfileID, s.Sender_UserID, s.Subject,"
+                + " s.Receiver_EmailIDs, s.Group_IDs, s.Sending_Date, s.Schedule_Date, s.Sent_Flag, s.IsToday, s.Contactus_Checked, s.Store_Links_Checked, s.Share_Bulletin, s.Vertical_ID, s.IsCancelled"
+                + " FROM T_ScheduledEmails s JOIN T_CustomModuleItems i ON i.Custom_ID=s.Content_ID WHERE s.Schedule_ID=@schID", new { schID });
         }
         #endregion
 
         #region App buttons and forms
+        private const string ButtonSelect = "SELECT u.UserModule_ID, u.Profile_ID, u.User_ID, u.Module_ID, t.Module_Name, u.App_Icon, u.TabName, u.ButtonType, u.Purchase_Type, u.Access_Type, u.Manage_Url,"
+            + " u.IsHasChilds, u.IsActive, u.IsVisible, u.Order_No, u.OrderDetails_ID, u.DefaultButton_ID, u.Created_Date, u.Expired_Date FROM T_UserCustomModules u LEFT JOIN T_CustomModuleTemplates t ON t.Module_ID=u.Module_ID";
+        private const string ButtonFromDefault = "INSERT INTO T_UserCustomModules (Profile_ID, User_ID, Module_ID, App_Icon, TabName, ButtonType, Manage_Url, IsHasChilds, Order_No, DefaultButton_ID, Created_User)";
+        private const string FormSelect = "SELECT f.Form_ID, f.Form_Name, f.Domain_Name";
+
         public static DataTable GetUserCustomModules(int userID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ButtonSelect + " WHERE u.User_ID=@userID AND u.IsActive=1 ORDER BY u.Order_No, u.UserModule_ID", new { userID });
         }
 
         public static DataTable GetUserCustomModuleById(int userModuleID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ButtonSelect + " WHERE u.UserModule_ID=@userModuleID", new { userModuleID });
         }
 
         public static void UpdateCustomModuleIcon(int userModuleID, bool isVisible, string tabName, string appIcon, bool onlyVisible, int cUserID)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_UserCustomModules SET IsVisible=@isVisible, TabName=IF(@onlyVisible, TabName, @tabName), App_Icon=IF(@onlyVisible, App_Icon, @appIcon),"
+                + " Modified_User=@cUserID, Modify_Date=NOW() WHERE UserModule_ID=@userModuleID", new { userModuleID, isVisible, tabName, appIcon, onlyVisible, cUserID });
         }
 
         public static DataTable GetActiveForms(int userModuleID, int? customID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(FormSelect + ", p.PurchasedForm_ID, p.UserModule_ID, p.Module_ID FROM T_PurchasedForms p JOIN T_Forms f ON f.Form_ID=p.Form_ID WHERE p.UserModule_ID=@userModuleID AND p.IsActive=1"
+                + " AND (@customID IS NULL OR p.Module_ID=(SELECT Module_ID FROM T_CustomModuleItems WHERE Custom_ID=@customID)) ORDER BY f.Form_Name", new { userModuleID, customID });
         }
 
         public static DataTable GetRemainingForms(int userModuleID, string domainName, int userID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(FormSelect + " FROM T_Forms f WHERE f.Domain_Name=@domainName AND f.IsActive=1"
+                + " AND NOT EXISTS (SELECT 1 FROM T_PurchasedForms p WHERE p.Form_ID=f.Form_ID AND p.UserModule_ID=@userModuleID) ORDER BY f.Form_Name", new { userModuleID, domainName });
         }
 
         public static void InsertPurchasedForms(int formID, int userModuleID, int moduleID, int createdUser, bool isActive)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_PurchasedForms (Form_ID, UserModule_ID, Module_ID, IsActive, Created_User) VALUES (@formID, @userModuleID, @moduleID, @isActive, @createdUser)",
+                new { formID, userModuleID, moduleID, createdUser, isActive });
         }
 
         public static DataSet GetManageAddOns(int userID, int? userModuleID)
         {
-            throw new NotImplementedException();
+            const string filter = " WHERE u.User_ID=@userID AND u.IsActive=1 AND (@userModuleID IS NULL OR u.UserModule_ID=@userModuleID)";
+            return DataAccess.GetDataSet(ButtonSelect + filter + " ORDER BY u.Order_No, u.UserModule_ID;"
+                + ItemSelect + " JOIN T_UserCustomModules u ON u.UserModule_ID=i.UserModule_ID" + filter + " AND i.IsDeleted=0 ORDER BY i.UserModule_ID, i.Order_No, i.Custom_ID", new { userID, userModuleID });
         }
 
         public static int UpdateAppButtnOrder(int userModuleID, int OrderNo, int cuserID)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_UserCustomModules SET Order_No=@OrderNo, Modified_User=@cuserID, Modify_Date=NOW() WHERE UserModule_ID=@userModuleID", new { userModuleID, OrderNo, cuserID });
         }
 
         public static void InsertDefaultAppButtons(int profileID, int userID, string domainName, int cuserID)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery(ButtonFromDefault + " SELECT @profileID, @userID, Module_ID, App_Icon, TabName, ButtonType, Manage_Url, IsHasChilds, Order_No, DefaultButton_ID, @cuserID"
+                + " FROM T_DefaultAppButtons WHERE Domain_Name=@domainName AND IsInitialAddOn=0", new { profileID, userID, domainName, cuserID });
         }
 
         public static DataTable GetInitialAddOns(string domainName, string buttonType, int userID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT d.DefaultButton_ID, d.Module_ID, t.Module_Name, d.TabName, d.App_Icon, d.ButtonType, d.Order_No FROM T_DefaultAppButtons d LEFT JOIN T_CustomModuleTemplates t ON t.Module_ID=d.Module_ID"
+                + " WHERE d.Domain_Name=@domainName AND d.ButtonType=@buttonType AND d.IsInitialAddOn=1 AND NOT EXISTS (SELECT 1 FROM T_UserCustomModules u WHERE u.User_ID=@userID"
+                + " AND u.DefaultButton_ID=d.DefaultButton_ID AND u.IsActive=1) ORDER BY d.Order_No", new { domainName, buttonType, userID });
         }
 
         public static void InsertInitialAddOns(int defaultButtonID, int moduleID, int userID, int profileID, int cuserID)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery(ButtonFromDefault + " SELECT @profileID, @userID, @moduleID, App_Icon, TabName, ButtonType, Manage_Url, IsHasChilds, Order_No, DefaultButton_ID, @cuserID"
+                + " FROM T_DefaultAppButtons WHERE DefaultButton_ID=@defaultButtonID", new { defaultButtonID, moduleID, userID, profileID, cuserID });
         }
 
         public static void AddAdditionalTab(string domainName, int profileID, string buttonType)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery(ButtonFromDefault + " SELECT p.Profile_ID, p.User_ID, d.Module_ID, d.App_Icon, d.TabName, d.ButtonType, d.Manage_Url, d.IsHasChilds, d.Order_No, d.DefaultButton_ID, p.User_ID"
+                + " FROM T_DefaultAppButtons d JOIN T_Profiles p ON p.Profile_ID=@profileID WHERE d.Domain_Name=@domainName AND d.ButtonType=@buttonType AND d.IsInitialAddOn=0", new { domainName, profileID, buttonType });
         }
 
         public static DataTable GetAppVerionDetailsByUMID(int pUserID, int pProfileID, int pUMID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT u.UserModule_ID, u.TabName, u.ButtonType, p.App_Name, COUNT(i.Custom_ID) AS Published_Count,"
+                + " GREATEST(IFNULL(u.Modify_Date, u.Created_Date), IFNULL(MAX(IFNULL(i.Modified_Date, i.Created_Date)), u.Created_Date)) AS Last_Modified FROM T_UserCustomModules u"
+                + " JOIN T_Profiles p ON p.Profile_ID=u.Profile_ID LEFT JOIN T_CustomModuleItems i ON i.UserModule_ID=u.UserModule_ID AND i.IsPublished=1 AND i.IsDeleted=0"
+                + " WHERE u.UserModule_ID=@pUMID AND u.User_ID=@pUserID AND u.Profile_ID=@pProfileID GROUP BY u.UserModule_ID", new { pUserID, pProfileID, pUMID });
         }
         #endregion
 

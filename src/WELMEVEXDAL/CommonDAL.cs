@@ -85,7 +85,7 @@ namespace WELMEVEXDAL
 
         public static string GetDomainNameByCountryVertical(string vertical, string country)
         {
-            throw new NotImplementedException();
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT Domain_Name FROM T_Verticals WHERE Vertical_Name=@vertical AND Country=@country", new { vertical, country }));
         }
 
         public static DataTable GetCountries()
@@ -131,7 +131,9 @@ namespace WELMEVEXDAL
 
         public static void UpdateShortenURl(int insertedID, string shortenUrl, string type)
         {
-            throw new NotImplementedException();
+            if (type != "CUSTOMMODULE")
+                throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_CustomModuleItems SET Short_Url=@shortenUrl WHERE Custom_ID=@insertedID", new { insertedID, shortenUrl });
         }
 
         public static DateTime GetScheduleDateInPST(int profileID, DateTime dateScheduled)
@@ -286,7 +288,10 @@ namespace WELMEVEXDAL
             string appIcon, string tabName, bool isActive, DateTime createdDate, DateTime modifyDate, DateTime expiredDate,
             string pButtonType, string purchaseType, string manageUrl, bool isHasChilds, string pAccessType, int pOrderDetailsID)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_UserCustomModules (Profile_ID, User_ID, Created_User, Module_ID, App_Icon, TabName, IsActive, Created_Date, Modify_Date, Expired_Date,"
+                + " ButtonType, Purchase_Type, Manage_Url, IsHasChilds, Access_Type, OrderDetails_ID) VALUES (@ProfileID, @UserID, @createdUser, @module, @appIcon, @tabName, @isActive, @createdDate, @modifyDate,"
+                + " @expiredDate, @pButtonType, @purchaseType, @manageUrl, @isHasChilds, @pAccessType, @pOrderDetailsID); SELECT LAST_INSERT_ID();",
+                new { ProfileID, UserID, createdUser, module, appIcon, tabName, isActive, createdDate, modifyDate, expiredDate, pButtonType, purchaseType, manageUrl, isHasChilds, pAccessType, pOrderDetailsID }));
         }
 
         public static DataTable GetAllAppMessagesCountForDashboard(int pUserID, int pProfileID)
