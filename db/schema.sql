@@ -58,6 +58,7 @@ CREATE TABLE T_Profiles (
     Vertical VARCHAR(50),
     SubscriptionType_ID INT,
     App_Name VARCHAR(100),
+    PrivateQRConnect_UsedCredits INT NOT NULL DEFAULT 0,
     Profile_logo_path VARCHAR(255),
     latitude1 DECIMAL(10,6),
     longitude1 DECIMAL(10,6),
@@ -96,6 +97,11 @@ CREATE TABLE T_ContactGroups (
     Group_Type VARCHAR(50) NOT NULL DEFAULT 'customgroup',
     IsPrivateModule TINYINT(1) NOT NULL DEFAULT 0,
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    UserModule_ID INT,
+    Profile_ID INT,
+    Group_Description TEXT,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Created_User INT,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
@@ -108,6 +114,22 @@ CREATE TABLE T_Contacts (
     Email VARCHAR(255),
     Mobile_Number VARCHAR(50),
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    UserModule_ID INT,
+    Profile_ID INT,
+    Company_Name VARCHAR(255),
+    Address VARCHAR(255),
+    City VARCHAR(100),
+    State VARCHAR(100),
+    Zipcode VARCHAR(20),
+    Landline VARCHAR(50),
+    Fax_Number VARCHAR(50),
+    Position VARCHAR(100),
+    Organization VARCHAR(255),
+    IsAllowedToSendInvitation TINYINT(1) NOT NULL DEFAULT 0,
+    IsEmail_SMS_Unsubscribe TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Created_User INT,
+    Modified_Date DATETIME,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
@@ -689,6 +711,80 @@ CREATE TABLE T_ScheduleHistory (
 -- [C-items] tables
 
 -- [C-calls] tables
+CREATE TABLE T_ContactGroupAssignments (
+    Assign_ID INT AUTO_INCREMENT PRIMARY KEY,
+    ContactGroup_ID INT NOT NULL,
+    Contact_ID INT NOT NULL,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_CallIndexItems (
+    Custom_ID INT AUTO_INCREMENT PRIMARY KEY,
+    UserModule_ID INT NOT NULL,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Title VARCHAR(255),
+    Image_Urls TEXT,
+    Mobile_Number VARCHAR(50),
+    IsAutoEmail TINYINT(1) NOT NULL DEFAULT 0,
+    Email_Subject VARCHAR(255),
+    Email_Description TEXT,
+    Email_GroupIDs VARCHAR(255),
+    IsAutoPushNotification TINYINT(1) NOT NULL DEFAULT 0,
+    PushNotification_Subject VARCHAR(255),
+    PushNotification_Description TEXT,
+    PushNotification_GroupIDs VARCHAR(255),
+    IsAutoTextMessage TINYINT(1) NOT NULL DEFAULT 0,
+    SMS_Subject VARCHAR(255),
+    SMS_Description TEXT,
+    SMS_GroupIDs VARCHAR(255),
+    IsGPSInformation TINYINT(1) NOT NULL DEFAULT 0,
+    IsAllPhoneInformation TINYINT(1) NOT NULL DEFAULT 0,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    IsPublish TINYINT(1) NOT NULL DEFAULT 0,
+    IsPublic TINYINT(1) NOT NULL DEFAULT 0,
+    Description TEXT,
+    Preview_Html MEDIUMTEXT,
+    IsVisible TINYINT(1) NOT NULL DEFAULT 1,
+    IsInitiatesPhoneCall TINYINT(1) NOT NULL DEFAULT 0,
+    IsPredefinedMessage TINYINT(1) NOT NULL DEFAULT 0,
+    IsUploadImage TINYINT(1) NOT NULL DEFAULT 0,
+    IsAnonymous TINYINT(1) NOT NULL DEFAULT 0,
+    AppUserAnonymousType INT NOT NULL DEFAULT 0,
+    Category_ID INT NOT NULL DEFAULT 0,
+    Order_No INT NOT NULL DEFAULT 0,
+    Short_Url VARCHAR(255),
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modify_User INT,
+    Modified_Date DATETIME
+);
+
+CREATE TABLE T_CallModuleDefaultItems (
+    DefaultItem_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Module_Type VARCHAR(50) NOT NULL,
+    CallTitle VARCHAR(255) NOT NULL,
+    ImagePath VARCHAR(255),
+    MobileNumber VARCHAR(50),
+    EmailSubject VARCHAR(255),
+    EmailDescription TEXT,
+    SMSSubject VARCHAR(255),
+    SMSDescription TEXT,
+    Description TEXT,
+    PreviewHtml MEDIUMTEXT,
+    Order_No INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE T_AppMessages (
+    AppMessage_ID INT AUTO_INCREMENT PRIMARY KEY,
+    UserModule_ID INT NOT NULL,
+    Custom_ID INT,
+    Message TEXT,
+    IsRead TINYINT(1) NOT NULL DEFAULT 0,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
 
 -- [C-common1] tables
 
@@ -744,6 +840,9 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
 -- [C-items] reference rows
 
 -- [C-calls] reference rows
+INSERT INTO T_CallModuleDefaultItems (Domain_Name, Module_Type, CallTitle, ImagePath, MobileNumber, EmailSubject, EmailDescription, SMSSubject, SMSDescription, Description, PreviewHtml, Order_No) VALUES
+    ('uspdhub.com', 'PublicCallAddOns', 'Report a Tip', 'tip.png', '5550100', 'New tip', 'A tip came in from the app.', 'New tip', 'A tip came in.',
+     'Send a tip to the department.', '<img src="##ImagePathUrl##" /><a href="##Rootpath##">Report a Tip</a>', 1);
 
 -- [C-common1] reference rows
 

@@ -29,7 +29,7 @@ namespace WELMEVEXDAL
         #region Profiles, tabs and app stores
         public static DataTable GetProfileDetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT * FROM T_Profiles WHERE Profile_ID=@profileID", new { profileID });
         }
 
         public static DataTable GetuserdetailsByProfileID(int profileID)

@@ -85,7 +85,7 @@ namespace WELMEVEXDAL
 
         public static string GetDomainNameByCountryVertical(string vertical, string country)
         {
-            throw new NotImplementedException();
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT Domain_Name FROM T_Verticals WHERE Vertical_Name=@vertical AND Country=@country", new { vertical, country }));
         }
 
         public static DataTable GetCountries()
@@ -131,7 +131,11 @@ namespace WELMEVEXDAL
 
         public static void UpdateShortenURl(int insertedID, string shortenUrl, string type)
         {
-            throw new NotImplementedException();
+            if (type != "PublicCallAddOns")
+            {
+                throw new NotImplementedException();
+            }
+            DataAccess.ExecuteNonQuery("UPDATE T_CallIndexItems SET Short_Url=@shortenUrl WHERE Custom_ID=@insertedID", new { insertedID, shortenUrl });
         }
 
         public static DateTime GetScheduleDateInPST(int profileID, DateTime dateScheduled)
@@ -270,7 +274,8 @@ namespace WELMEVEXDAL
         #region Call-module defaults and custom modules
         public static DataTable GetCallModuleDefaultitems(string domainName, string pModuleType)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT DefaultItem_ID, CallTitle, ImagePath, MobileNumber, EmailSubject, EmailDescription, SMSSubject, SMSDescription, Description, PreviewHtml, Order_No"
+                + " FROM T_CallModuleDefaultItems WHERE Domain_Name=@domainName AND Module_Type=@pModuleType ORDER BY Order_No", new { domainName, pModuleType });
         }
 
         public static int InsertUpdatePublicCallIndexData(int CustomID, int ProfileID, int UserID, string Title, string ImageUrls,
@@ -279,7 +284,9 @@ namespace WELMEVEXDAL
             int ModifyUser, int UserModuleID, bool IsDeleted, bool IsPublish, bool IsPublic, string Email_Subject, string SMS_Subject, string Description,
             string PreviewHtml, bool IsVisible, bool IsInitiatesPhoneCall, bool IsPredefinedMessage, bool IsAnonymous, bool IsUploadImage)
         {
-            throw new NotImplementedException();
+            return AddOnDAL.InsertUpdatePublicCallIndexData(CustomID, ProfileID, UserID, Title, ImageUrls, MobileNumber, IsAutoEmail, Email_Description, Email_GroupIDs, IsAutoTextMessage,
+                SMS_Description, SMS_GroupIDs, IsGPSInformation, IsAllPhoneInformation, IsActive, CreatedUser, ModifyUser, UserModuleID, IsDeleted, IsPublish, IsPublic, Email_Subject, SMS_Subject,
+                Description, PreviewHtml, IsVisible, IsInitiatesPhoneCall, IsPredefinedMessage, IsAnonymous, IsUploadImage, 0, 0);
         }
 
         public static int InsertUserCustomModules(int ProfileID, int UserID, int createdUser, int module,
@@ -291,12 +298,14 @@ namespace WELMEVEXDAL
 
         public static DataTable GetAllAppMessagesCountForDashboard(int pUserID, int pProfileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT m.UserModule_ID, m.TabName, m.ButtonType, COUNT(*) AS Total_Count, SUM(a.IsRead=0) AS Unread_Count FROM T_AppMessages a"
+                + " JOIN T_UserCustomModules m ON m.UserModule_ID=a.UserModule_ID WHERE m.User_ID=@pUserID AND m.Profile_ID=@pProfileID"
+                + " GROUP BY m.UserModule_ID, m.TabName, m.ButtonType ORDER BY m.Order_No, m.UserModule_ID", new { pUserID, pProfileID });
         }
 
         public static void UpdatePrivateQRConnectCreditsReduceUsage(int ProfileID, int usageReduceQuantity)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET PrivateQRConnect_UsedCredits=PrivateQRConnect_UsedCredits+@usageReduceQuantity WHERE Profile_ID=@ProfileID", new { ProfileID, usageReduceQuantity });
         }
         #endregion
 
