@@ -277,7 +277,7 @@ namespace WELMEVEXDAL
         private const string ItemValues = "@UserModuleID, @ProfileID, @UserID, @Title, @ImageUrls, @MobileNumber, @IsAutoEmail, @Email_Subject, @Email_Description, @Email_GroupIDs, @IsAutoPushNotification,"
             + " @PushNotification_Subject, @PushNotification_Description, @PushNotification_GroupIDs, @IsAutoTextMessage, @SMS_Subject, @SMS_Description, @SMS_GroupIDs, @IsGPSInformation, @IsAllPhoneInformation,"
             + " @IsActive, @IsDeleted, @IsPublish, @IsPublic, @Description, @PreviewHtml, @IsVisible, @IsInitiatesPhoneCall, @IsPredefinedMessage, @IsUploadImage, @IsAnonymous, @AppUserAnonymousType, @CategoryID";
-        private const string ItemSelect = "SELECT i.* FROM T_CallIndexItems i WHERE i.IsDeleted=0";
+        private const string CallItemSelect = "SELECT i.* FROM T_CallIndexItems i WHERE i.IsDeleted=0";
         private const string GroupSelect = "SELECT g.ContactGroup_ID, g.GroupName, g.Group_Description, g.IsActive, g.UserModule_ID, g.Profile_ID, g.User_ID, g.Created_Date,"
             + " (SELECT COUNT(*) FROM T_ContactGroupAssignments a JOIN T_Contacts c ON c.Contact_ID=a.Contact_ID WHERE a.ContactGroup_ID=g.ContactGroup_ID AND c.IsDeleted=0) AS Contacts_Count"
             + " FROM T_ContactGroups g WHERE g.IsDeleted=0";
@@ -325,14 +325,14 @@ namespace WELMEVEXDAL
 
         private static DataTable GetCallButtons(int profileID, int? userModuleId, string buttonType)
         {
-            return DataAccess.GetDataTable(ItemSelect + " AND i.Profile_ID=@profileID AND (@userModuleId IS NULL OR i.UserModule_ID=@userModuleId) AND i.IsVisible=1"
+            return DataAccess.GetDataTable(CallItemSelect + " AND i.Profile_ID=@profileID AND (@userModuleId IS NULL OR i.UserModule_ID=@userModuleId) AND i.IsVisible=1"
                 + " AND i.UserModule_ID IN (SELECT UserModule_ID FROM T_UserCustomModules WHERE ButtonType=@buttonType)"
                 + " ORDER BY i.UserModule_ID, i.Order_No", new { profileID, userModuleId, buttonType });
         }
 
         public static DataTable GetAllManageCallIndexAddOns(int pUserID, int pCustomModuleId)
         {
-            return DataAccess.GetDataTable(ItemSelect + " AND i.User_ID=@pUserID AND i.UserModule_ID=@pCustomModuleId ORDER BY i.Order_No", new { pUserID, pCustomModuleId });
+            return DataAccess.GetDataTable(CallItemSelect + " AND i.User_ID=@pUserID AND i.UserModule_ID=@pCustomModuleId ORDER BY i.Order_No", new { pUserID, pCustomModuleId });
         }
 
         public static int ChangeCallAddOnVisiblity(int customId, int modifiedUser)
@@ -495,7 +495,7 @@ namespace WELMEVEXDAL
 
         public static DataSet GetCallIndexByID(int CustomID)
         {
-            return DataAccess.GetDataSet(ItemSelect + " AND i.Custom_ID=@CustomID", new { CustomID });
+            return DataAccess.GetDataSet(CallItemSelect + " AND i.Custom_ID=@CustomID", new { CustomID });
         }
 
         public static DataTable GetGroupContactsByID(int CustomID)
@@ -518,7 +518,7 @@ namespace WELMEVEXDAL
 
         public static DataTable GetAllCallIndexAddOnsByOrder(int userModuleId)
         {
-            return DataAccess.GetDataTable(ItemSelect + " AND i.UserModule_ID=@userModuleId ORDER BY i.Order_No", new { userModuleId });
+            return DataAccess.GetDataTable(CallItemSelect + " AND i.UserModule_ID=@userModuleId ORDER BY i.Order_No", new { userModuleId });
         }
 
         public static DataSet GetPrivateCallAddOnsButtons(int userID)
