@@ -37,6 +37,7 @@ CREATE TABLE T_Profiles (
     Profile_State VARCHAR(100),
     Profile_Zipcode VARCHAR(20),
     Profile_County VARCHAR(100),
+    Country_Code VARCHAR(10),
     Mobile_Number VARCHAR(50),
     Profile_Ext VARCHAR(20),
     Profile_Fax VARCHAR(50),
@@ -694,6 +695,43 @@ CREATE TABLE T_ScheduleHistory (
 
 -- [C-common2] tables
 
+-- [C-common3] tables
+
+CREATE TABLE T_CalendarAddOnItems (
+    CalendarEvent_ID INT AUTO_INCREMENT PRIMARY KEY,
+    UserModule_ID INT NOT NULL,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    EventTitle VARCHAR(255),
+    EventDesc MEDIUMTEXT,
+    EventStartDate DATETIME,
+    EventEndDate DATETIME,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_AppStoreDetails (
+    AppStore_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    App_DisplayName VARCHAR(255),
+    Store_Type VARCHAR(20),
+    Store_Url VARCHAR(500),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_OTPLogs (
+    OTPLog_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Content TEXT,
+    Profile_ID INT,
+    User_ID INT,
+    OTP_Code VARCHAR(20),
+    Mobile_Number VARCHAR(50),
+    Device_ID VARCHAR(255),
+    Status VARCHAR(50),
+    Method_Name VARCHAR(100),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
 -- Reference rows: site templates, help menus and glossary that the wizard reads
 INSERT INTO T_ezSmartSiteTemplates (Template_ID, Master_ID, Template_Name, Template_Image, Order_No) VALUES
     (1, 0, 'Classic', 'Templates/Classic.jpg', 1),
@@ -748,3 +786,5 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
 -- [C-common1] reference rows
 
 -- [C-common2] reference rows
+
+-- [C-common3] reference rows

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using WELMEVEXDAL;
 
 namespace RALLETRO
 {
@@ -12,12 +13,12 @@ namespace RALLETRO
 
         public DataTable GetProfileDetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetProfileDetailsByProfileID(profileID);
         }
 
         public DataTable GetUserDetailsByUserID(int userID)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetUserDetailsByUserID(userID);
         }
 
         public DataTable GetOrderIDInvoice(int orderID)
@@ -32,17 +33,17 @@ namespace RALLETRO
 
         public DataTable GetAllPublishersofItem(int userID, string typeName, int bulletinID)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetAllPublishersofItem(userID, typeName, bulletinID);
         }
 
         public DataTable GetAllApproveRejectCCUsers(int pUserID, int bulletinID, string typeName, int assocUser)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetAllApproveRejectCCUsers(pUserID, bulletinID, typeName, assocUser);
         }
 
         public DataTable GetUserDtlsByUserID(int userID)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetUserDetailsByUserID(userID);
         }
 
         public void UpdateBusinessProfileLogo(string logoName, int profileID, int userID, int modifiedUserID)
@@ -57,7 +58,7 @@ namespace RALLETRO
 
         public DataTable GetStoreDetailsById(int userID)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetStoreDetailsById(userID);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace WELMEVEXDAL
     {
         public static DataTable GetBulletinByID(int bulletinID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT * FROM T_Bulletins WHERE Bulletin_ID=@bulletinID", new { bulletinID });
         }
     }
 }

@@ -27,19 +27,51 @@ namespace WELMEVEXDAL
         #endregion
 
         #region Profiles, tabs and app stores
+        private const string ItemPublishers = "SELECT p.Associate_ID FROM T_UserModulePermissions p WHERE p.User_ID=@ownerID AND p.IsPublisher=1 AND (p.Page_Title=CASE @typeName"
+            + " WHEN 'Bulletin' THEN 'Bulletins' WHEN 'Update' THEN 'Updates' WHEN 'Event' THEN 'EventCalendar' WHEN 'survey' THEN 'Surveys' END"
+            + " OR p.UserModule_ID=CASE @typeName WHEN 'custom module' THEN (SELECT UserModule_ID FROM T_CustomModuleItems WHERE Custom_ID=@bulletinID)"
+            + " WHEN 'calendar addon' THEN (SELECT UserModule_ID FROM T_CalendarAddOnItems WHERE CalendarEvent_ID=@bulletinID) END)";
+
         public static DataTable GetProfileDetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT * FROM T_Profiles WHERE Profile_ID=@profileID", new { profileID });
         }
 
         public static DataTable GetuserdetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT u.*, p.Profile_ID FROM T_Users u JOIN T_Profiles p ON p.User_ID=u.User_ID WHERE p.Profile_ID=@profileID", new { profileID });
         }
 
+        public static DataTable GetUserDetailsByUserID(int userID)
+        {
+            return DataAccess.GetDataTable("SELECT * FROM T_Users WHERE User_ID=@userID", new { userID });
+        }
+
+        /// <summary>
+        /// The app button of an item: a custom or calendar add-on item's own button, else the user's button of that type
+        /// </summary>
         public static DataTable GetTabDetailsByModule(string moduleName, int bulletinID, int userID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT UserModule_ID, TabName, ButtonType FROM T_UserCustomModules WHERE UserModule_ID=CASE @moduleName"
+                + " WHEN 'AddOn' THEN (SELECT UserModule_ID FROM T_CustomModuleItems WHERE Custom_ID=@bulletinID)"
+                + " WHEN 'CalendarAddOn' THEN (SELECT UserModule_ID FROM T_CalendarAddOnItems WHERE CalendarEvent_ID=@bulletinID) END"
+                + " OR (User_ID=@userID AND ButtonType=@moduleName AND @moduleName NOT IN ('AddOn', 'CalendarAddOn')) ORDER BY UserModule_ID", new { moduleName, bulletinID, userID });
+        }
+
+        public static DataTable GetAllPublishersofItem(int userID, string typeName, int bulletinID)
+        {
+            return DataAccess.GetDataTable("SELECT User_ID, Username, Firstname, Lastname FROM T_Users WHERE User_ID IN (" + ItemPublishers + ") ORDER BY User_ID",
+                new { ownerID = userID, typeName, bulletinID });
+        }
+
+        /// <summary>
+        /// The account owner of the author and the item's publishers, other than the author and the approving associate
+        /// </summary>
+        public static DataTable GetAllApproveRejectCCUsers(int pUserID, int bulletinID, string typeName, int assocUser)
+        {
+            int ownerID = Convert.ToInt32(DataAccess.ExecuteScalar("SELECT IFNULL(MIN(User_ID), @pUserID) FROM T_UserModulePermissions WHERE Associate_ID=@pUserID", new { pUserID }));
+            return DataAccess.GetDataTable("SELECT User_ID, Username, Firstname, Lastname FROM T_Users WHERE (User_ID=@ownerID OR User_ID IN (" + ItemPublishers + "))"
+                + " AND User_ID NOT IN (@pUserID, @assocUser) ORDER BY User_ID", new { ownerID, pUserID, assocUser, typeName, bulletinID });
         }
 
         public static bool CheckModuleDisplayOnOff(int pUserID, string pButtonType, int pUserModuleID)
@@ -52,9 +84,14 @@ namespace WELMEVEXDAL
             throw new NotImplementedException();
         }
 
+        public static DataTable GetStoreDetailsById(int userID)
+        {
+            return DataAccess.GetDataTable("SELECT AppStore_ID, Profile_ID, User_ID, App_DisplayName, Store_Type, Store_Url FROM T_AppStoreDetails WHERE User_ID=@userID ORDER BY AppStore_ID", new { userID });
+        }
+
         public static DataTable GetAppStoresLinks(int profileId)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT AppStore_ID, Profile_ID, User_ID, App_DisplayName, Store_Type, Store_Url FROM T_AppStoreDetails WHERE Profile_ID=@profileId ORDER BY AppStore_ID", new { profileId });
         }
         #endregion
     }

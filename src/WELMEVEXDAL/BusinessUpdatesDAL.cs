@@ -7,7 +7,7 @@ namespace WELMEVEXDAL
     {
         public static DataTable UpdateBusinessUpdateDetails(int updateID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT * FROM T_BusinessUpdates WHERE UpdateId=@updateID", new { updateID });
         }
     }
 }

@@ -5,9 +5,10 @@ namespace WELMEVEXDAL
 {
     public static class CalendarAddOnDAL
     {
-        public static DataTable GetCalendarAddOnDetails(int calendarAddOnID)
+        public static DataTable GetCalendarAddOnDetails(int calendarEventID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT CalendarEvent_ID, UserModule_ID, Profile_ID, User_ID, EventTitle, EventDesc, EventStartDate, EventEndDate, Created_Date FROM T_CalendarAddOnItems"
+                + " WHERE CalendarEvent_ID=@calendarEventID", new { calendarEventID });
         }
     }
 }

@@ -303,7 +303,9 @@ namespace WELMEVEXDAL
         #region Other
         public static void Insert_OTP_Logs(string content, int profileID, int userID, string otpCode, string toMobileNumber, string deviceID, string status, string methodName)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_OTPLogs (Content, Profile_ID, User_ID, OTP_Code, Mobile_Number, Device_ID, Status, Method_Name)"
+                + " VALUES (@content, @profileID, @userID, @otpCode, @toMobileNumber, @deviceID, @status, @methodName)",
+                new { content, profileID, userID, otpCode, toMobileNumber, deviceID, status, methodName });
         }
         #endregion
     }

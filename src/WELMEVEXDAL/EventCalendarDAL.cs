@@ -18,7 +18,7 @@ namespace WELMEVEXDAL
 
         public static DataTable GetCalendarEventDetails(int eventID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT * FROM T_Events WHERE EventId=@eventID", new { eventID });
         }
     }
 }

@@ -7,7 +7,7 @@ namespace WELMEVEXDAL
     {
         public static DataTable GetAppDisplayName(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT Profile_ID, App_Name FROM T_Profiles WHERE Profile_ID=@profileID AND IFNULL(App_Name, '')<>''", new { profileID });
         }
     }
 }
