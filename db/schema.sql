@@ -108,6 +108,10 @@ CREATE TABLE T_Contacts (
     Email VARCHAR(255),
     Mobile_Number VARCHAR(50),
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Address VARCHAR(255),
+    Description TEXT,
+    Sch_ID INT,
+    Email_Type VARCHAR(50),
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
@@ -667,6 +671,7 @@ CREATE TABLE T_ScheduledEmails (
     Share_Bulletin VARCHAR(50),
     Vertical_ID INT,
     IsCancelled TINYINT(1) NOT NULL DEFAULT 0,
+    IsArchive TINYINT(1) NOT NULL DEFAULT 0,
     Created_User INT,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
@@ -683,7 +688,14 @@ CREATE TABLE T_ScheduleHistory (
     IsUnsubscribed TINYINT(1) NOT NULL DEFAULT 0,
     Country_Code VARCHAR(10),
     Country_Name VARCHAR(100),
-    City_Name VARCHAR(100)
+    City_Name VARCHAR(100),
+    Region_Code VARCHAR(10),
+    Region_Name VARCHAR(100),
+    Zip_Code VARCHAR(20),
+    Latitude VARCHAR(20),
+    Longitude VARCHAR(20),
+    IP_Address VARCHAR(50),
+    Browser VARCHAR(255)
 );
 
 -- [C-items] tables
@@ -691,6 +703,82 @@ CREATE TABLE T_ScheduleHistory (
 -- [C-calls] tables
 
 -- [C-common1] tables
+CREATE TABLE T_Countries (
+    Country_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Country_Name VARCHAR(100) NOT NULL,
+    Country_Code VARCHAR(10) NOT NULL
+);
+
+CREATE TABLE T_TimeZones (
+    Time_ZoneId VARCHAR(100) PRIMARY KEY,
+    UTC_Offset INT NOT NULL
+);
+
+CREATE TABLE T_BulletinCategories (
+    Category_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Vertical_Name VARCHAR(50) NOT NULL,
+    Category_Name VARCHAR(100) NOT NULL,
+    IsContentModule TINYINT(1) NOT NULL DEFAULT 0,
+    Order_No INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE T_CustomFormHeaders (
+    Header_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Vertical_Name VARCHAR(50) NOT NULL,
+    Header_Html TEXT
+);
+
+CREATE TABLE T_CallAlerts (
+    Alert_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    UserModule_ID INT,
+    IsPublic TINYINT(1) NOT NULL DEFAULT 1,
+    Item_Title VARCHAR(255),
+    Message TEXT,
+    Sender_Name VARCHAR(255),
+    Sender_Email VARCHAR(255),
+    Mobile_Number VARCHAR(50),
+    Latitude DECIMAL(10,6),
+    Longitude DECIMAL(10,6),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_UserActivityLog (
+    Activity_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Description TEXT,
+    Navigation_Link VARCHAR(500),
+    User_ID INT,
+    Profile_ID INT,
+    Created_Date DATETIME NOT NULL,
+    Created_By INT
+);
+
+CREATE TABLE T_HelpVideos (
+    Video_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Video_Title VARCHAR(255) NOT NULL,
+    Video_Description TEXT,
+    Video_File VARCHAR(255) NOT NULL,
+    Video_Type VARCHAR(50),
+    IsLiteVersion TINYINT(1) NOT NULL DEFAULT 0,
+    Order_No INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE T_HelpVideoViews (
+    View_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Video_ID INT NOT NULL,
+    Profile_ID INT NOT NULL,
+    Viewed_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ModuleDisplaySettings (
+    Profile_ID INT NOT NULL,
+    UserModule_ID INT NOT NULL DEFAULT 0,
+    Button_Type VARCHAR(50) NOT NULL,
+    Display_Order_Type INT NOT NULL,
+    Modified_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (Profile_ID, UserModule_ID, Button_Type)
+);
 
 -- [C-common2] tables
 
@@ -746,5 +834,22 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
 -- [C-calls] reference rows
 
 -- [C-common1] reference rows
+INSERT INTO T_Countries (Country_Name, Country_Code) VALUES ('Australia', '+61'), ('United States', '+1');
+
+INSERT INTO T_TimeZones (Time_ZoneId, UTC_Offset) VALUES
+    ('Pacific Standard Time', -480), ('Eastern Standard Time', -300), ('AUS Eastern Standard Time', 600);
+
+INSERT INTO T_BulletinCategories (Vertical_Name, Category_Name, IsContentModule, Order_No) VALUES
+    ('USPDhub', 'Crime Alert', 0, 1),
+    ('USPDhub', 'Community News', 0, 2),
+    ('USPDhub', 'Most Wanted', 1, 3);
+
+INSERT INTO T_CustomFormHeaders (Vertical_Name, Header_Html) VALUES
+    ('USPDhub', '<div class="formheader">Request Form</div>');
+
+INSERT INTO T_HelpVideos (Domain_Name, Video_Title, Video_Description, Video_File, Video_Type, IsLiteVersion, Order_No) VALUES
+    ('uspdhub.com', 'Create a Bulletin', 'Choose a template and publish a bulletin.', 'HelpVideos/CreateBulletin.mp4', 'Bulletins', 0, 1),
+    ('uspdhub.com', 'Schedule an E-mail', 'Send a bulletin to your contacts.', 'HelpVideos/ScheduleEmail.mp4', 'Bulletins', 0, 2),
+    ('uspdhub.com', 'Lite: Your First Bulletin', 'A bulletin in the lite version.', 'HelpVideos/LiteBulletin.mp4', 'Bulletins', 1, 1);
 
 -- [C-common2] reference rows

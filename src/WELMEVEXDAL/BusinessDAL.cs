@@ -44,12 +44,14 @@ namespace WELMEVEXDAL
 
         public static bool CheckModuleDisplayOnOff(int pUserID, string pButtonType, int pUserModuleID)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_UserCustomModules WHERE User_ID=@pUserID AND ButtonType=@pButtonType"
+                + " AND (@pUserModuleID=0 OR UserModule_ID=@pUserModuleID) AND IsActive=1 AND IsVisible=1", new { pUserID, pButtonType, pUserModuleID })) > 0;
         }
 
         public static string CheckModuleDisplayType(int pUserID, string pButtonType, int UserModuleID)
         {
-            throw new NotImplementedException();
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT s.Display_Order_Type FROM T_ModuleDisplaySettings s JOIN T_Profiles p ON p.Profile_ID=s.Profile_ID"
+                + " WHERE p.User_ID=@pUserID AND s.Button_Type=@pButtonType AND s.UserModule_ID=@UserModuleID", new { pUserID, pButtonType, UserModuleID }));
         }
 
         public static DataTable GetAppStoresLinks(int profileId)
