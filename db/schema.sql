@@ -59,6 +59,7 @@ CREATE TABLE T_Profiles (
     SubscriptionType_ID INT,
     App_Name VARCHAR(100),
     Profile_logo_path VARCHAR(255),
+    IsShortLogo TINYINT(1) NOT NULL DEFAULT 1,
     latitude1 DECIMAL(10,6),
     longitude1 DECIMAL(10,6),
     Contact_Public_Flag TINYINT(1) NOT NULL DEFAULT 1,
@@ -329,10 +330,24 @@ CREATE TABLE T_Orders (
     PurchaseOrder_No VARCHAR(50),
     SalesPersonID INT,
     Subscription_Period INT,
+    SubscriptionType_ID INT,
+    Subscription_Package VARCHAR(100),
+    Subscription_EndDate DATETIME,
     Total_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
     Discount_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    OneTimeSetup_Fee DECIMAL(12,2),
     Billable_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
     PaidAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    Billing_FirstName VARCHAR(100),
+    Billing_LastName VARCHAR(100),
+    Billing_Address1 VARCHAR(255),
+    Billing_Address2 VARCHAR(255),
+    Billing_City VARCHAR(100),
+    Billing_State VARCHAR(100),
+    Billing_Zipcode VARCHAR(20),
+    Billing_Country VARCHAR(100),
+    Billing_Phone VARCHAR(50),
+    Billing_Email VARCHAR(255),
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
@@ -341,8 +356,11 @@ CREATE TABLE T_OrderDetails (
     Order_ID INT NOT NULL,
     Item_Type INT,
     Item_Name VARCHAR(255),
+    Email_Description VARCHAR(500),
     Quantity INT NOT NULL DEFAULT 1,
     Total_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    Discount_Code VARCHAR(50),
+    Discount_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
     OrderBillable_Amt DECIMAL(12,2) NOT NULL DEFAULT 0,
     ParentOrderDetailsID INT,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
@@ -693,6 +711,68 @@ CREATE TABLE T_ScheduleHistory (
 -- [C-common1] tables
 
 -- [C-common2] tables
+CREATE TABLE T_ProfileAccessTypes (
+    AccessType_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Message TEXT,
+    Message_Type VARCHAR(50) NOT NULL,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ProfileImages (
+    Image_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    UserModule_ID INT NOT NULL DEFAULT 0,
+    User_ID INT NOT NULL,
+    Image_Path VARCHAR(500) NOT NULL,
+    Image_Name VARCHAR(255) NOT NULL,
+    Image_Dimension VARCHAR(50),
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modified_User INT,
+    Modified_Date DATETIME
+);
+
+CREATE TABLE T_SystemImages (
+    SystemImage_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Module_Name VARCHAR(50) NOT NULL,
+    Domain_Name VARCHAR(100) NOT NULL,
+    Image_Path VARCHAR(500) NOT NULL,
+    Image_Name VARCHAR(255) NOT NULL,
+    Image_Dimension VARCHAR(50),
+    Order_No INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE T_MobileAppSettings (
+    User_ID INT PRIMARY KEY,
+    M_SettingValue TEXT NOT NULL,
+    Modified_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Surveys (
+    Survey_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Survey_Name VARCHAR(255),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_SurveyQuestions (
+    Question_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Survey_ID INT NOT NULL,
+    Text TEXT NOT NULL,
+    Order_No INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE T_SurveyQuestionOptions (
+    Option_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Question_ID INT NOT NULL,
+    Answer_Option VARCHAR(500) NOT NULL,
+    Order_No INT NOT NULL DEFAULT 0
+);
 
 -- Reference rows: site templates, help menus and glossary that the wizard reads
 INSERT INTO T_ezSmartSiteTemplates (Template_ID, Master_ID, Template_Name, Template_Image, Order_No) VALUES
@@ -748,3 +828,7 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
 -- [C-common1] reference rows
 
 -- [C-common2] reference rows
+-- Reference rows: the images the site offers per call module and domain, which a new public call module starts with
+INSERT INTO T_SystemImages (Module_Name, Domain_Name, Image_Path, Image_Name, Image_Dimension, Order_No) VALUES
+    ('PublicCallAddOns', 'uspdhub.com', 'Upload/DefaultPublicCallModules/uspdhub.com/ambulance.png', 'ambulance.png', '120x120', 1),
+    ('PublicCallAddOns', 'twovie.com', 'Upload/DefaultPublicCallModules/twovie.com/help-desk.png', 'help-desk.png', '120x120', 1);

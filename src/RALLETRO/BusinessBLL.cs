@@ -7,27 +7,27 @@ namespace RALLETRO
     {
         public DataTable GetDetailInvoicebyProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return WELMEVEXDAL.BusinessDAL.GetDetailInvoicebyProfileID(profileID);
         }
 
         public DataTable GetProfileDetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return WELMEVEXDAL.BusinessDAL.GetProfileDetailsByProfileID(profileID);
         }
 
         public DataTable GetUserDetailsByUserID(int userID)
         {
-            throw new NotImplementedException();
+            return WELMEVEXDAL.BusinessDAL.GetUserDetailsByUserID(userID);
         }
 
         public DataTable GetOrderIDInvoice(int orderID)
         {
-            throw new NotImplementedException();
+            return WELMEVEXDAL.BusinessDAL.GetOrderIDInvoice(orderID);
         }
 
         public DataTable GetOrderDetailsByOrderID(int orderID)
         {
-            throw new NotImplementedException();
+            return WELMEVEXDAL.BusinessDAL.GetOrderDetailsByOrderID(orderID);
         }
 
         public DataTable GetAllPublishersofItem(int userID, string typeName, int bulletinID)
@@ -47,12 +47,12 @@ namespace RALLETRO
 
         public void UpdateBusinessProfileLogo(string logoName, int profileID, int userID, int modifiedUserID)
         {
-            throw new NotImplementedException();
+            WELMEVEXDAL.BusinessDAL.UpdateBusinessProfileLogo(logoName, profileID, userID, modifiedUserID);
         }
 
         public void UpdateShortorLongLogo(int userID, bool isShortLogo)
         {
-            throw new NotImplementedException();
+            WELMEVEXDAL.BusinessDAL.UpdateShortorLongLogo(userID, isShortLogo);
         }
 
         public DataTable GetStoreDetailsById(int userID)

@@ -16,9 +16,14 @@ namespace RALLETRO
         #endregion
 
         #region Logos and item images
+        /// <summary>
+        /// The image tag of the profile's logo thumbnail: a long logo spans the header, or half of it beside a weekly report's additional logo
+        /// </summary>
         public string GetLogoPath(string logoPath, string rootPath, int profileID, bool isShortLogo, bool isWeeklyReport = false)
         {
-            throw new NotImplementedException();
+            string thumb = System.IO.Path.GetFileNameWithoutExtension(logoPath) + "_thumb" + System.IO.Path.GetExtension(logoPath);
+            string width = isShortLogo ? "" : isWeeklyReport ? " width='50%'" : " width='100%'";
+            return "<img src='" + rootPath + "/Upload/Logos/" + profileID + "/" + thumb + "?Guid=" + Guid.NewGuid() + "' border='0'" + width + " />";
         }
 
         public void CreateImage(string folderPath, int profileID, int userID, int itemID, string htmlString)

@@ -10,7 +10,7 @@ namespace RALLETRO
         /// </summary>
         public static DataTable GetMobileAppSetting(int userID)
         {
-            throw new NotImplementedException();
+            return WELMEVEXDAL.BusinessDAL.GetMobileAppSetting(userID);
         }
     }
 }

@@ -75,7 +75,7 @@ namespace WELMEVEXDAL
 
         public static string GetVerticalDomain(string vertical)
         {
-            throw new NotImplementedException();
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT Domain_Name FROM T_Verticals WHERE Vertical_Name=@vertical ORDER BY Vertical_ID LIMIT 1", new { vertical }));
         }
 
         public static string GetDomainNameByCountry(int userID)
@@ -85,7 +85,7 @@ namespace WELMEVEXDAL
 
         public static string GetDomainNameByCountryVertical(string vertical, string country)
         {
-            throw new NotImplementedException();
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT Domain_Name FROM T_Verticals WHERE Vertical_Name=@vertical AND Country=@country ORDER BY Vertical_ID LIMIT 1", new { vertical, country }));
         }
 
         public static DataTable GetCountries()
@@ -205,65 +205,82 @@ namespace WELMEVEXDAL
         #endregion
 
         #region Dashboard and call-module images
+        private const string ImageSelect = "SELECT Image_ID, Profile_ID, UserModule_ID, User_ID, Image_Path, Image_Name, Image_Dimension, Created_Date FROM T_ProfileImages";
+        private const string ImageInsert = "INSERT INTO T_ProfileImages (Profile_ID, UserModule_ID, User_ID, Image_Path, Image_Name, Image_Dimension, Created_User)";
+
         public static void AddProfileAccessTypes(string message, string messageType, int userId, int profileId, int createdUser)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_ProfileAccessTypes (Profile_ID, User_ID, Message, Message_Type, Created_User) VALUES (@profileId, @userId, @message, @messageType, @createdUser)",
+                new { message, messageType, userId, profileId, createdUser });
         }
 
         public static DataTable GetProfileAccessTypes(int profileId, string messagetype)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT AccessType_ID, Profile_ID, User_ID, Message, Message_Type, Created_User, Created_Date FROM T_ProfileAccessTypes"
+                + " WHERE Profile_ID=@profileId AND Message_Type=@messagetype ORDER BY AccessType_ID DESC", new { profileId, messagetype });
         }
 
         public static bool CheckUserProfileImage(int profileId, string imgName)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_ProfileImages WHERE Profile_ID=@profileId AND UserModule_ID=0 AND Image_Name=@imgName AND IsDeleted=0",
+                new { profileId, imgName })) > 0;
         }
 
         public static void InsertUserProfileImage(int profileId, int userId, int createdUser, string imgPath, string imgName, string imgDimension)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery(ImageInsert + " VALUES (@profileId, 0, @userId, @imgPath, @imgName, @imgDimension, @createdUser)",
+                new { profileId, userId, createdUser, imgPath, imgName, imgDimension });
         }
 
         public static DataTable GetUserProfileImages(int profileId, string searchImage)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ImageSelect + " WHERE Profile_ID=@profileId AND UserModule_ID=0 AND IsDeleted=0 AND Image_Name LIKE CONCAT('%', @searchImage, '%') ORDER BY Image_ID DESC",
+                new { profileId, searchImage });
         }
 
         public static void DeleteUserProfileImage(int imageId, int modifiedUser)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_ProfileImages SET IsDeleted=1, Modified_User=@modifiedUser, Modified_Date=NOW() WHERE Image_ID=@imageId", new { imageId, modifiedUser });
         }
 
         public static DataTable GetCallModuleProfileImages(int userModuleId, string searchImage)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ImageSelect + " WHERE UserModule_ID=@userModuleId AND IsDeleted=0 AND Image_Name LIKE CONCAT('%', @searchImage, '%') ORDER BY Image_ID DESC",
+                new { userModuleId, searchImage });
         }
 
         public static bool CheckCallModuleProfileImage(int usermoduleId, string imgName)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_ProfileImages WHERE UserModule_ID=@usermoduleId AND Image_Name=@imgName AND IsDeleted=0",
+                new { usermoduleId, imgName })) > 0;
         }
 
         public static void InsertCallModuleProfileImage(int usermoduleId, int profileId, int userId, int createdUser,
             string imgPath, string imgName, string imgDimension)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery(ImageInsert + " VALUES (@profileId, @usermoduleId, @userId, @imgPath, @imgName, @imgDimension, @createdUser)",
+                new { usermoduleId, profileId, userId, createdUser, imgPath, imgName, imgDimension });
         }
 
         public static void DeleteCallModuleProfileImage(int imageId, int modifiedUser)
         {
-            throw new NotImplementedException();
+            DeleteUserProfileImage(imageId, modifiedUser);
         }
 
+        /// <summary>
+        /// Gives a new call module the system images of its module type for the profile's vertical
+        /// </summary>
         public static void AddCallModuleDefaultImages(int userModuleID, int profileId, int userID, int cUserID, string pModuleType)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery(ImageInsert + " SELECT p.Profile_ID, @userModuleID, @userID, s.Image_Path, s.Image_Name, s.Image_Dimension, @cUserID"
+                + " FROM T_SystemImages s JOIN T_Verticals v ON v.Domain_Name=s.Domain_Name JOIN T_Profiles p ON p.Vertical=v.Vertical_Name"
+                + " WHERE p.Profile_ID=@profileId AND s.Module_Name=@pModuleType ORDER BY s.Order_No", new { userModuleID, profileId, userID, cUserID, pModuleType });
         }
 
         public static DataTable GetSystemImages(string ModuleName, string DomainName)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT SystemImage_ID, Module_Name, Domain_Name, Image_Path, Image_Name, Image_Dimension FROM T_SystemImages"
+                + " WHERE Module_Name=@ModuleName AND Domain_Name=@DomainName ORDER BY Order_No", new { ModuleName, DomainName });
         }
         #endregion
 

@@ -6,7 +6,7 @@ namespace WELMEVEXDAL
     {
         public static string GetVerticalNameByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT Vertical FROM T_Profiles WHERE Profile_ID=@profileID", new { profileID }));
         }
     }
 }
