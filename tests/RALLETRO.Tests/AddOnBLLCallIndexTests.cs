@@ -155,11 +155,12 @@ namespace RALLETRO.Tests
             var common = new CommonBLL();
             var (userID, profileID) = DatabaseFixture.NewProfile();
             int moduleID = NewButton(userID, profileID, "PublicCallAddOns");
-            DataRow tip = common.GetCallModuleDefaultitems("uspdhub.com", "PublicCallAddOns").Rows.Cast<DataRow>().Single();
-            int itemID = common.InsertUpdatePublicCallIndexData(0, profileID, userID, (string)tip["CallTitle"], (string)tip["ImagePath"], (string)tip["MobileNumber"], false,
-                (string)tip["EmailDescription"], "0", false, (string)tip["SMSDescription"], "0", false, false, true, userID, userID, moduleID, false, false, false,
-                (string)tip["EmailSubject"], (string)tip["SMSSubject"], (string)tip["Description"], (string)tip["PreviewHtml"], true, true, false, false, false);
-            Assert.Equal(new[] { $"{itemID}" }, Col(bll.GetAllPublicCallIndexAddOnsByorder(moduleID), "Custom_ID"));
+            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Vertical='USPDhub' WHERE Profile_ID=@profileID", new { profileID });
+            common.InsertDefaultCallItems(moduleID, profileID, userID, "uspdhub.com");
+            DataRow item = bll.GetAllPublicCallIndexAddOnsByorder(moduleID).Rows.Cast<DataRow>().Single();
+            Assert.Equal("Report a Tip", item["Title"]);
+            Assert.Single(common.GetCallModuleProfileImages(moduleID, "").Rows);
+            int itemID = Convert.ToInt32(item["Custom_ID"]);
             Assert.Equal("Report a Tip", bll.GetCallModuleDefaultitems("uspdhub.com", "PublicCallAddOns").Rows[0]["CallTitle"]);
 
             DataAccess.ExecuteNonQuery("INSERT INTO T_AppMessages (UserModule_ID, Custom_ID, Message, IsRead) VALUES (@moduleID, @itemID, 'Loud party', 0), (@moduleID, @itemID, 'Lost dog', 1)", new { moduleID, itemID });
