@@ -15,6 +15,7 @@ CREATE TABLE T_Users (
     user_country VARCHAR(100),
     Role_ID INT,
     Parent_UserID INT,
+    Refer_By INT,
     Vertical VARCHAR(50),
     Optout_Flag TINYINT(1) NOT NULL DEFAULT 0,
     Auto_Email TINYINT(1) NOT NULL DEFAULT 1,
@@ -183,6 +184,20 @@ CREATE TABLE T_Glossary (
 CREATE TABLE T_SalesCodeConfig (
     Config_ID INT AUTO_INCREMENT PRIMARY KEY,
     Sales_Code VARCHAR(50) NOT NULL,
+    LTManager_ID INT,
+    LTManager_Commission INT,
+    ChannelPartner_ID INT,
+    ChannelPartner_Commission INT,
+    ChannelManager_ID INT,
+    ChannelManager_Commission INT,
+    ChannelAffiliate_ID INT,
+    ChannelAffiliate_Commission INT,
+    Agreement_Date DATETIME,
+    AgreementExpiry_Date DATETIME,
+    Notes TEXT,
+    Created_User INT,
+    Created_By_Name VARCHAR(100),
+    Approved_By VARCHAR(100),
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
@@ -333,6 +348,7 @@ CREATE TABLE T_Orders (
     Discount_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
     Billable_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
     PaidAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    IsRecurring TINYINT(1) NOT NULL DEFAULT 0,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
@@ -701,6 +717,68 @@ CREATE TABLE T_ScheduleHistory (
 -- [E-a] tables
 
 -- [E-b] tables
+CREATE TABLE T_AlertTemplates (
+    Template_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Alert_Group VARCHAR(100),
+    Subject VARCHAR(255),
+    Event_Name VARCHAR(255),
+    Message TEXT,
+    From_Date DATETIME NOT NULL,
+    To_Date DATETIME NOT NULL,
+    Dest_Type VARCHAR(50),
+    Event_Winner TINYINT(1) NOT NULL DEFAULT 0,
+    Filter VARCHAR(255),
+    Modified_By INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_CustomerDeskNotes (
+    DeskNote_ID INT AUTO_INCREMENT PRIMARY KEY,
+    User_ID INT NOT NULL,
+    Notes TEXT,
+    Admin_UserName VARCHAR(100),
+    Notes_By VARCHAR(100),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ContactUs (
+    ContactUs_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(255),
+    Email VARCHAR(255),
+    Phone VARCHAR(50),
+    Contact_Type VARCHAR(50),
+    Subject VARCHAR(255),
+    Comments TEXT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ReportExports (
+    Export_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Report_Type VARCHAR(20) NOT NULL,
+    SalePerson_ID INT,
+    Start_Date DATETIME NOT NULL,
+    End_Date DATETIME NOT NULL,
+    Exported_By VARCHAR(100),
+    Comments TEXT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ChannelPartners (
+    ChannelPartner_ID INT AUTO_INCREMENT PRIMARY KEY,
+    FirstName VARCHAR(100),
+    LastName VARCHAR(100),
+    Company_Name VARCHAR(255),
+    Address VARCHAR(255),
+    City VARCHAR(100),
+    State VARCHAR(100),
+    ZipCode VARCHAR(20),
+    Email VARCHAR(255),
+    WebSite VARCHAR(255),
+    Role_ID INT NOT NULL,
+    Phone VARCHAR(50),
+    Extension VARCHAR(20),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
 
 -- [E-c] tables
 
@@ -766,5 +844,8 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
 -- [E-a] reference rows
 
 -- [E-b] reference rows
+INSERT INTO T_Commissions (Commission_ID, Commission_Name, Percentage, IsActive) VALUES
+    (1, 'Standard', 10, 1),
+    (2, 'Retired plan', 5, 0);
 
 -- [E-c] reference rows

@@ -292,190 +292,247 @@ namespace WELMEVEXDAL
         #endregion
 
         #region E4 Alert templates
+        private const string AlertTemplateSelect = "SELECT Template_ID, Alert_Group, Subject, Event_Name, Message, From_Date, To_Date, Dest_Type, Event_Winner, Filter, Modified_By, Created_Date FROM T_AlertTemplates";
+        private const string AlertTemplateIsActive = " CURDATE() BETWEEN DATE(From_Date) AND DATE(To_Date)";
+
         public static DataTable GetActiveTemlates()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(AlertTemplateSelect + " WHERE" + AlertTemplateIsActive + " ORDER BY From_Date, Template_ID");
         }
 
         public static DataTable Getgroupnames()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT GroupType_ID, GroupType_Name FROM T_GroupTypes ORDER BY GroupType_Name");
         }
 
         public static int AddAlertTemplate(int templateId, string alertGroup, string subject, string eventname, string message, DateTime fromdate, DateTime todate, string destType, int userid, bool eventWinner, string filter)
         {
-            throw new NotImplementedException();
+            var values = new { templateId, alertGroup, subject, eventname, message, fromdate, todate, destType, userid, eventWinner, filter };
+            if (templateId == 0)
+            {
+                return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_AlertTemplates (Alert_Group, Subject, Event_Name, Message, From_Date, To_Date, Dest_Type, Event_Winner, Filter, Modified_By)"
+                    + " VALUES (@alertGroup, @subject, @eventname, @message, @fromdate, @todate, @destType, @eventWinner, @filter, @userid); SELECT LAST_INSERT_ID();", values));
+            }
+            DataAccess.ExecuteNonQuery("UPDATE T_AlertTemplates SET Alert_Group=@alertGroup, Subject=@subject, Event_Name=@eventname, Message=@message, From_Date=@fromdate, To_Date=@todate, Dest_Type=@destType,"
+                + " Event_Winner=@eventWinner, Filter=@filter, Modified_By=@userid WHERE Template_ID=@templateId", values);
+            return templateId;
         }
 
         public static DataTable GetActiveTemplateByTemplateID(int templateID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(AlertTemplateSelect + " WHERE Template_ID=@templateID AND" + AlertTemplateIsActive, new { templateID });
         }
 
         public static DataTable Velteviousers()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT u.User_ID, u.Username, u.Firstname, u.Lastname, u.User_email, u.Vertical, p.Profile_ID, p.Profile_name FROM T_Users u"
+                + " LEFT JOIN T_Profiles p ON p.User_ID=u.User_ID WHERE u.IsActive=1 ORDER BY u.User_ID");
         }
 
         public static DataTable Geteventnames()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT DISTINCT EventTitle FROM T_Events WHERE IsDeleted=0 AND IsPublished=1 ORDER BY EventTitle");
         }
 
         public static DataTable GetTemplateByTemplateID(int templateID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(AlertTemplateSelect + " WHERE Template_ID=@templateID", new { templateID });
         }
         #endregion
 
         #region E5 Reports
+        private const string SalesCodeSelect = "SELECT c.Config_ID, c.Sales_Code, c.LTManager_ID, CONCAT_WS(' ', lt.FirstName, lt.LastName) AS LTManager_Name, c.LTManager_Commission,"
+            + " c.ChannelPartner_ID, CONCAT_WS(' ', cp.FirstName, cp.LastName) AS ChannelPartner_Name, c.ChannelPartner_Commission, c.ChannelManager_ID, CONCAT_WS(' ', cm.FirstName, cm.LastName) AS ChannelManager_Name,"
+            + " c.ChannelManager_Commission, c.ChannelAffiliate_ID, CONCAT_WS(' ', ca.FirstName, ca.LastName) AS ChannelAffiliate_Name, c.ChannelAffiliate_Commission, c.Agreement_Date, c.AgreementExpiry_Date,"
+            + " c.Created_User, c.Notes, c.Created_By_Name, c.Approved_By, c.IsActive, c.Created_Date FROM T_SalesCodeConfig c LEFT JOIN T_ChannelPartners lt ON lt.ChannelPartner_ID=c.LTManager_ID"
+            + " LEFT JOIN T_ChannelPartners cp ON cp.ChannelPartner_ID=c.ChannelPartner_ID LEFT JOIN T_ChannelPartners cm ON cm.ChannelPartner_ID=c.ChannelManager_ID"
+            + " LEFT JOIN T_ChannelPartners ca ON ca.ChannelPartner_ID=c.ChannelAffiliate_ID";
+        private const string MemberOrderSelect = "SELECT o.Order_ID, o.User_ID, u.Username, u.Firstname, u.Lastname, u.User_email, o.Profile_ID, p.Profile_name, o.Subscription_Period, o.Billable_Amount, o.Created_Date,"
+            + " DATE_ADD(o.Created_Date, INTERVAL o.Subscription_Period MONTH) AS Expiry_Date FROM T_Orders o JOIN T_Users u ON u.User_ID=o.User_ID LEFT JOIN T_Profiles p ON p.Profile_ID=o.Profile_ID";
+
         public static DataTable Getsalesdetails(string sqlQuery)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(sqlQuery);
         }
 
         public static DataTable GetResellerDetailsbyUserProfileId(int profileId)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SalesCodeSelect + " JOIN T_Inquiries i ON i.Sales_Code=c.Sales_Code WHERE i.Profile_ID=@profileId", new { profileId });
         }
 
         public static DataTable GetPageTrafficReportForAdmin(string queryString)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(queryString);
         }
 
         public static DataTable GetRegorderdetailsbyProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT i.Inquiry_ID, i.Agency_Name, i.Sales_Code, i.Branded, o.Order_ID, o.PurchaseOrder_No, o.Subscription_Period, o.Total_Amount, o.Discount_Amount, o.Billable_Amount, o.PaidAmount,"
+                + " o.Created_Date, d.OrderDetails_ID, d.Item_Name, d.Quantity, d.Total_Amount AS Item_Amount, d.OrderBillable_Amt FROM T_Inquiries i JOIN T_Orders o ON o.Order_ID=i.Order_ID"
+                + " LEFT JOIN T_OrderDetails d ON d.Order_ID=o.Order_ID WHERE i.Profile_ID=@profileID ORDER BY d.OrderDetails_ID", new { profileID });
         }
 
         public static DataTable GetCSNotesReportData(string pSearchType, string pSearchStr, DateTime pStartDate, DateTime pEndDate)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(CustomerDeskNoteSelect + " WHERE DATE(n.Created_Date) BETWEEN DATE(@pStartDate) AND DATE(@pEndDate) AND (IFNULL(@pSearchStr, '')=''"
+                + " OR CASE @pSearchType WHEN 'Profile_name' THEN p.Profile_name WHEN 'Admin_UserName' THEN n.Admin_UserName ELSE u.Username END LIKE CONCAT('%', @pSearchStr, '%'))"
+                + " ORDER BY n.Created_Date DESC, n.DeskNote_ID DESC", new { pSearchType, pSearchStr, pStartDate, pEndDate });
         }
 
         public static DataTable GetExipirationMembers(DateTime fromDate, DateTime toDate)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(MemberOrderSelect + " WHERE o.Subscription_Period>0 AND DATE(DATE_ADD(o.Created_Date, INTERVAL o.Subscription_Period MONTH)) BETWEEN DATE(@fromDate) AND DATE(@toDate)"
+                + " AND NOT EXISTS (SELECT 1 FROM T_Orders r WHERE r.User_ID=o.User_ID AND r.Subscription_Period>0 AND r.Order_ID>o.Order_ID) ORDER BY Expiry_Date", new { fromDate, toDate });
         }
 
         public static DataTable GetRecurringTransactionDetails()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(MemberOrderSelect + " WHERE o.IsRecurring=1 ORDER BY Expiry_Date, o.Order_ID");
         }
 
         public static DataTable GetResellerDetailsByConfigID(int ConfigID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SalesCodeSelect + " WHERE c.Config_ID=@ConfigID", new { ConfigID });
         }
         #endregion
 
         #region E6 Customer desk notes and contact-us
+        private const string CustomerDeskNoteSelect = "SELECT n.DeskNote_ID, n.User_ID, u.Username, u.Firstname, u.Lastname, p.Profile_ID, p.Profile_name, n.Notes, n.Admin_UserName, n.Notes_By, n.Created_Date"
+            + " FROM T_CustomerDeskNotes n JOIN T_Users u ON u.User_ID=n.User_ID LEFT JOIN T_Profiles p ON p.User_ID=n.User_ID";
+
         public static int InsertCustomerDeskNotesDetails(int userID, string notes, string adminUserName, string notesBy)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_CustomerDeskNotes (User_ID, Notes, Admin_UserName, Notes_By) VALUES (@userID, @notes, @adminUserName, @notesBy); SELECT LAST_INSERT_ID();",
+                new { userID, notes, adminUserName, notesBy }));
         }
 
         public static DataTable GetCustomerDeskNotesDetailsByUser_ID(int userID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(CustomerDeskNoteSelect + " WHERE n.User_ID=@userID ORDER BY n.Created_Date DESC, n.DeskNote_ID DESC", new { userID });
         }
 
         public static DataTable GetCustomerDeskNotesDetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(CustomerDeskNoteSelect + " WHERE @profileID=0 OR p.Profile_ID=@profileID ORDER BY n.Created_Date DESC, n.DeskNote_ID DESC", new { profileID });
         }
 
         public static int InsertContactUsDetails(string pName, string pEmail, string pPhone, string pType, string pSubject, string pComments)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ContactUs (Name, Email, Phone, Contact_Type, Subject, Comments) VALUES (@pName, @pEmail, @pPhone, @pType, @pSubject, @pComments); SELECT LAST_INSERT_ID();",
+                new { pName, pEmail, pPhone, pType, pSubject, pComments }));
         }
 
         public static int GetNotesCountById(int inquiryId)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_InquiryNotes WHERE Inquiry_ID=@inquiryId", new { inquiryId }));
         }
         #endregion
 
         #region E7 Sales people, commissions and accounts
+        private const string SalesPersonSelect = "SELECT s.SalePerson_ID, s.Name, s.FirstName, s.LastName, s.Email, s.Phone, s.Effected_Date, s.Comments, s.Commission_ID, c.Commission_Name, s.Manager_ID, m.Name AS Manager_Name,"
+            + " s.Percentage, s.Verticals, s.IsActive FROM T_SalesPersons s LEFT JOIN T_Commissions c ON c.Commission_ID=s.Commission_ID LEFT JOIN T_SalesPersons m ON m.SalePerson_ID=s.Manager_ID";
+
         public static DataTable GetSalesPerson()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SalesPersonSelect + " WHERE s.IsActive=1 ORDER BY s.Name, s.SalePerson_ID");
         }
 
         public static int CreateSalesPerson(int iD, string name, string firstName, string lastName, string email, string phone, DateTime effectedDate, string comments, int commissionID, int? managerID, int? comsRate, string verticals)
         {
-            throw new NotImplementedException();
+            var values = new { iD, name, firstName, lastName, email, phone, effectedDate, comments, commissionID, managerID, comsRate, verticals };
+            if (iD == 0)
+            {
+                return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_SalesPersons (Name, FirstName, LastName, Email, Phone, Effected_Date, Comments, Commission_ID, Manager_ID, Percentage, Verticals)"
+                    + " VALUES (@name, @firstName, @lastName, @email, @phone, @effectedDate, @comments, @commissionID, @managerID, @comsRate, @verticals); SELECT LAST_INSERT_ID();", values));
+            }
+            DataAccess.ExecuteNonQuery("UPDATE T_SalesPersons SET Name=@name, FirstName=@firstName, LastName=@lastName, Email=@email, Phone=@phone, Effected_Date=@effectedDate, Comments=@comments,"
+                + " Commission_ID=@commissionID, Manager_ID=@managerID, Percentage=@comsRate, Verticals=@verticals WHERE SalePerson_ID=@iD", values);
+            return iD;
         }
 
         public static DataTable GetSalesPersonByID(int salesPersonID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SalesPersonSelect + " WHERE s.SalePerson_ID=@salesPersonID", new { salesPersonID });
         }
 
         public static void DeleteSalesPerson(int id)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_SalesPersons SET IsActive=0 WHERE SalePerson_ID=@id", new { id });
         }
 
         public static void UpdateReferBy(int pUserID, int pReferBy)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_Users SET Refer_By=@pReferBy WHERE User_ID=@pUserID", new { pUserID, pReferBy });
         }
 
         public static DataTable GetActiveCommissions()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT Commission_ID, Commission_Name, Percentage FROM T_Commissions WHERE IsActive=1 ORDER BY Percentage, Commission_ID");
         }
 
         public static DataTable GetCommissionReports(int pSalesPersonID, DateTime pStartDate, DateTime pToDate)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT r.SalesReport_ID, r.Order_ID, o.PurchaseOrder_No, r.User_ID, u.Username, p.Profile_name, r.SalePerson_ID, s.Name AS SalesPerson_Name, r.Total_Amount, r.Purchase_Amount,"
+                + " r.Percentage, r.Commission_Amount, r.Transaction_Date FROM T_SalesReports r JOIN T_SalesPersons s ON s.SalePerson_ID=r.SalePerson_ID LEFT JOIN T_Orders o ON o.Order_ID=r.Order_ID"
+                + " LEFT JOIN T_Users u ON u.User_ID=r.User_ID LEFT JOIN T_Profiles p ON p.Profile_ID=o.Profile_ID WHERE r.SalePerson_ID=@pSalesPersonID"
+                + " AND DATE(r.Transaction_Date) BETWEEN DATE(@pStartDate) AND DATE(@pToDate) ORDER BY r.Transaction_Date, r.SalesReport_ID", new { pSalesPersonID, pStartDate, pToDate });
         }
 
         public static void InsertSalesCommissionExportDetails(int pSalesPersonID, DateTime pStartDate, DateTime pToDate, string pUserName, string pComments)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_ReportExports (Report_Type, SalePerson_ID, Start_Date, End_Date, Exported_By, Comments) VALUES ('Commission', @pSalesPersonID, @pStartDate, @pToDate, @pUserName, @pComments)",
+                new { pSalesPersonID, pStartDate, pToDate, pUserName, pComments });
         }
 
         public static DataTable GetAccountsDetailsReport(DateTime pStartDate, DateTime pEndDate)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT o.Order_ID, o.PurchaseOrder_No, o.User_ID, u.Username, u.Firstname, u.Lastname, o.Profile_ID, p.Profile_name, o.Subscription_Period, o.Total_Amount, o.Discount_Amount,"
+                + " o.Billable_Amount, o.PaidAmount, o.Created_Date, o.SalesPersonID, s.Name AS SalesPerson_Name, u.Refer_By, rb.Name AS ReferBy_Name FROM T_Orders o LEFT JOIN T_Users u ON u.User_ID=o.User_ID"
+                + " LEFT JOIN T_Profiles p ON p.Profile_ID=o.Profile_ID LEFT JOIN T_SalesPersons s ON s.SalePerson_ID=o.SalesPersonID LEFT JOIN T_SalesPersons rb ON rb.SalePerson_ID=u.Refer_By"
+                + " WHERE DATE(o.Created_Date) BETWEEN DATE(@pStartDate) AND DATE(@pEndDate) ORDER BY o.Created_Date, o.Order_ID", new { pStartDate, pEndDate });
         }
 
         public static void InsertAccountExportDetails(DateTime pStartDate, DateTime pEndDate, string pUsername, string pComments)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_ReportExports (Report_Type, Start_Date, End_Date, Exported_By, Comments) VALUES ('Accounts', @pStartDate, @pEndDate, @pUsername, @pComments)",
+                new { pStartDate, pEndDate, pUsername, pComments });
         }
 
         public static DataTable GetSalesPersonManagers()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SalesPersonSelect + " WHERE s.IsActive=1 AND EXISTS (SELECT 1 FROM T_SalesPersons t WHERE t.Manager_ID=s.SalePerson_ID AND t.IsActive=1) ORDER BY s.Name, s.SalePerson_ID");
         }
 
         public static DataTable GetManageSalesCode()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SalesCodeSelect + " WHERE c.IsActive=1 ORDER BY c.Sales_Code");
         }
 
         public static void DeleteSalesCode(int ConfigId)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_SalesCodeConfig SET IsActive=0 WHERE Config_ID=@ConfigId", new { ConfigId });
         }
 
         public static DataTable GetNamesByRoleID(int RoleId)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT ChannelPartner_ID, CONCAT_WS(' ', FirstName, LastName) AS Name, FirstName, LastName, Company_Name, Email FROM T_ChannelPartners WHERE Role_ID=@RoleId ORDER BY Name",
+                new { RoleId });
         }
 
         public static void InsertChannelPartnerDetails(string FirstName, string LastName, string CompanyName, string Address, string City, string State, int ZipCode, string EmailId, string WebSite, int RoleID, string PhoneNumber, string Extension)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_ChannelPartners (FirstName, LastName, Company_Name, Address, City, State, ZipCode, Email, WebSite, Role_ID, Phone, Extension)"
+                + " VALUES (@FirstName, @LastName, @CompanyName, @Address, @City, @State, @ZipCode, @EmailId, @WebSite, @RoleID, @PhoneNumber, @Extension)",
+                new { FirstName, LastName, CompanyName, Address, City, State, ZipCode, EmailId, WebSite, RoleID, PhoneNumber, Extension });
         }
 
         public static int InsertSalesPersonDetails(string SalesCode, int LTManagerId, int LTManagerCommission, int ChannelPartnerId, int ChannelPartnerCommission, int ChannelManagerId, int ChannelManagerCommission, int ChannelAffiliateId, int ChannelAffiliateCommission, DateTime AgreementDate, DateTime AgreementExpiryDate, int UserID, string Notes, string CreatedByName, string ApprovedBy)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_SalesCodeConfig (Sales_Code, LTManager_ID, LTManager_Commission, ChannelPartner_ID, ChannelPartner_Commission, ChannelManager_ID, ChannelManager_Commission,"
+                + " ChannelAffiliate_ID, ChannelAffiliate_Commission, Agreement_Date, AgreementExpiry_Date, Created_User, Notes, Created_By_Name, Approved_By) VALUES (@SalesCode, @LTManagerId, @LTManagerCommission,"
+                + " @ChannelPartnerId, @ChannelPartnerCommission, @ChannelManagerId, @ChannelManagerCommission, @ChannelAffiliateId, @ChannelAffiliateCommission, @AgreementDate, @AgreementExpiryDate, @UserID,"
+                + " @Notes, @CreatedByName, @ApprovedBy); SELECT LAST_INSERT_ID();",
+                new { SalesCode, LTManagerId, LTManagerCommission, ChannelPartnerId, ChannelPartnerCommission, ChannelManagerId, ChannelManagerCommission, ChannelAffiliateId, ChannelAffiliateCommission, AgreementDate, AgreementExpiryDate, UserID, Notes, CreatedByName, ApprovedBy }));
         }
         #endregion
 
