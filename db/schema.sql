@@ -13,6 +13,29 @@ CREATE TABLE T_Users (
     user_state VARCHAR(100),
     user_zipcode VARCHAR(20),
     user_country VARCHAR(100),
+    User_address2 VARCHAR(255),
+    Password_Question1 VARCHAR(255),
+    Password_Answer1 VARCHAR(255),
+    Password_Question2 VARCHAR(255),
+    Password_Answer2 VARCHAR(255),
+    Status VARCHAR(20),
+    IsFree TINYINT(1) NOT NULL DEFAULT 0,
+    IsArchived TINYINT(1) NOT NULL DEFAULT 0,
+    Last_Login DATETIME,
+    IsWebsite TINYINT(1) NOT NULL DEFAULT 0,
+    IsFlyers TINYINT(1) NOT NULL DEFAULT 0,
+    IsUpdate TINYINT(1) NOT NULL DEFAULT 0,
+    IsCoupon TINYINT(1) NOT NULL DEFAULT 0,
+    IsEventCalendar TINYINT(1) NOT NULL DEFAULT 0,
+    IsAppointmentCalendar TINYINT(1) NOT NULL DEFAULT 0,
+    IsSocialmedia TINYINT(1) NOT NULL DEFAULT 0,
+    IsCustomDomain TINYINT(1) NOT NULL DEFAULT 0,
+    Total_Emails INT NOT NULL DEFAULT 0,
+    Selected_Emails_Count INT NOT NULL DEFAULT 0,
+    Tools_Total_Price DECIMAL(12,2),
+    Tools_Discount DECIMAL(12,2),
+    Tools_Modified_By VARCHAR(100),
+    Tools_Modified_Date DATETIME,
     Role_ID INT,
     Parent_UserID INT,
     Vertical VARCHAR(50),
@@ -55,6 +78,9 @@ CREATE TABLE T_Profiles (
     Profile_Entity VARCHAR(100),
     Local_memberships TEXT,
     Template_Name VARCHAR(100),
+    Profile_Categories VARCHAR(255),
+    BusinessType_ID INT,
+    IsEzSmartSite TINYINT(1) NOT NULL DEFAULT 0,
     Vertical VARCHAR(50),
     SubscriptionType_ID INT,
     App_Name VARCHAR(100),
@@ -446,7 +472,13 @@ CREATE TABLE T_Products (
 
 CREATE TABLE T_ProfileSubscriptionTypes (
     SubscriptionType_ID INT PRIMARY KEY,
-    Subscription_Name VARCHAR(100) NOT NULL
+    Subscription_Name VARCHAR(100) NOT NULL,
+    Subscription_Period VARCHAR(50),
+    Subscription_Description TEXT,
+    Subscription_Price DECIMAL(12,2),
+    Subscription_Type VARCHAR(50),
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Modified_By VARCHAR(100)
 );
 
 CREATE TABLE T_GroupTypes (
@@ -699,6 +731,74 @@ CREATE TABLE T_ScheduleHistory (
 -- [D-app] tables
 
 -- [E-a] tables
+CREATE TABLE T_LoginHistory (
+    Login_ID INT AUTO_INCREMENT PRIMARY KEY,
+    User_ID INT NOT NULL,
+    Login_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_DeletedUsers (
+    User_ID INT NOT NULL,
+    Username VARCHAR(255),
+    User_email VARCHAR(255),
+    Deleted_By INT,
+    IP_Address VARCHAR(50),
+    Deleted_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Industries (
+    Industry_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Industry_name VARCHAR(255) NOT NULL,
+    Industry_Category VARCHAR(255),
+    Industry_Description TEXT,
+    Industry_Keywords TEXT,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Modified_By VARCHAR(100),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_BusinessLinks (
+    BLink_ID INT AUTO_INCREMENT PRIMARY KEY,
+    BLink_Name VARCHAR(255) NOT NULL,
+    BLink_Url VARCHAR(500),
+    BLink_Description TEXT,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Modified_By VARCHAR(100),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_DiscountCodes (
+    DiscountCode_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Discount_Code VARCHAR(50) NOT NULL,
+    Discount_Percentage DECIMAL(5,2) NOT NULL,
+    Description TEXT,
+    Expiry_Date DATE,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_AdSlots (
+    Slot_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Page_Name VARCHAR(255) NOT NULL,
+    Max_Slots INT NOT NULL DEFAULT 0,
+    Available_Slots INT NOT NULL DEFAULT 0,
+    Slot_Cost DECIMAL(12,2),
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Modified_By VARCHAR(100),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_WordFilters (
+    Word_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Word VARCHAR(100) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_BusinessTypes (
+    BusinessType_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Business_Type VARCHAR(100) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
 
 -- [E-b] tables
 
@@ -764,6 +864,12 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
 -- [D-app] reference rows
 
 -- [E-a] reference rows
+INSERT INTO T_DiscountCodes (DiscountCode_ID, Discount_Code, Discount_Percentage, Description, Expiry_Date) VALUES
+    (1, 'SPRING10', 10.00, 'Spring sign-up offer', '2030-06-30'),
+    (2, 'SCHOOL25', 25.00, 'Schools', NULL);
+
+INSERT INTO T_WordFilters (Word_ID, Word) VALUES
+    (1, 'spam'), (2, 'scam');
 
 -- [E-b] reference rows
 

@@ -6,288 +6,403 @@ namespace WELMEVEXDAL
     public static class AdminDAL
     {
         #region E1 Admin sign-in and users
-        public static DataTable GetUsersData(string searchText, string ddlSelectValue, bool type, string vertical, string country)
+        private const string UserSelect = "SELECT u.User_ID, u.Username, u.Firstname, u.Lastname, u.User_email, u.Mobile_Number, u.User_address1, u.User_address2, u.user_city, u.user_state, u.user_zipcode, u.user_country,"
+            + " u.Password_Question1, u.Password_Answer1, u.Password_Question2, u.Password_Answer2, u.Role_ID, u.Parent_UserID, u.Vertical, u.Status, u.IsActive, u.IsFree, u.IsArchived, u.Last_Login, u.Created_Date,"
+            + " p.Profile_ID, p.Profile_name FROM T_Users u LEFT JOIN T_Profiles p ON p.User_ID=u.User_ID";
+        private const string MemberSelect = "SELECT u.User_ID, u.Username, u.Firstname, u.Lastname, u.User_email, u.Mobile_Number, u.Role_ID, u.IsActive, u.IsFree, u.IsArchived, u.Last_Login, u.Created_Date,"
+            + " p.Profile_ID, p.Profile_name, p.Vertical, p.SubscriptionType_ID, s.Subscription_Name, p.IsActive AS Profile_IsActive FROM T_Users u JOIN T_Profiles p ON p.User_ID=u.User_ID"
+            + " LEFT JOIN T_ProfileSubscriptionTypes s ON s.SubscriptionType_ID=p.SubscriptionType_ID";
+        private const string CanSignIn = " u.IsActive=1 AND u.IsArchived=0";
+        private const string IsAdmin = " u.Role_ID IN (3, 4)";
+
+        /// <summary>
+        /// The searched column, chosen by its name among the given ones (the first when the name is none of them)
+        /// </summary>
+        private static string SearchColumn(string ddlSelectValue, params string[] columns)
         {
-            throw new NotImplementedException();
+            return Array.Find(columns, c => c.Substring(c.IndexOf('.') + 1) == ddlSelectValue) ?? columns[0];
         }
 
+        public static DataTable GetUsersData(string searchText, string ddlSelectValue, bool type, string vertical, string country)
+        {
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.IsArchived=0 AND u.IsFree=@type AND (IFNULL(@vertical, '')='' OR u.Vertical=@vertical) AND (IFNULL(@country, '')='' OR u.user_country=@country) AND "
+                + SearchColumn(ddlSelectValue, "u.Username", "u.Firstname", "u.Lastname", "u.User_email", "p.Profile_name") + " LIKE CONCAT('%', @searchText, '%') ORDER BY u.User_ID DESC",
+                new { searchText, type, vertical, country });
+        }
+
+        /// <summary>
+        /// The user who may sign in with this name and password; a match is a sign-in, kept in the login history (the row still gives the previous last login)
+        /// </summary>
         public static DataTable ValidateConsumer(string username, string password)
         {
-            throw new NotImplementedException();
+            DataTable dt = DataAccess.GetDataTable(UserSelect + " WHERE u.Username=@username AND BINARY u.Password=@password AND" + CanSignIn, new { username, password });
+            if (dt.Rows.Count > 0)
+            {
+                DataAccess.ExecuteNonQuery("INSERT INTO T_LoginHistory (User_ID) VALUES (@userID);"
+                    + " UPDATE T_Users u JOIN T_LoginHistory h ON h.Login_ID=LAST_INSERT_ID() SET u.Last_Login=h.Login_Date WHERE u.User_ID=@userID", new { userID = dt.Rows[0]["User_ID"] });
+            }
+            return dt;
         }
 
         public static DataTable GetAdminUserDetails(string username)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.Username=@username AND" + IsAdmin, new { username });
         }
 
         public static DataTable GetUserDetailsByID(int userID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.User_ID=@userID", new { userID });
         }
 
         public static DataTable FillUsersData(bool type)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.IsArchived=0 AND u.IsFree=@type ORDER BY u.User_ID DESC", new { type });
         }
 
+        /// <summary>
+        /// Deletes the user (uid) and its profiles, keeping who deleted it (userID) and from where
+        /// </summary>
         public static int DeleteUsersRecord(int uid, int userID, string ipAddress)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_DeletedUsers (User_ID, Username, User_email, Deleted_By, IP_Address) SELECT User_ID, Username, User_email, @userID, @ipAddress FROM T_Users WHERE User_ID=@uid;"
+                + " DELETE FROM T_Profiles WHERE User_ID=@uid; DELETE FROM T_Users WHERE User_ID=@uid; SELECT ROW_COUNT();", new { uid, userID, ipAddress }));
         }
 
+        /// <summary>
+        /// Adds the user when userid is 0, else updates that user; gives the user's id
+        /// </summary>
         public static int AddConsumer(string username, string password, string email, string firstname, string lastname, string pswdQ1, string pswdA1, string pswdQ2, string pswdA2, int roleId, bool isActive, string addr1, string addr2, string city, string state, string country, string status, string zipcode, string phone, int userid, bool isFree)
         {
-            throw new NotImplementedException();
+            var values = new { username, password, email, firstname, lastname, pswdQ1, pswdA1, pswdQ2, pswdA2, roleId, isActive, addr1, addr2, city, state, country, status, zipcode, phone, userid, isFree };
+            if (userid == 0)
+            {
+                return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_Users (Username, Password, User_email, Firstname, Lastname, Password_Question1, Password_Answer1, Password_Question2, Password_Answer2, Role_ID, IsActive,"
+                    + " User_address1, User_address2, user_city, user_state, user_country, Status, user_zipcode, Mobile_Number, IsFree) VALUES (@username, @password, @email, @firstname, @lastname, @pswdQ1, @pswdA1, @pswdQ2, @pswdA2,"
+                    + " @roleId, @isActive, @addr1, @addr2, @city, @state, @country, @status, @zipcode, @phone, @isFree); SELECT LAST_INSERT_ID();", values));
+            }
+            DataAccess.ExecuteNonQuery("UPDATE T_Users SET Username=@username, Password=@password, User_email=@email, Firstname=@firstname, Lastname=@lastname, Password_Question1=@pswdQ1, Password_Answer1=@pswdA1,"
+                + " Password_Question2=@pswdQ2, Password_Answer2=@pswdA2, Role_ID=@roleId, IsActive=@isActive, User_address1=@addr1, User_address2=@addr2, user_city=@city, user_state=@state, user_country=@country,"
+                + " Status=@status, user_zipcode=@zipcode, Mobile_Number=@phone, IsFree=@isFree WHERE User_ID=@userid", values);
+            return userid;
         }
 
         public static DataTable GetLoginDetailsbyUserID(int userid, string fromdate, string todate)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT h.Login_ID, h.User_ID, u.Username, u.Firstname, u.Lastname, h.Login_Date FROM T_LoginHistory h JOIN T_Users u ON u.User_ID=h.User_ID"
+                + " WHERE h.User_ID=@userid AND h.Login_Date>=@fromDate AND h.Login_Date<@toDate ORDER BY h.Login_Date DESC, h.Login_ID DESC",
+                new { userid, fromDate = Convert.ToDateTime(fromdate).Date, toDate = Convert.ToDateTime(todate).Date.AddDays(1) });
         }
 
+        /// <summary>
+        /// The users registered as the given role
+        /// </summary>
         public static DataTable FillUsersData(int regType)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.IsArchived=0 AND u.Role_ID=@regType ORDER BY u.User_ID DESC", new { regType });
         }
 
         public static DataTable FillAnalysisUsersData()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT u.User_ID, u.Username, u.Firstname, u.Lastname, u.Role_ID, u.Vertical, u.Created_Date, u.Last_Login, COUNT(h.Login_ID) AS Login_Count"
+                + " FROM T_Users u LEFT JOIN T_LoginHistory h ON h.User_ID=u.User_ID WHERE u.IsArchived=0 GROUP BY u.User_ID ORDER BY Login_Count DESC, u.User_ID");
         }
 
         public static DataTable GetMemberDetails(int queryUserID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(MemberSelect + " WHERE u.User_ID=@queryUserID", new { queryUserID });
         }
 
         public static DataTable GetAdminDetails(int userID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.User_ID=@userID AND" + IsAdmin, new { userID });
         }
 
+        /// <summary>
+        /// The members found by profile id or by user name
+        /// </summary>
         public static DataTable GetMemberDetails(int queryID, string queryUser)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(MemberSelect + " WHERE p.Profile_ID=@queryID OR u.Username=@queryUser ORDER BY p.Profile_ID", new { queryID, queryUser });
         }
 
         public static DataTable GetProfileIDByUserEmail(string username, string vertical)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT p.Profile_ID, u.User_ID FROM T_Users u JOIN T_Profiles p ON p.User_ID=u.User_ID WHERE (u.Username=@username OR u.User_email=@username) AND p.Vertical=@vertical",
+                new { username, vertical });
         }
 
         public static DataTable GetUserDetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE p.Profile_ID=@profileID", new { profileID });
         }
 
         public static DataTable GetPasswordByUserName(string username)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT User_ID, Username, Password, User_email, Firstname, Lastname FROM T_Users WHERE Username=@username", new { username });
         }
 
         public static int ChangePasswordByAdmin(string username, string password)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_Users SET Password=@password WHERE Username=@username", new { username, password });
         }
 
+        /// <summary>
+        /// Type is the free (true) or paid (false) user, as AddConsumer's isFree
+        /// </summary>
         public static int UpdateUserType(int userID, bool type)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_Users SET IsFree=@type WHERE User_ID=@userID", new { userID, type });
         }
 
+        /// <summary>
+        /// The id of the admin who may sign in with this name and password, 0 for none
+        /// </summary>
         public static int CheckAdminUser(string userName, string password)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT IFNULL((SELECT u.User_ID FROM T_Users u WHERE u.Username=@userName AND BINARY u.Password=@password AND" + CanSignIn + " AND" + IsAdmin + " LIMIT 1), 0)",
+                new { userName, password }));
         }
 
         public static DataTable GetAdminUserDetailsCheck(string username)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.Username=@username AND" + IsAdmin + " AND" + CanSignIn, new { username });
         }
 
         public static DataTable GetAdminDetailsCheck(int AdminUserID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(UserSelect + " WHERE u.User_ID=@AdminUserID AND" + IsAdmin + " AND" + CanSignIn, new { AdminUserID });
         }
 
+        /// <summary>
+        /// The parent's associates who signed in after the parent's last login, with their latest login
+        /// </summary>
         public static DataTable GetAssociateLatestLogin(int parentID, DateTime parentLastLogin)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT u.User_ID, u.Username, u.Firstname, u.Lastname, MAX(h.Login_Date) AS Latest_Login FROM T_Users u JOIN T_LoginHistory h ON h.User_ID=u.User_ID"
+                + " WHERE u.Parent_UserID=@parentID AND h.Login_Date>@parentLastLogin GROUP BY u.User_ID ORDER BY Latest_Login DESC", new { parentID, parentLastLogin });
         }
 
         public static int ArchiveUser(int userID, bool type)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_Users SET IsArchived=@type WHERE User_ID=@userID", new { userID, type });
         }
         #endregion
 
         #region E2 Catalogue admin
+        private const string SubscriptionSelect = "SELECT SubscriptionType_ID, Subscription_Name, Subscription_Period, Subscription_Description, Subscription_Price, Subscription_Type, IsActive, Modified_By FROM T_ProfileSubscriptionTypes";
+        private const string IndustrySelect = "SELECT Industry_ID, Industry_name, Industry_Category, Industry_Description, Industry_Keywords, IsActive, Modified_By, Created_Date FROM T_Industries";
+        private const string BusinessLinkSelect = "SELECT BLink_ID, BLink_Name, BLink_Url, BLink_Description, IsActive, Modified_By, Created_Date FROM T_BusinessLinks";
+        private const string DiscountSelect = "SELECT DiscountCode_ID, Discount_Code, Discount_Percentage, Description, Expiry_Date, IsActive FROM T_DiscountCodes";
+        private const string AdSlotSelect = "SELECT Slot_ID, Page_Name, Max_Slots, Available_Slots, Slot_Cost, IsActive, Modified_By, Created_Date FROM T_AdSlots";
+        private const string BusinessTypeSelect = "SELECT BusinessType_ID, Business_Type, IsActive, Created_Date FROM T_BusinessTypes";
+
+        /// <summary>
+        /// The id of a form's row: empty or 0 is a new row
+        /// </summary>
+        private static int? FormID(string id)
+        {
+            return string.IsNullOrEmpty(id) || id == "0" ? (int?)null : Convert.ToInt32(id);
+        }
+
         public static DataTable FillSubscriptionData()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SubscriptionSelect + " ORDER BY SubscriptionType_ID");
         }
 
         public static DataTable FillIndustryData()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(IndustrySelect + " ORDER BY Industry_name");
         }
 
         public static DataTable GetIndustryData(string searchText, string ddlSelectValue)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(IndustrySelect + " WHERE " + SearchColumn(ddlSelectValue, "Industry_name", "Industry_Category", "Industry_Keywords") + " LIKE CONCAT('%', @searchText, '%') ORDER BY Industry_name",
+                new { searchText });
         }
 
+        /// <summary>
+        /// Adds the subscription type (numbered after the last one) or updates the one with this id
+        /// </summary>
         public static void AddSubscription(string subscriptionID, string subscriptionPeriod, string subscriptionName, string subscriptionDesc, string subscriptionPrice, string subscriptionType, string userName, bool activeFlag)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_ProfileSubscriptionTypes (SubscriptionType_ID, Subscription_Period, Subscription_Name, Subscription_Description, Subscription_Price, Subscription_Type, Modified_By, IsActive)"
+                + " SELECT IFNULL(@id, IFNULL(MAX(SubscriptionType_ID), 0) + 1), @subscriptionPeriod, @subscriptionName, @subscriptionDesc, @subscriptionPrice, @subscriptionType, @userName, @activeFlag FROM T_ProfileSubscriptionTypes"
+                + " ON DUPLICATE KEY UPDATE Subscription_Period=VALUES(Subscription_Period), Subscription_Name=VALUES(Subscription_Name), Subscription_Description=VALUES(Subscription_Description),"
+                + " Subscription_Price=VALUES(Subscription_Price), Subscription_Type=VALUES(Subscription_Type), Modified_By=VALUES(Modified_By), IsActive=VALUES(IsActive)",
+                new { id = FormID(subscriptionID), subscriptionPeriod, subscriptionName, subscriptionDesc, subscriptionPrice, subscriptionType, userName, activeFlag });
         }
 
         public static DataTable GetSubscriptionDetails(int typeID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(SubscriptionSelect + " WHERE SubscriptionType_ID=@typeID", new { typeID });
         }
 
         public static void AddIndustry(string industryid, string industryName, string industryCategory, string username, string industryDescription, string industryKeyWord, bool activeFlag)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_Industries (Industry_ID, Industry_name, Industry_Category, Modified_By, Industry_Description, Industry_Keywords, IsActive)"
+                + " VALUES (@id, @industryName, @industryCategory, @username, @industryDescription, @industryKeyWord, @activeFlag) ON DUPLICATE KEY UPDATE Industry_name=VALUES(Industry_name),"
+                + " Industry_Category=VALUES(Industry_Category), Modified_By=VALUES(Modified_By), Industry_Description=VALUES(Industry_Description), Industry_Keywords=VALUES(Industry_Keywords), IsActive=VALUES(IsActive)",
+                new { id = FormID(industryid), industryName, industryCategory, username, industryDescription, industryKeyWord, activeFlag });
         }
 
         public static DataTable GetIndustryDetails(string industryid)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(IndustrySelect + " WHERE Industry_ID=@industryid", new { industryid });
         }
 
         public static DataTable BussinessLinkNameSearch(string searchText)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(BusinessLinkSelect + " WHERE BLink_Name=@searchText", new { searchText });
         }
 
         public static void AddBussinessLink(string bLinkID, string bLinkName, string bLinkUrl, string blinkDesc, string userName, bool activeFlag)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_BusinessLinks (BLink_ID, BLink_Name, BLink_Url, BLink_Description, Modified_By, IsActive) VALUES (@id, @bLinkName, @bLinkUrl, @blinkDesc, @userName, @activeFlag)"
+                + " ON DUPLICATE KEY UPDATE BLink_Name=VALUES(BLink_Name), BLink_Url=VALUES(BLink_Url), BLink_Description=VALUES(BLink_Description), Modified_By=VALUES(Modified_By), IsActive=VALUES(IsActive)",
+                new { id = FormID(bLinkID), bLinkName, bLinkUrl, blinkDesc, userName, activeFlag });
         }
 
         public static DataTable GetBusinessLinksDetails(string bLinkID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(BusinessLinkSelect + " WHERE BLink_ID=@bLinkID", new { bLinkID });
         }
 
         public static DataTable FillBussinessData()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(BusinessLinkSelect + " ORDER BY BLink_Name");
         }
 
         public static DataTable FillDiscountData()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(DiscountSelect + " ORDER BY Discount_Code");
         }
 
         public static DataTable GetDiscountCodeDetails(string discountCodeID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(DiscountSelect + " WHERE DiscountCode_ID=@discountCodeID", new { discountCodeID });
         }
 
         public static DataTable GetDiscountData(string searchCode)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(DiscountSelect + " WHERE Discount_Code LIKE CONCAT('%', @searchCode, '%') ORDER BY Discount_Code", new { searchCode });
         }
 
         public static DataTable FillAdsData()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(AdSlotSelect + " ORDER BY Page_Name");
         }
 
         public static void AddAdsSlots(string slotID, string pname, string maxislots, string avaliableslots, string slotcost, bool activeFlag, string userName)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("INSERT INTO T_AdSlots (Slot_ID, Page_Name, Max_Slots, Available_Slots, Slot_Cost, IsActive, Modified_By) VALUES (@id, @pname, @maxislots, @avaliableslots, @slotcost, @activeFlag, @userName)"
+                + " ON DUPLICATE KEY UPDATE Page_Name=VALUES(Page_Name), Max_Slots=VALUES(Max_Slots), Available_Slots=VALUES(Available_Slots), Slot_Cost=VALUES(Slot_Cost), IsActive=VALUES(IsActive), Modified_By=VALUES(Modified_By)",
+                new { id = FormID(slotID), pname, maxislots, avaliableslots, slotcost, activeFlag, userName });
         }
 
         public static DataTable GetAdsDetails(string slotID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(AdSlotSelect + " WHERE Slot_ID=@slotID", new { slotID });
         }
 
         public static DataTable FillWordFilterData()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT Word_ID, Word, IsActive FROM T_WordFilters ORDER BY Word");
         }
 
         public static DataTable GetWordFilterDetails(string wordID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT Word_ID, Word, IsActive FROM T_WordFilters WHERE Word_ID=@wordID", new { wordID });
         }
 
+        /// <summary>
+        /// Adds the business type when bid is 0, else updates it; gives its id
+        /// </summary>
         public static int InsertUpdateBusinessType(int bid, string businesstype, bool status)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_BusinessTypes (BusinessType_ID, Business_Type, IsActive) VALUES (NULLIF(@bid, 0), @businesstype, @status)"
+                + " ON DUPLICATE KEY UPDATE Business_Type=VALUES(Business_Type), IsActive=VALUES(IsActive), BusinessType_ID=LAST_INSERT_ID(BusinessType_ID); SELECT LAST_INSERT_ID();",
+                new { bid, businesstype, status }));
         }
 
+        /// <summary>
+        /// How many profiles are of this business type
+        /// </summary>
         public static int GetBusinessTypeUsabilityCount(int bid)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_Profiles WHERE BusinessType_ID=@bid", new { bid }));
         }
 
         public static DataTable GetBusinessTypedetailsByID(int bid)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(BusinessTypeSelect + " WHERE BusinessType_ID=@bid", new { bid });
         }
 
         public static DataTable GetallBusinessTypes()
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(BusinessTypeSelect + " ORDER BY Business_Type");
         }
         #endregion
 
         #region E3 Profiles admin
+        private const string ProfileSelect = "SELECT p.Profile_ID, p.User_ID, p.Profile_name, p.Profile_ContactName, p.Profile_City, p.Profile_State, p.Profile_Zipcode, p.Vertical, p.IsActive, p.IsEzSmartSite, p.Created_Date,"
+            + " u.Username, u.User_email, u.Firstname, u.Lastname FROM T_Profiles p JOIN T_Users u ON u.User_ID=p.User_ID";
+        private static readonly string[] ProfileSearchColumns = { "p.Profile_name", "u.Username", "u.User_email", "p.Profile_ContactName", "p.Profile_City", "p.Profile_State", "p.Profile_Zipcode", "p.Vertical" };
+
         public static int UpdateInActiveflagByprofileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET IsActive=0 WHERE Profile_ID=@profileID", new { profileID });
         }
 
         public static int UpdateActiveflagByprofileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET IsActive=1 WHERE Profile_ID=@profileID", new { profileID });
         }
 
         public static int UpdateBusinessProfileDetails(string buzname, string websitename, string description, string contactname, string bdays, string bhours, string address1, string address2, string city, string state, string categories, string zipcode, string phone1, string fax, string templatename, int userid, int profileid)
         {
-            throw new NotImplementedException();
+            return DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Profile_name=@buzname, Profile_WebSite1=@websitename, Profile_Description=@description, Profile_ContactName=@contactname, Profile_BusinessDays=@bdays,"
+                + " Profile_BusinessHours=@bhours, Profile_StreetAddress1=@address1, Profile_StreetAddress2=@address2, Profile_City=@city, Profile_State=@state, Profile_Categories=@categories, Profile_Zipcode=@zipcode,"
+                + " Mobile_Number=@phone1, Profile_Fax=@fax, Template_Name=@templatename, Modified_By=@userid WHERE Profile_ID=@profileid",
+                new { buzname, websitename, description, contactname, bdays, bhours, address1, address2, city, state, categories, zipcode, phone1, fax, templatename, userid, profileid });
         }
 
         public static DataTable GetProfileDetailsByProfileID(int profileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT p.*, u.Username, u.User_email, u.Firstname, u.Lastname FROM T_Profiles p JOIN T_Users u ON u.User_ID=p.User_ID WHERE p.Profile_ID=@profileID", new { profileID });
         }
 
         public static DataTable FillProfileActiveData(int isactive)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ProfileSelect + " WHERE p.IsActive=@isactive ORDER BY p.Profile_ID DESC", new { isactive });
         }
 
         public static DataTable SearchInActiveprofiles(string searchText, string ddlSelectValue)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ProfileSelect + " WHERE p.IsActive=0 AND " + SearchColumn(ddlSelectValue, ProfileSearchColumns) + " LIKE CONCAT('%', @searchText, '%') ORDER BY p.Profile_ID DESC", new { searchText });
         }
 
         public static DataTable Searchprofiles(string searchText, string ddlSelectValue)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable(ProfileSelect + " WHERE p.IsActive=1 AND " + SearchColumn(ddlSelectValue, ProfileSearchColumns) + " LIKE CONCAT('%', @searchText, '%') ORDER BY p.Profile_ID DESC", new { searchText });
         }
 
         public static void UpdateEzsmartSiteByprofileID(bool ezsmartflag, int profileID)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET IsEzSmartSite=@ezsmartflag WHERE Profile_ID=@profileID", new { ezsmartflag, profileID });
         }
 
         public static void UpdateSelectedUserTools(int pUserID, bool pIsWebsite, bool pIsFlyers, bool pIsUpdate, bool pIsCoupon, bool pIsEventCalendar, bool pIsAppointmentCalendar, bool pIsSocialmedia, bool pIsCustomDomain, int pTotalEmails, int pSelectedEmailsCount, string pModifyUser, decimal pTotalPrice, decimal pDiscount)
         {
-            throw new NotImplementedException();
+            DataAccess.ExecuteNonQuery("UPDATE T_Users SET IsWebsite=@pIsWebsite, IsFlyers=@pIsFlyers, IsUpdate=@pIsUpdate, IsCoupon=@pIsCoupon, IsEventCalendar=@pIsEventCalendar, IsAppointmentCalendar=@pIsAppointmentCalendar,"
+                + " IsSocialmedia=@pIsSocialmedia, IsCustomDomain=@pIsCustomDomain, Total_Emails=@pTotalEmails, Selected_Emails_Count=@pSelectedEmailsCount, Tools_Modified_By=@pModifyUser, Tools_Total_Price=@pTotalPrice,"
+                + " Tools_Discount=@pDiscount, Tools_Modified_Date=NOW() WHERE User_ID=@pUserID",
+                new { pUserID, pIsWebsite, pIsFlyers, pIsUpdate, pIsCoupon, pIsEventCalendar, pIsAppointmentCalendar, pIsSocialmedia, pIsCustomDomain, pTotalEmails, pSelectedEmailsCount, pModifyUser, pTotalPrice, pDiscount });
         }
 
         public static DataTable GetUpdateToolsByUserID(int pUserID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT User_ID, IsWebsite, IsFlyers, IsUpdate, IsCoupon, IsEventCalendar, IsAppointmentCalendar, IsSocialmedia, IsCustomDomain, Total_Emails, Selected_Emails_Count,"
+                + " Tools_Total_Price, Tools_Discount, Tools_Modified_By, Tools_Modified_Date FROM T_Users WHERE User_ID=@pUserID", new { pUserID });
         }
         #endregion
 
