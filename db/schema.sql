@@ -44,12 +44,19 @@ CREATE TABLE T_Profiles (
     Alternate_Phone VARCHAR(50),
     Profile_WebSite1 VARCHAR(255),
     Profile_WebSite2 VARCHAR(255),
+    Facebook_Link VARCHAR(255),
+    Facebook_Fanpage VARCHAR(255),
+    LinkedIn_Link VARCHAR(255),
+    Twitter_Link VARCHAR(255),
     Profile_BusinessHours TEXT,
     Profile_BusinessDays VARCHAR(255),
     Business_Keywords TEXT,
     Profile_Description TEXT,
     No_Of_Emp VARCHAR(50),
     Business_duration VARCHAR(50),
+    Year_Established TINYINT(1) NOT NULL DEFAULT 0,
+    No_of_Employees TINYINT(1) NOT NULL DEFAULT 0,
+    PrimaryImage_Flag TINYINT(1) NOT NULL DEFAULT 0,
     Profile_Mission TEXT,
     Profile_CoreValues TEXT,
     Profile_Aboutus TEXT,
@@ -58,6 +65,9 @@ CREATE TABLE T_Profiles (
     Template_Name VARCHAR(100),
     Vertical VARCHAR(50),
     SubscriptionType_ID INT,
+    Package_Number INT,
+    Industry_ID INT,
+    BCode VARCHAR(50),
     App_Name VARCHAR(100),
     PrivateQRConnect_UsedCredits INT NOT NULL DEFAULT 0,
     Profile_logo_path VARCHAR(255),
@@ -639,6 +649,8 @@ CREATE TABLE T_Bulletins (
     Publish_Date DATETIME,
     Expiry_Date DATETIME,
     IsArchive TINYINT(1) NOT NULL DEFAULT 0,
+    IsCall TINYINT(1) NOT NULL DEFAULT 0,
+    IsContactUs TINYINT(1) NOT NULL DEFAULT 0,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     Order_No INT NOT NULL DEFAULT 0,
     Short_Url VARCHAR(255),
@@ -814,8 +826,21 @@ CREATE TABLE T_AppMessages (
     AppMessage_ID INT AUTO_INCREMENT PRIMARY KEY,
     UserModule_ID INT NOT NULL,
     Custom_ID INT,
+    Profile_ID INT,
+    User_ID INT,
+    Message_Type INT NOT NULL DEFAULT 0,
+    Subject VARCHAR(255),
     Message TEXT,
+    Parent_ID INT NOT NULL DEFAULT 0,
+    Status INT,
+    Source_Type VARCHAR(50),
+    Photo_Name VARCHAR(255),
+    Latitude DOUBLE,
+    Longitude DOUBLE,
+    Address VARCHAR(500),
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
     IsRead TINYINT(1) NOT NULL DEFAULT 0,
+    Created_User INT,
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
@@ -863,6 +888,71 @@ CREATE TABLE T_OTPLogs (
 -- [D-bulletins] tables
 
 -- [D-app] tables
+CREATE TABLE T_Industries (
+    Industry_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Industry_name VARCHAR(255) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_MobileAppSettings (
+    User_ID INT PRIMARY KEY,
+    M_SettingValue TEXT NOT NULL,
+    Modified_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ProfilePhotos (
+    Profile_Photo_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Photo_Type INT NOT NULL DEFAULT 1,
+    Photo_Num INT,
+    Image_OrderNo INT NOT NULL DEFAULT 0,
+    Photo_image_path VARCHAR(255) NOT NULL,
+    Photo_Desc TEXT,
+    Photo_Prime_Flag TINYINT(1) NOT NULL DEFAULT 0,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_WebLinks (
+    WebLink_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Link_Title VARCHAR(255) NOT NULL,
+    Link_Url VARCHAR(500) NOT NULL,
+    Order_No INT NOT NULL DEFAULT 0,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE T_AppDevices (
+    AppDevice_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Device_ID VARCHAR(255) NOT NULL,
+    Profile_ID INT NOT NULL,
+    Device_Type VARCHAR(50),
+    Business_Name VARCHAR(255),
+    Address VARCHAR(500),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UNIQUE KEY UQ_AppDevice (Device_ID, Profile_ID)
+);
+
+CREATE TABLE T_PushNotifications (
+    Push_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Message TEXT,
+    Total_Devices INT NOT NULL DEFAULT 0,
+    Sent_Devices INT NOT NULL DEFAULT 0,
+    Device_IDs MEDIUMTEXT,
+    Flag INT NOT NULL DEFAULT 0,
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_SilentPushMessages (
+    SilentPush_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Item_ID INT NOT NULL DEFAULT 0,
+    Module_Name VARCHAR(100) NOT NULL,
+    Message_Type VARCHAR(100) NOT NULL,
+    IsSent TINYINT(1) NOT NULL DEFAULT 0,
+    Created_Date DATETIME NOT NULL
+);
 
 -- [E-a] tables
 

@@ -64,22 +64,22 @@ namespace RALLETRO
         #region Issue D
         public DataTable GetManageButtonsByProfileID(int pProfileID)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetManageButtonsByProfileID(pProfileID);
         }
 
         public DataTable GetMobileAppAlerts(bool isRead, int userid, string searchText, int id)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetMobileAppAlerts(isRead, userid, searchText, id);
         }
 
         public DataTable GetMobileTips(bool isRead, int userid, string searchText, int id)
         {
-            throw new NotImplementedException();
+            return BusinessDAL.GetMobileTips(isRead, userid, searchText, id);
         }
 
         public void Insert_SilentPushMessages(int profileID, DateTime createdDate, bool isSent, int itemID, string moduleName, string messageType)
         {
-            throw new NotImplementedException();
+            BusinessDAL.Insert_SilentPushMessages(profileID, createdDate, isSent, itemID, moduleName, messageType);
         }
         #endregion
     }

@@ -6,7 +6,7 @@ namespace RALLETRO
     {
         public void UpdatePSCAddonOrder(int customID, int OrderNo, int ID)
         {
-            throw new NotImplementedException();
+            WELMEVEXDAL.AddOnDAL.UpdateCallAddonOrder(customID, OrderNo, ID);
         }
     }
 }

@@ -243,7 +243,8 @@ namespace WELMEVEXDAL
 
         public static DataTable GetActiveBulletinsByProfileID(int pProfileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT Bulletin_ID, Profile_ID, Bulletin_Title, IsCall, IsContactUs, Publish_Date, Order_No FROM T_Bulletins WHERE Profile_ID=@pProfileID AND IsPublished=1"
+                + " AND IsDeleted=0 AND IsArchive=0 AND (Publish_Date IS NULL OR Publish_Date<=NOW()) AND (Expiry_Date IS NULL OR Expiry_Date>NOW()) ORDER BY Order_No, Bulletin_ID", new { pProfileID });
         }
         #endregion
     }

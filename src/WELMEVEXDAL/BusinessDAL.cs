@@ -96,24 +96,67 @@ namespace WELMEVEXDAL
         #endregion
 
         #region Issue D
+        private const string AppMessageSelect = "SELECT AppMessage_ID, Profile_ID, User_ID, Message_Type, Subject, Message, Parent_ID, Status, Source_Type, Photo_Name, Latitude, Longitude, Address, IsRead, Created_Date"
+            + " FROM T_AppMessages WHERE Message_Type=@messageType AND User_ID=@userid AND IsRead=@isRead AND IsActive=1 AND (@id=0 OR AppMessage_ID=@id)"
+            + " AND (IFNULL(@searchText, '')='' OR CONCAT_WS(' ', Subject, Message) LIKE CONCAT('%', @searchText, '%')) ORDER BY Created_Date DESC, AppMessage_ID DESC";
+
+        /// <summary>
+        /// The album's photos, the prime photo first; PrimaryImage_Flag is the profile's setting to show it on the home tab
+        /// </summary>
         public static DataTable GetProfilePhotosByProfileID(int pProfileID, int pPhotoType)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT ph.Profile_Photo_ID, ph.Profile_ID, ph.Photo_Type, ph.Photo_Num, ph.Image_OrderNo, ph.Photo_image_path, ph.Photo_Desc, ph.Photo_Prime_Flag, p.PrimaryImage_Flag"
+                + " FROM T_ProfilePhotos ph JOIN T_Profiles p ON p.Profile_ID=ph.Profile_ID WHERE ph.Profile_ID=@pProfileID AND ph.Photo_Type=@pPhotoType"
+                + " ORDER BY ph.Photo_Prime_Flag DESC, ph.Image_OrderNo, ph.Profile_Photo_ID", new { pProfileID, pPhotoType });
         }
 
         public static DataTable Getprofiledescription(int pProfileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT Profile_ID, Profile_Description, No_Of_Emp, Business_duration, Local_memberships, Facebook_Link, Facebook_Fanpage, LinkedIn_Link, Twitter_Link"
+                + " FROM T_Profiles WHERE Profile_ID=@pProfileID", new { pProfileID });
         }
 
         public static DataTable GetProfileSettingsByprofileID(int pProfileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT Profile_ID, Year_Established, No_of_Employees, PrimaryImage_Flag FROM T_Profiles WHERE Profile_ID=@pProfileID", new { pProfileID });
         }
 
         public static DataTable GetWebLinks(int pProfileID)
         {
-            throw new NotImplementedException();
+            return DataAccess.GetDataTable("SELECT WebLink_ID, Profile_ID, Link_Title, Link_Url, Order_No FROM T_WebLinks WHERE Profile_ID=@pProfileID AND IsActive=1 ORDER BY Order_No, WebLink_ID", new { pProfileID });
+        }
+
+        /// <summary>
+        /// The profile's app buttons that stand for the online business tabs (Page1 Home ... Page8 Web Links), with the icon's base name
+        /// </summary>
+        public static DataTable GetManageButtonsByProfileID(int pProfileID)
+        {
+            return DataAccess.GetDataTable("SELECT UserModule_ID, CASE ButtonType WHEN 'Home' THEN 'Page1' WHEN 'AboutUs' THEN 'Page2' WHEN 'Media' THEN 'Page3' WHEN 'Updates' THEN 'Page4'"
+                + " WHEN 'Coupons' THEN 'Page5' WHEN 'EventCalendar' THEN 'Page6' WHEN 'Bulletins' THEN 'Page7' WHEN 'WebLinks' THEN 'Page8' END AS Tab_ID, TabName AS Tab_Name,"
+                + " SUBSTRING_INDEX(SUBSTRING_INDEX(App_Icon, '/', -1), '.', 1) AS Image_Name, ButtonType, Order_No FROM T_UserCustomModules WHERE Profile_ID=@pProfileID AND IsActive=1"
+                + " ORDER BY Order_No, UserModule_ID", new { pProfileID });
+        }
+
+        /// <summary>
+        /// Contact messages (type 2) that the app sent to the user
+        /// </summary>
+        public static DataTable GetMobileAppAlerts(bool isRead, int userid, string searchText, int id)
+        {
+            return DataAccess.GetDataTable(AppMessageSelect, new { messageType = 2, isRead, userid, searchText, id });
+        }
+
+        /// <summary>
+        /// Tips (type 1) that the app sent to the user
+        /// </summary>
+        public static DataTable GetMobileTips(bool isRead, int userid, string searchText, int id)
+        {
+            return DataAccess.GetDataTable(AppMessageSelect, new { messageType = 1, isRead, userid, searchText, id });
+        }
+
+        public static void Insert_SilentPushMessages(int profileID, DateTime createdDate, bool isSent, int itemID, string moduleName, string messageType)
+        {
+            DataAccess.ExecuteNonQuery("INSERT INTO T_SilentPushMessages (Profile_ID, Created_Date, IsSent, Item_ID, Module_Name, Message_Type) VALUES (@profileID, @createdDate, @isSent, @itemID, @moduleName, @messageType)",
+                new { profileID, createdDate, isSent, itemID, moduleName, messageType });
         }
         #endregion
     }

@@ -22,9 +22,15 @@ namespace WELMEVEXDAL
         }
 
         #region Issue D
+        /// <summary>
+        /// The profile's published events that fall in the month of the given date
+        /// </summary>
         public static DataTable GetAllEventsByProfileIdandSelectedMonth(int pProfileID, string pDateTime)
         {
-            throw new NotImplementedException();
+            DateTime day = Convert.ToDateTime(pDateTime);
+            return DataAccess.GetDataTable("SELECT EventId, Profile_ID, EventTitle, EventDesc, EventStartDate, EventEndDate FROM T_Events WHERE Profile_ID=@pProfileID AND IsPublished=1 AND IsDeleted=0"
+                + " AND EventStartDate<DATE_ADD(@monthStart, INTERVAL 1 MONTH) AND IFNULL(EventEndDate, EventStartDate)>=@monthStart ORDER BY EventStartDate, EventId",
+                new { pProfileID, monthStart = new DateTime(day.Year, day.Month, 1) });
         }
         #endregion
     }
