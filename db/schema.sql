@@ -333,7 +333,13 @@ CREATE TABLE T_Orders (
     Discount_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
     Billable_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
     PaidAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
-    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Card_Number VARCHAR(255),
+    Card_ExpMonth INT,
+    Card_ExpYear INT,
+    Card_CVV VARCHAR(10),
+    Card_Type VARCHAR(50),
+    Check_Number VARCHAR(50)
 );
 
 CREATE TABLE T_OrderDetails (
@@ -399,7 +405,8 @@ CREATE TABLE T_Inquiries (
     IsUpgrade TINYINT(1) NOT NULL DEFAULT 0,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     Created_By INT,
-    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Subscription_Package VARCHAR(100)
 );
 
 CREATE TABLE T_InquiryNotes (
@@ -433,7 +440,10 @@ CREATE TABLE T_Promocodes (
     IsDollarAmount TINYINT(1) NOT NULL DEFAULT 0,
     IsArchive TINYINT(1) NOT NULL DEFAULT 0,
     Created_User INT,
-    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Initial_First VARCHAR(50),
+    Initial_Last VARCHAR(50),
+    Valid_For INT
 );
 
 CREATE TABLE T_Products (
@@ -703,6 +713,92 @@ CREATE TABLE T_ScheduleHistory (
 -- [E-b] tables
 
 -- [E-c] tables
+CREATE TABLE T_SubscriptionRenewDates (
+    RenewDate_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Subscription_Text VARCHAR(500),
+    Renew_Date DATETIME NOT NULL,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_InquiryInvoices (
+    Invoice_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Inquiry_ID INT NOT NULL,
+    PurchaseOrder_No VARCHAR(50),
+    Invoice_Email VARCHAR(255),
+    Invoice_Amount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    Package VARCHAR(100),
+    OneTimeSetup_Fee DECIMAL(12,2),
+    Invoice_Discount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    Custom_Notes TEXT,
+    IsUpgrade TINYINT(1) NOT NULL DEFAULT 0,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_InvoiceSendHistory (
+    History_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT,
+    Renewal_Amount DECIMAL(12,2),
+    Initial_Name VARCHAR(100),
+    Remarks TEXT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_BusinessAccessCodes (
+    AccessCode_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Access_Code VARCHAR(50) NOT NULL UNIQUE,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Webinars (
+    SystemTip_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Webinar_Title VARCHAR(255) NOT NULL,
+    Webinar_Date DATETIME,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_WebinarRegistrations (
+    Registration_ID INT AUTO_INCREMENT PRIMARY KEY,
+    SystemTip_ID INT NOT NULL,
+    FirstName VARCHAR(100),
+    LastName VARCHAR(100),
+    Email VARCHAR(255) NOT NULL,
+    Phone VARCHAR(50),
+    Organization VARCHAR(255),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_BrandedAppOrders (
+    BrandedApp_OrderId INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Order_ID INT,
+    App_Name VARCHAR(100),
+    App_Version VARCHAR(20),
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_BrandedAppRequests (
+    BrandedAppRequest_ID INT AUTO_INCREMENT PRIMARY KEY,
+    BrandedApp_OrderId INT NOT NULL,
+    Request_Details TEXT,
+    Status VARCHAR(50) NOT NULL DEFAULT 'New',
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_ActivityLogs (
+    Activity_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Title VARCHAR(255),
+    Edit_HTML MEDIUMTEXT,
+    Preview_HTML MEDIUMTEXT,
+    Domain_Name VARCHAR(100),
+    Profile_ID INT,
+    Expiry_Date DATETIME,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modified_Date DATETIME
+);
 
 -- Reference rows: site templates, help menus and glossary that the wizard reads
 INSERT INTO T_ezSmartSiteTemplates (Template_ID, Master_ID, Template_Name, Template_Image, Order_No) VALUES
