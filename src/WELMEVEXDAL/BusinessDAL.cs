@@ -192,14 +192,14 @@ namespace WELMEVEXDAL
         public static DataTable GetOrderIDInvoice(int orderID)
         {
             return DataAccess.GetDataTable("SELECT Order_ID, User_ID, Profile_ID, SubscriptionType_ID, PurchaseOrder_No, Total_Amount, Discount_Amount, Billable_Amount, PaidAmount, Created_Date, 'Due Date' AS DueDateTitle,"
-                + " Billing_FirstName, Billing_LastName, Billing_Address1, Billing_Address2, Billing_City, Billing_State, Billing_Zipcode, Billing_Country, Billing_Phone, Billing_Email"
-                + " FROM T_Orders WHERE Order_ID=@orderID", new { orderID });
+                + " Billing_FirstName, Billing_LastName, Billing_Address1, Billing_Address2, Billing_City, Billing_State, Billing_Zipcode, Billing_Country, Billing_Phone, Billing_Email,"
+                + " Card_Number, Card_Type FROM T_Orders WHERE Order_ID=@orderID", new { orderID });
         }
 
         public static DataTable GetOrderDetailsByOrderID(int orderID)
         {
-            return DataAccess.GetDataTable("SELECT OrderDetails_ID, Order_ID, Item_Name, Email_Description, Quantity, Total_Amount, Discount_Code, Discount_Amount, OrderBillable_Amt AS Billable_Amount, ParentOrderDetailsID"
-                + " FROM T_OrderDetails WHERE Order_ID=@orderID ORDER BY OrderDetails_ID", new { orderID });
+            return DataAccess.GetDataTable("SELECT d.OrderDetails_ID, d.Order_ID, d.Item_Name, d.Item_Type AS Request_Type, d.Email_Description, d.Quantity, d.Total_Amount, d.Discount_Code, d.Discount_Amount,"
+                + " d.OrderBillable_Amt AS Billable_Amount, d.ParentOrderDetailsID, o.Subscription_Period FROM T_OrderDetails d JOIN T_Orders o ON o.Order_ID=d.Order_ID WHERE d.Order_ID=@orderID ORDER BY d.OrderDetails_ID", new { orderID });
         }
         #endregion
     }
