@@ -463,7 +463,7 @@ namespace WELMEVEXDAL
             + " LEFT JOIN T_ChannelPartners cp ON cp.ChannelPartner_ID=c.ChannelPartner_ID LEFT JOIN T_ChannelPartners cm ON cm.ChannelPartner_ID=c.ChannelManager_ID"
             + " LEFT JOIN T_ChannelPartners ca ON ca.ChannelPartner_ID=c.ChannelAffiliate_ID";
         private const string MemberOrderSelect = "SELECT o.Order_ID, o.User_ID, u.Username, u.Firstname, u.Lastname, u.User_email, o.Profile_ID, p.Profile_name, o.Subscription_Period, o.Billable_Amount, o.Created_Date,"
-            + " DATE_ADD(o.Created_Date, INTERVAL o.Subscription_Period MONTH) AS Expiry_Date FROM T_Orders o JOIN T_Users u ON u.User_ID=o.User_ID LEFT JOIN T_Profiles p ON p.Profile_ID=o.Profile_ID";
+            + " IFNULL(o.Subscription_EndDate, DATE_ADD(o.Created_Date, INTERVAL o.Subscription_Period MONTH)) AS Expiry_Date FROM T_Orders o JOIN T_Users u ON u.User_ID=o.User_ID LEFT JOIN T_Profiles p ON p.Profile_ID=o.Profile_ID";
 
         public static DataTable Getsalesdetails(string sqlQuery)
         {
@@ -496,7 +496,7 @@ namespace WELMEVEXDAL
 
         public static DataTable GetExipirationMembers(DateTime fromDate, DateTime toDate)
         {
-            return DataAccess.GetDataTable(MemberOrderSelect + " WHERE o.Subscription_Period>0 AND DATE(DATE_ADD(o.Created_Date, INTERVAL o.Subscription_Period MONTH)) BETWEEN DATE(@fromDate) AND DATE(@toDate)"
+            return DataAccess.GetDataTable(MemberOrderSelect + " WHERE o.Subscription_Period>0 AND DATE(IFNULL(o.Subscription_EndDate, DATE_ADD(o.Created_Date, INTERVAL o.Subscription_Period MONTH))) BETWEEN DATE(@fromDate) AND DATE(@toDate)"
                 + " AND NOT EXISTS (SELECT 1 FROM T_Orders r WHERE r.User_ID=o.User_ID AND r.Subscription_Period>0 AND r.Order_ID>o.Order_ID) ORDER BY Expiry_Date", new { fromDate, toDate });
         }
 
