@@ -722,10 +722,17 @@ CREATE TABLE T_Bulletins (
     Bulletin_Title VARCHAR(255),
     Bulletin_HTML MEDIUMTEXT,
     Bulletin_XML MEDIUMTEXT,
+    Printer_Html MEDIUMTEXT,
+    Custom_Xml MEDIUMTEXT,
+    List_Description TEXT,
     Category VARCHAR(100),
     Template_ID INT,
+    IsPhotoCapture TINYINT(1) NOT NULL DEFAULT 0,
+    IsPrivate TINYINT(1) NOT NULL DEFAULT 0,
+    IsPublic TINYINT(1) NOT NULL DEFAULT 0,
     IsPublished TINYINT(1) NOT NULL DEFAULT 0,
     Publish_Date DATETIME,
+    Published_By INT,
     Expiry_Date DATETIME,
     IsArchive TINYINT(1) NOT NULL DEFAULT 0,
     IsCall TINYINT(1) NOT NULL DEFAULT 0,
@@ -734,6 +741,7 @@ CREATE TABLE T_Bulletins (
     Order_No INT NOT NULL DEFAULT 0,
     Short_Url VARCHAR(255),
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Modified_User INT,
     Modified_Date DATETIME
 );
 
@@ -1111,6 +1119,51 @@ CREATE TABLE T_OTPLogs (
 );
 
 -- [D-bulletins] tables
+CREATE TABLE T_BulletinTemplates (
+    Template_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Category_ID INT NOT NULL,
+    Template_Name VARCHAR(255) NOT NULL,
+    Template_Image VARCHAR(255),
+    Template_HTML MEDIUMTEXT,
+    Template_XML MEDIUMTEXT,
+    IsBlank TINYINT(1) NOT NULL DEFAULT 0,
+    Order_No INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE T_FavoriteTemplates (
+    Favorite_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    User_ID INT NOT NULL,
+    Template_ID INT NOT NULL,
+    Module_Type VARCHAR(50),
+    Created_User INT,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_CrisisLogDownloads (
+    Download_ID INT AUTO_INCREMENT PRIMARY KEY,
+    User_ID INT NOT NULL,
+    Start_Date DATETIME NOT NULL,
+    End_Date DATETIME NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE T_Regions (
+    Region_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Profile_ID INT NOT NULL,
+    Region_Name VARCHAR(100) NOT NULL,
+    Department_Type VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE T_Officers (
+    Officer_ID INT AUTO_INCREMENT PRIMARY KEY,
+    Region_ID INT NOT NULL,
+    Officer_Name VARCHAR(255) NOT NULL,
+    Officer_Type VARCHAR(100) NOT NULL,
+    Email VARCHAR(255),
+    Mobile_Number VARCHAR(50)
+);
 
 -- [D-app] tables
 CREATE TABLE T_ProfilePhotos (
@@ -1479,6 +1532,11 @@ INSERT INTO T_SystemImages (Module_Name, Domain_Name, Image_Path, Image_Name, Im
 -- [C-common3] reference rows
 
 -- [D-bulletins] reference rows
+INSERT INTO T_BulletinTemplates (Category_ID, Template_Name, Template_Image, Template_HTML, Template_XML, IsBlank, Order_No)
+    SELECT c.Category_ID, t.Template_Name, t.Template_Image, t.Template_HTML, '<Bulletin/>', t.IsBlank, t.Order_No FROM T_BulletinCategories c JOIN (
+        SELECT 'Crime Alert' AS Category_Name, 'Crime Alert' AS Template_Name, 'Templates/CrimeAlert.jpg' AS Template_Image, '<h1>Crime Alert</h1><p>#Details#</p>' AS Template_HTML, 0 AS IsBlank, 1 AS Order_No
+        UNION ALL SELECT 'Community News', 'Blank', 'Templates/Blank.jpg', '<p></p>', 1, 1) t ON t.Category_Name=c.Category_Name
+    WHERE c.Vertical_Name='USPDhub';
 
 -- [D-app] reference rows
 
