@@ -83,7 +83,7 @@ namespace RALLETRO.Tests
             Assert.Equal(new[] { "Safety tips|True" }, Attr(bulletins, "Title").Zip(Attr(bulletins, "IsAlternatePhone"), (t, c) => t + "|" + c));
         }
 
-        [Fact(Skip = "needs another group")]
+        [Fact]
         public void BulletinHtmlIsWrappedInTheMobileHeader()
         {
             AspNetHost.BeginRequest();
