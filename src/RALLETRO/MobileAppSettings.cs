@@ -10,7 +10,7 @@ namespace RALLETRO
         /// </summary>
         public static DataTable GetMobileAppSetting(int userID)
         {
-            return WELMEVEXDAL.BusinessDAL.GetMobileAppSetting(userID);
+            return WELMEVEXDAL.IRHMServiceDAL.GetMobileAppSetting(userID);
         }
     }
 }

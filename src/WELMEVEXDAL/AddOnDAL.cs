@@ -91,8 +91,6 @@ namespace WELMEVEXDAL
         private const string ItemCampaigns = " FROM T_ScheduledEmails s JOIN T_CustomModuleItems i ON i.Custom_ID=s.Content_ID";
         private const string WithRecipients = ItemCampaigns + " JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID";
         private const string LiveCampaigns = " WHERE s.Content_Type='" + ItemContentType + "' AND s.IsCancelled=0";
-        private const string RecipientCounts = "COUNT(h.SchHis_ID) AS Sent_Count, IFNULL(SUM(h.IsOpened), 0) AS Opened_Count, IFNULL(SUM(h.IsBounced), 0) AS Bounced_Count,"
-            + " IFNULL(SUM(h.IsUnsubscribed), 0) AS OptOut_Count";
 
         public static int CheckforItemSchedule(int UserID, int customModuleID)
         {
@@ -116,16 +114,8 @@ namespace WELMEVEXDAL
             DateTime SendingDate, DateTime ScheduleDate, int SentFlag, bool IsToday, string GroupID, bool ContactusChecked, string ShareBulletin,
             int ID, int verticalID, bool storeLinksChecked)
         {
-            int scheduleID = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ScheduledEmails (Content_Type, Content_ID, Sender_ProfileID, Sender_UserID, Subject, Receiver_EmailIDs, Group_IDs, Sending_Date,"
-                + " Schedule_Date, Sent_Flag, IsToday, Contactus_Checked, Store_Links_Checked, Share_Bulletin, Vertical_ID, Created_User) VALUES (@ContentType, @customID, @SenderProfileID, @SenderUserID,"
-                + " @SchduleEventSubject, @ReceiverEmailID, @GroupID, @SendingDate, @ScheduleDate, @SentFlag, @IsToday, @ContactusChecked, @storeLinksChecked, @ShareBulletin, @verticalID, @ID); SELECT LAST_INSERT_ID();",
-                new { ContentType = ItemContentType, customID, SenderProfileID, SenderUserID, SchduleEventSubject, ReceiverEmailID, SendingDate, ScheduleDate, SentFlag, IsToday, GroupID, ContactusChecked, ShareBulletin, ID, verticalID, storeLinksChecked }));
-            foreach (string email in ReceiverEmailID.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                DataAccess.ExecuteNonQuery("INSERT INTO T_ScheduleHistory (Schedule_ID, User_ID, Email, Sent_Date) VALUES (@scheduleID, @SenderUserID, @Email, IF(@SentFlag=1, @SendingDate, NULL))",
-                    new { scheduleID, SenderUserID, Email = email.Trim(), SentFlag, SendingDate });
-            }
-            return scheduleID;
+            return ScheduledEmails.Insert(ItemContentType, customID, SenderProfileID, SenderUserID, SchduleEventSubject, ReceiverEmailID, SendingDate, ScheduleDate, SentFlag, IsToday,
+                GroupID, ContactusChecked, ShareBulletin, ID, verticalID, storeLinksChecked);
         }
 
         public static int UnsubscribeItemForSchMasterHisIDandUserID(int customID, int UserID, string UserEmail)
@@ -147,7 +137,7 @@ namespace WELMEVEXDAL
 
         public static DataTable GetCampaignItemDetailsByDates(int customID)
         {
-            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Custom_ID, s.Subject, s.Sending_Date, s.Schedule_Date, s.Sent_Flag, " + RecipientCounts + ItemCampaigns
+            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Custom_ID, s.Subject, s.Sending_Date, s.Schedule_Date, s.Sent_Flag, " + ScheduledEmails.RecipientCounts + ItemCampaigns
                 + " LEFT JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID" + LiveCampaigns
                 + " AND s.Content_ID=@customID GROUP BY s.Schedule_ID ORDER BY s.Sending_Date DESC", new { customID });
         }
@@ -172,7 +162,7 @@ namespace WELMEVEXDAL
 
         public static DataSet GetItemsCount(int customID, int flag, int ProfileID)
         {
-            return DataAccess.GetDataSet("SELECT " + RecipientCounts + WithRecipients + LiveCampaigns
+            return DataAccess.GetDataSet("SELECT " + ScheduledEmails.RecipientCounts + WithRecipients + LiveCampaigns
                 + " AND s.Sent_Flag=1 AND i.Profile_ID=@ProfileID AND (@flag<>1 OR s.Content_ID=@customID)", new { customID, flag, ProfileID });
         }
 

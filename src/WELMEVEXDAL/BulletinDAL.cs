@@ -24,8 +24,6 @@ namespace WELMEVEXDAL
         private const string BulletinContentType = "BULLETINS";
         private const string Campaigns = " FROM T_ScheduledEmails s JOIN T_Bulletins b ON b.Bulletin_ID=s.Content_ID";
         private const string LiveCampaigns = " WHERE s.Content_Type='" + BulletinContentType + "' AND s.IsCancelled=0";
-        private const string RecipientCounts = "COUNT(h.SchHis_ID) AS Sent_Count, IFNULL(SUM(h.IsOpened), 0) AS Opened_Count, IFNULL(SUM(h.IsBounced), 0) AS Bounced_Count,"
-            + " IFNULL(SUM(h.IsUnsubscribed), 0) AS OptOut_Count";
         private const string RecipientSelect = "SELECT h.SchHis_ID, h.Schedule_ID, h.Email, h.Sent_Date, h.Opened_Date, h.Country_Name, h.City_Name, s.Subject, s.Sending_Date"
             + " FROM T_ScheduledEmails s JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID WHERE s.Content_Type=@MailType AND s.IsCancelled=0 AND s.Content_ID=@MailID";
 
@@ -144,21 +142,13 @@ namespace WELMEVEXDAL
 
         public static int InsertBulletinScheduleDetails(int BulletinID, int SenderProfileID, int SenderUserID, string SchduleEventSubject, string ReceiverEmailID, DateTime SendingDate, DateTime ScheduleDate, int SentFlag, bool IsToday, string GroupID, bool ContactusChecked, string ShareBulletin, int ID, int verticalID, bool storeLinksChecked)
         {
-            int scheduleID = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ScheduledEmails (Content_Type, Content_ID, Sender_ProfileID, Sender_UserID, Subject, Receiver_EmailIDs, Group_IDs, Sending_Date,"
-                + " Schedule_Date, Sent_Flag, IsToday, Contactus_Checked, Store_Links_Checked, Share_Bulletin, Vertical_ID, Created_User) VALUES (@ContentType, @BulletinID, @SenderProfileID, @SenderUserID,"
-                + " @SchduleEventSubject, @ReceiverEmailID, @GroupID, @SendingDate, @ScheduleDate, @SentFlag, @IsToday, @ContactusChecked, @storeLinksChecked, @ShareBulletin, @verticalID, @ID); SELECT LAST_INSERT_ID();",
-                new { ContentType = BulletinContentType, BulletinID, SenderProfileID, SenderUserID, SchduleEventSubject, ReceiverEmailID, SendingDate, ScheduleDate, SentFlag, IsToday, GroupID, ContactusChecked, ShareBulletin, ID, verticalID, storeLinksChecked }));
-            foreach (string email in ReceiverEmailID.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                DataAccess.ExecuteNonQuery("INSERT INTO T_ScheduleHistory (Schedule_ID, User_ID, Email, Sent_Date) VALUES (@scheduleID, @SenderUserID, @Email, IF(@SentFlag=1, @SendingDate, NULL))",
-                    new { scheduleID, SenderUserID, Email = email.Trim(), SentFlag, SendingDate });
-            }
-            return scheduleID;
+            return ScheduledEmails.Insert(BulletinContentType, BulletinID, SenderProfileID, SenderUserID, SchduleEventSubject, ReceiverEmailID, SendingDate, ScheduleDate, SentFlag, IsToday,
+                GroupID, ContactusChecked, ShareBulletin, ID, verticalID, storeLinksChecked);
         }
 
         public static DataTable GetCampaignBulletinDetailsByDates(int BulletinID)
         {
-            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Bulletin_ID, s.Subject, s.Sending_Date, s.Schedule_Date, s.Sent_Flag, " + RecipientCounts + Campaigns
+            return DataAccess.GetDataTable("SELECT s.Schedule_ID, s.Content_ID AS Bulletin_ID, s.Subject, s.Sending_Date, s.Schedule_Date, s.Sent_Flag, " + ScheduledEmails.RecipientCounts + Campaigns
                 + " LEFT JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID" + LiveCampaigns + " AND s.Content_ID=@BulletinID GROUP BY s.Schedule_ID ORDER BY s.Sending_Date DESC", new { BulletinID });
         }
 
@@ -216,7 +206,7 @@ namespace WELMEVEXDAL
 
         public static DataSet GetBulletinsCounts(int BulletinID, int flag, int ProfileID)
         {
-            return DataAccess.GetDataSet("SELECT " + RecipientCounts + Campaigns + " JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID" + LiveCampaigns
+            return DataAccess.GetDataSet("SELECT " + ScheduledEmails.RecipientCounts + Campaigns + " JOIN T_ScheduleHistory h ON h.Schedule_ID=s.Schedule_ID" + LiveCampaigns
                 + " AND s.Sent_Flag=1 AND b.Profile_ID=@ProfileID AND (@flag<>1 OR s.Content_ID=@BulletinID)", new { BulletinID, flag, ProfileID });
         }
 

@@ -171,11 +171,6 @@ namespace WELMEVEXDAL
         {
             DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET IsShortLogo=@isShortLogo WHERE User_ID=@userID", new { userID, isShortLogo });
         }
-
-        public static DataTable GetMobileAppSetting(int userID)
-        {
-            return DataAccess.GetDataTable("SELECT User_ID, M_SettingValue, Modified_Date FROM T_MobileAppSettings WHERE User_ID=@userID", new { userID });
-        }
         #endregion
 
         #region Invoices
