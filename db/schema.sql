@@ -1507,7 +1507,9 @@ INSERT INTO T_CallModuleDefaultItems (Domain_Name, Module_Type, CallTitle, Image
 INSERT INTO T_Countries (Country_Name, Country_Code) VALUES ('Australia', '+61'), ('United States', '+1');
 
 INSERT INTO T_TimeZones (Time_ZoneId, UTC_Offset) VALUES
-    ('Pacific Standard Time', -480), ('Eastern Standard Time', -300), ('AUS Eastern Standard Time', 600);
+    ('Hawaiian Standard Time', -600), ('Alaskan Standard Time', -540), ('Pacific Standard Time', -480),
+    ('US Mountain Standard Time', -420), ('Mountain Standard Time', -420), ('Central Standard Time', -360),
+    ('Eastern Standard Time', -300), ('India Standard Time', 330), ('AUS Eastern Standard Time', 600);
 
 INSERT INTO T_BulletinCategories (Vertical_Name, Category_Name, IsContentModule, Order_No) VALUES
     ('USPDhub', 'Crime Alert', 0, 1),

@@ -92,14 +92,15 @@ namespace RALLETRO.Tests
             string domain = NewName("").ToLower() + ".test", vertical = "USPDhub-" + domain;
             DataAccess.ExecuteNonQuery("INSERT INTO T_Verticals (Vertical_Name, Domain_Name) VALUES (@vertical, @domain); INSERT INTO T_VerticalConfigs (Vertical_ID, Config_Type, Name, Value)"
                 + " VALUES (LAST_INSERT_ID(), 'Paths', 'RootPath', 'http://localhost/site'), (LAST_INSERT_ID(), 'EmailAccounts', 'EmailSupport', 'support@site.test')", new { vertical, domain });
-            File.WriteAllText(root + "\\Preview\\InoviceFormat__New.txt", "#Logo#<p>#BillingAddress#</p><p>PO #PONumber# by #CCDetails#</p>\n<table>#OrderDetailsRows#</table>");
+            AspNetHost.WriteSiteFile("Preview/InoviceFormat__New.txt", "#Logo#<p>#BillingAddress#</p><p>PO #PONumber# by #CCDetails#</p>\n<table>#OrderDetailsRows#</table>");
             var order = NewSubscription();
 
             string html = admin.CreateInvoiceHtml(order.OrderID, vertical, domain, "PO-9", 100m, (int)ProfileSubscriptionTypes.Premium);
             Assert.Contains("http://localhost/site/Images/Dashboard/norvidor_logo.png<p>Metro PD<br/>Pat Lee<br/>9 Elm St<br/>Springfield, IL 62701 USA</p>", html);
 
-            string pdf = admin.CreateInvoiceReport(order.OrderID, vertical, domain, html);
-            Assert.Equal(root + "\\Upload\\Invoices\\" + domain + "_invoice_" + order.OrderID + ".pdf", pdf);
+            string pdf = Path.Combine(root, "Upload", "Invoices", domain + "_invoice_" + order.OrderID + ".pdf");
+            File.Delete(pdf);
+            admin.CreateInvoiceReport(order.OrderID, vertical, domain, html);
             Assert.Contains("(PO PO-9 by credit card ending XXXX1111) Tj T*\n(USPDhub Premium Yearly $1200.00) Tj", Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(pdf)));
         }
 

@@ -29,6 +29,7 @@ namespace RALLETRO.Tests
         public static HttpContext BeginRequest(string page = "Default.aspx")
         {
             string appPath = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Path.Combine(appPath, "Upload", "Invoices"));
             AppDomain.CurrentDomain.SetData(".appPath", appPath);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
@@ -37,6 +38,16 @@ namespace RALLETRO.Tests
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
             HttpContext.Current = context;
             return context;
+        }
+
+        /// <summary>
+        /// Puts a template or upload where the site keeps it, under the application's root
+        /// </summary>
+        public static void WriteSiteFile(string path, string text)
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, text);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Web;
 using WELMEVEXDAL;
 using Xunit;
 
@@ -27,7 +26,7 @@ namespace RALLETRO.Tests
 
         private static void Template(string domain, string name, string text)
         {
-            File.WriteAllText(HttpContext.Current.Server.MapPath("~") + "\\EmailContent" + domain + "\\" + name, text);
+            AspNetHost.WriteSiteFile("EmailContent" + domain + "/" + name, text);
         }
 
         private static string Username(int userID) => (string)DataAccess.ExecuteScalar("SELECT Username FROM T_Users WHERE User_ID=@userID", new { userID });
@@ -143,8 +142,10 @@ namespace RALLETRO.Tests
             Assert.Equal("Mar 01 2026 09:30 AM to Mar 02 2026 (All day)", common.GetEventAdjustDate(new DateTime(2026, 3, 1, 9, 30, 0), new DateTime(2026, 3, 2)));
 
             var (_, profileID) = DatabaseFixture.NewProfile();
-            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Time_ZoneId='Asia/Kolkata' WHERE Profile_ID=@profileID", new { profileID });
+            Assert.InRange(common.ConvertToUserTimeZone(profileID) - DateTime.UtcNow.AddHours(-8), TimeSpan.FromSeconds(-5), TimeSpan.FromSeconds(5));
+            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Time_ZoneId='India Standard Time' WHERE Profile_ID=@profileID", new { profileID });
             Assert.InRange(common.ConvertToUserTimeZone(profileID) - DateTime.UtcNow.AddMinutes(330), TimeSpan.FromSeconds(-5), TimeSpan.FromSeconds(5));
+            Assert.Equal(new DateTime(2026, 12, 10, 9, 0, 0), common.ConvertUserTimeZoneToPST(new DateTime(2026, 12, 10, 17, 0, 0)));
 
             AspNetHost.BeginRequest().Session["PackageSettings"] = "<Settings IsSurveys=\"true\" IsSMS=\"false\" />";
             Assert.Equal((true, false, false), (common.IsPackageIncludeSetting("IsSurveys"), common.IsPackageIncludeSetting("IsSMS"), common.IsPackageIncludeSetting("IsForms")));

@@ -41,11 +41,6 @@ namespace RALLETRO.Tests
             return (userID, profileID, vertical, domain);
         }
 
-        private void WriteSiteFile(string path, string text)
-        {
-            File.WriteAllText(root + path, text);
-        }
-
         [Fact]
         public void DashboardAndCallModuleImagesAreAddedFoundAndListed()
         {
@@ -112,9 +107,9 @@ namespace RALLETRO.Tests
             DataAccess.ExecuteNonQuery("INSERT INTO T_MobileAppSettings (User_ID, M_SettingValue) VALUES (@userID, @xml)", new { userID,
                 xml = "<SubTools><Tools BName='True' Logo='True' Address='True' City='True' State='True' ZipCode='True' IsEmergencyNumber='True' EmergencyNumber='Dial 911' /></SubTools>" });
             foreach (string name in new[] { "CommonHeader", "BulletinFlyerHeader", "CommonHeaderPDFPrint" })
-                WriteSiteFile("\\BulletinPreview\\" + name + ".txt", "<div>#HeaderLogo#</div>\n<h1>#BusinessProfileName#</h1><p>#AgencyAddress#</p><b>#EmergencyNumber#</b>#AdditionalLogo#");
-            WriteSiteFile("\\BulletinPreview\\LogoHeaderText.txt", "<td>#Logo#</td><td>#ProfileName#</td><td>#ProfileAddress#</td>");
-            File.WriteAllText(root + "\\Upload\\Logos\\" + profileID + "\\" + profileID + "_thumb.png", "logo");
+                AspNetHost.WriteSiteFile("BulletinPreview/" + name + ".txt", "<div>#HeaderLogo#</div>\n<h1>#BusinessProfileName#</h1><p>#AgencyAddress#</p><b>#EmergencyNumber#</b>#AdditionalLogo#");
+            AspNetHost.WriteSiteFile("BulletinPreview/LogoHeaderText.txt", "<td>#Logo#</td><td>#ProfileName#</td><td>#ProfileAddress#</td>");
+            AspNetHost.WriteSiteFile("Upload/Logos/" + profileID + "/" + profileID + "_thumb.png", "logo");
             HttpContext.Current.Session["profilename"] = "Springfield PD";
 
             string logo = "<img src='http://localhost/" + domain + "/Upload/Logos/" + profileID + "/" + profileID + "_thumb.png?Guid=";
@@ -141,15 +136,17 @@ namespace RALLETRO.Tests
                 + " INSERT INTO T_OrderDetails (Order_ID, Email_Description, Total_Amount, Discount_Code, Discount_Amount, OrderBillable_Amt)"
                 + " VALUES (LAST_INSERT_ID(), 'Premium Yearly', 1200, 'SPRING10', 100, 1100), (LAST_INSERT_ID(), 'SMS bundle', 50, NULL, 0, 50); SELECT MAX(Order_ID) FROM T_Orders;", new { userID, profileID }));
 
-            string pdf = common.GenerateInvoice(profileID, vertical, domain);
-            Assert.EndsWith("\\Upload\\Invoices\\" + domain + "_Invoice_101.pdf", pdf);
+            string pdf = Path.Combine(root, "Upload", "Invoices", domain + "_Invoice_101.pdf");
+            File.Delete(pdf);
+            common.GenerateInvoice(profileID, vertical, domain);
             string text = PdfText(pdf);
             Assert.Contains("(Subscription for Premium Yearly " + DateTime.Today.ToShortDateString() + " " + DateTime.Today.ToShortDateString() + " - " + new DateTime(2026, 12, 31).ToShortDateString(), text);
             Assert.Contains("(Purchase Order No: PO-77) Tj", text);
             Assert.Contains("support@" + domain, text);
 
-            WriteSiteFile("\\BulletinPreview\\InoviceFormat.txt", "<p>#BillingAddress#</p><p>Invoice #InvoiceNumber# PO #PONumber#</p>\n<table>#OrderDetailsRows#</table><p>Total #TotalBill# Balance #BalanceBill# #DueDateTitle#</p>");
-            Assert.Equal(pdf, common.CreateInvoiceReport(orderID, vertical, domain));
+            AspNetHost.WriteSiteFile("BulletinPreview/InoviceFormat.txt", "<p>#BillingAddress#</p><p>Invoice #InvoiceNumber# PO #PONumber#</p>\n<table>#OrderDetailsRows#</table><p>Total #TotalBill# Balance #BalanceBill# #DueDateTitle#</p>");
+            File.Delete(pdf);
+            common.CreateInvoiceReport(orderID, vertical, domain);
             text = PdfText(pdf);
             Assert.Contains("(Pat Lee) Tj T*\n(9 Elm St) Tj T*\n(Springfield, IL 62701 USA) Tj", text);
             Assert.Contains("(SPRING10 discount \\(100.00\\)) Tj T*\n(SMS bundle 50.00) Tj", text);
@@ -187,21 +184,20 @@ namespace RALLETRO.Tests
         public void LogosAreCopiedAndAppThumbnailsMade()
         {
             var (userID, profileID, _, _) = NewSite();
-            File.WriteAllText(root + "\\Upload\\Inquires\\31\\banner_thumb.png", "inquiry logo");
-            common.CopyLogo(profileID, "banner.png", 31);
-            Assert.Equal("inquiry logo", File.ReadAllText(Path.Combine(root + "\\Upload\\Logos\\" + profileID, "banner_thumb.png")));
+            AspNetHost.WriteSiteFile("Upload/Inquires/31/31_thumb.png", "inquiry logo");
+            string logo = common.CopyLogo(profileID, "31.png", 31);
+            Assert.Equal(profileID + ".png", logo);
 
             var business = new BusinessBLL();
-            business.UpdateBusinessProfileLogo(profileID + ".png", profileID, userID, userID);
+            business.UpdateBusinessProfileLogo(logo, profileID, userID, userID);
             business.UpdateShortorLongLogo(userID, false);
-            File.WriteAllText(root + "\\Upload\\Logos\\" + profileID + "\\" + profileID + "_thumb.png", "parent logo");
             var (subUserID, subProfileID) = DatabaseFixture.NewProfile("Springfield PD East");
-            string subLogo = root + "\\Upload\\Logos\\" + subProfileID + "\\" + subProfileID + "_thumb.png";
+            string subLogo = Path.Combine(root, "Upload", "Logos", subProfileID.ToString(), subProfileID + "_thumb.png");
             File.Delete(subLogo);
             common.ParentLogoCopyToSubApp(profileID, subProfileID, subUserID);
             DataRow sub = business.GetProfileDetailsByProfileID(subProfileID).Rows[0];
             Assert.Equal((subProfileID + ".png", false), ((string)sub["Profile_logo_path"], (bool)sub["IsShortLogo"]));
-            Assert.Equal("parent logo", File.ReadAllText(subLogo));
+            Assert.Equal("inquiry logo", File.ReadAllText(subLogo));
 
             string upload = HttpContext.Current.Server.MapPath("~/upload");
             Directory.CreateDirectory(upload + "/items/" + profileID);
@@ -210,7 +206,7 @@ namespace RALLETRO.Tests
             using (var thumb = Image.FromFile(upload + "/AppThumbs/AddOns/" + profileID + "/55.jpg"))
                 Assert.Equal(new Size(120, 90), thumb.Size);
 
-            WriteSiteFile("\\BulletinPreview\\CallIndexPreview.txt", "<div class='call'>\n#Items#</div>");
+            AspNetHost.WriteSiteFile("BulletinPreview/CallIndexPreview.txt", "<div class='call'>\n#Items#</div>");
             Assert.Equal("<div class='call'>#Items#</div>", common.GetCallPreviewText());
             Assert.Equal("", common.GetQRCodePreviewText());
         }

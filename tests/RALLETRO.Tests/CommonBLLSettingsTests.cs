@@ -109,7 +109,7 @@ namespace RALLETRO.Tests
         [Fact]
         public void UnreachableShortenerReturnsEmptyLogsToFileAndLeavesLinksAsTheyAre()
         {
-            string logFile = AspNetHost.BeginRequest().Server.MapPath("~") + "\\Upload\\ErrorLog\\" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + "_CommonBLL_ErrorLog.txt";
+            string logFile = Path.Combine(AspNetHost.BeginRequest().Server.MapPath("~"), "Upload", "ErrorLog", "" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + "_CommonBLL_ErrorLog.txt");
             Assert.Equal("", common.longurlToshorturl("http://localhost/OnlineBulletin.aspx?BID=1&amp;V=2"));
             Assert.Contains("Method Name : longurlToshorturl", File.ReadAllText(logFile));
             Assert.DoesNotContain("Type : LOG", File.ReadAllText(logFile));
@@ -137,8 +137,8 @@ namespace RALLETRO.Tests
 
             var scheduled = new DateTime(2026, 12, 10, 12, 0, 0);
             Assert.Equal(scheduled, common.GetScheduleDateInPST(profileID, scheduled));
-            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Time_ZoneId='Eastern Standard Time' WHERE Profile_ID=@profileID", new { profileID });
-            Assert.Equal(scheduled.AddHours(-3), common.GetScheduleDateInPST(profileID, scheduled));
+            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Time_ZoneId='Central Standard Time' WHERE Profile_ID=@profileID", new { profileID });
+            Assert.Equal(scheduled.AddHours(-2), common.GetScheduleDateInPST(profileID, scheduled));
         }
 
         [Fact]

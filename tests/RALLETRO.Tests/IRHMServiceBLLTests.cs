@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Web;
 using System.Xml.Linq;
 using WELMEVEXDAL;
 using Xunit;
@@ -89,7 +88,7 @@ namespace RALLETRO.Tests
             AspNetHost.BeginRequest();
             var (userID, profileID) = DatabaseFixture.NewProfile();
             int bulletinID = Insert("INSERT INTO T_Bulletins (Profile_ID, User_ID, Bulletin_Title, Bulletin_HTML, IsPublished) VALUES (@profileID, @userID, 'Tips', '<p style=\"margin-left:20px;\">Lock up</p>', 1)", new { userID, profileID });
-            File.WriteAllText(HttpContext.Current.Server.MapPath("~") + "\\BulletinPreview\\CommonHeaderM.txt", "<html><body>#BuildHtmlForForm#</body></html>");
+            AspNetHost.WriteSiteFile("BulletinPreview/CommonHeaderM.txt", "<html><body>#BuildHtmlForForm#</body></html>");
             Assert.Equal("<html><body><p style=\"margin-left:0px;\">Lock up</p></body></html>", bll.GetBulletinHtmlStringByID(bulletinID));
         }
 
