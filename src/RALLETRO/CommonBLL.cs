@@ -2738,10 +2738,10 @@ namespace RALLETRO
             if (Resultid > 0)
             {
                 string rootPath = GetConfigSettings(Convert.ToString(ProfileID), "Paths", "RootPath");
-                string URL = rootPath + "/OnlinePublicCallItem.aspx?CID=" + EncryptDecrypt.DESEncrypt(Convert.ToString(CustomID)).Replace("=", "irhmalli").Replace("+", "irhPASS");
+                string URL = rootPath + "/OnlinePublicCallItem.aspx?CID=" + EncryptDecrypt.DESEncrypt(Convert.ToString(Resultid)).Replace("=", "irhmalli").Replace("+", "irhPASS");
                 URL = longurlToshorturl(URL);
 
-                WELMEVEXDAL.CommonDAL.UpdateShortenURl(CustomID, URL, "PublicCallAddOns");
+                WELMEVEXDAL.CommonDAL.UpdateShortenURl(Resultid, URL, "PublicCallAddOns");
             }
 
             return Resultid;

@@ -742,10 +742,10 @@ namespace WELMEVEXDAL
         public static int AddInquiryTransactions(int inquiryID, int subPeriod, decimal totalAmt, decimal discount, decimal billableAmt, string address1, string address2, string city, string state, string zipcode, string ccnumber, string ccfirstname, string cclastname, int ccmonth, int ccyear, string ccvv, string cType, string country, int userID, bool isCard, string checkNumber, bool status, string discountCode, string purchageOrderNo, bool isRecurring, decimal? oneTimeSetupFee)
         {
             return Convert.ToInt32(DataAccess.ExecuteScalar("START TRANSACTION;"
-                + " INSERT INTO T_Orders (User_ID, Profile_ID, Inquiry_ID, PurchaseOrder_No, SalesPersonID, Subscription_Period, Subscription_Package, Subscription_EndDate, Total_Amount, Discount_Amount, OneTimeSetup_Fee,"
+                + " INSERT INTO T_Orders (User_ID, Profile_ID, Inquiry_ID, PurchaseOrder_No, SalesPersonID, Subscription_Period, SubscriptionType_ID, Subscription_Package, Subscription_EndDate, Total_Amount, Discount_Amount, OneTimeSetup_Fee,"
                 + " Billable_Amount, PaidAmount, Billing_FirstName, Billing_LastName, Billing_Address1, Billing_Address2, Billing_City, Billing_State, Billing_Zipcode, Billing_Country,"
                 + " Card_Number, Card_ExpMonth, Card_ExpYear, Card_CVV, Card_Type, Check_Number, IsRecurring)"
-                + " SELECT @userID, Profile_ID, Inquiry_ID, @purchageOrderNo, SalesPerson_ID, @subPeriod, Subscription_Package, CURDATE() + INTERVAL @subPeriod MONTH, @totalAmt, @discount, @oneTimeSetupFee,"
+                + " SELECT @userID, Profile_ID, Inquiry_ID, @purchageOrderNo, SalesPerson_ID, @subPeriod, (SELECT p.SubscriptionType_ID FROM T_Profiles p WHERE p.Profile_ID=T_Inquiries.Profile_ID), Subscription_Package, CURDATE() + INTERVAL @subPeriod MONTH, @totalAmt, @discount, @oneTimeSetupFee,"
                 + " @billableAmt, IF(@status, @billableAmt, 0), @ccfirstname, @cclastname, @address1, @address2, @city, @state, @zipcode, @country,"
                 + " IF(@isCard, @ccnumber, NULL), IF(@isCard, @ccmonth, NULL), IF(@isCard, @ccyear, NULL), IF(@isCard, @ccvv, NULL), @cType, IF(@isCard, NULL, @checkNumber), @isRecurring"
                 + " FROM T_Inquiries WHERE Inquiry_ID=@inquiryID;"
@@ -762,7 +762,8 @@ namespace WELMEVEXDAL
         /// </summary>
         public static void UpdateInquiryTransaction(int orderID, int inquiryID, int userID)
         {
-            DataAccess.ExecuteNonQuery("UPDATE T_Orders o JOIN T_Inquiries i ON i.Inquiry_ID=@inquiryID SET o.User_ID=@userID, o.Profile_ID=i.Profile_ID, i.Order_ID=o.Order_ID WHERE o.Order_ID=@orderID",
+            DataAccess.ExecuteNonQuery("UPDATE T_Orders o JOIN T_Inquiries i ON i.Inquiry_ID=@inquiryID LEFT JOIN T_Profiles p ON p.Profile_ID=i.Profile_ID"
+                + " SET o.User_ID=@userID, o.Profile_ID=i.Profile_ID, o.SubscriptionType_ID=IFNULL(p.SubscriptionType_ID, o.SubscriptionType_ID), i.Order_ID=o.Order_ID WHERE o.Order_ID=@orderID",
                 new { orderID, inquiryID, userID });
         }
 

@@ -21,7 +21,7 @@ namespace WELMEVEXDAL
             { "CustomModules", new[] { "T_CustomModuleItems", "Custom_ID", "Item_Title" } }
         };
 
-        private const string BulletinContentType = "BULLETINS";
+        internal const string BulletinContentType = "BULLETINS";
         private const string Campaigns = " FROM T_ScheduledEmails s JOIN T_Bulletins b ON b.Bulletin_ID=s.Content_ID";
         private const string LiveCampaigns = " WHERE s.Content_Type='" + BulletinContentType + "' AND s.IsCancelled=0";
         private const string RecipientSelect = "SELECT h.SchHis_ID, h.Schedule_ID, h.Email, h.Sent_Date, h.Opened_Date, h.Country_Name, h.City_Name, s.Subject, s.Sending_Date"

@@ -15,8 +15,8 @@ namespace WELMEVEXDAL
 
         public static string GetScheduledCount(int detailID, int flag)
         {
-            return Convert.ToString(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_ScheduledEmails WHERE Content_ID=@detailID AND Sent_Flag=@flag AND IsCancelled=0 AND IsArchive=0",
-                new { detailID, flag }));
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT COUNT(*) FROM T_ScheduledEmails WHERE Content_Type=@contentType AND Content_ID=@detailID AND Sent_Flag=@flag AND IsCancelled=0 AND IsArchive=0",
+                new { contentType = BulletinDAL.BulletinContentType, detailID, flag }));
         }
 
         public static void RemainingScheduledEmailsCount(int userID, int profileID, int totalEmails, out int remainingEmailCount)
@@ -33,7 +33,7 @@ namespace WELMEVEXDAL
 
         public static DataTable GetcontactgroupnameforEmailID(string emailID, int userID)
         {
-            return DataAccess.GetDataTable("SELECT DISTINCT g.ContactGroup_ID, g.GroupName FROM T_Contacts c JOIN T_ContactGroups g ON g.ContactGroup_ID=c.ContactGroup_ID"
+            return DataAccess.GetDataTable("SELECT DISTINCT g.ContactGroup_ID, g.GroupName FROM T_Contacts c JOIN T_ContactGroupAssignments a ON a.Contact_ID=c.Contact_ID JOIN T_ContactGroups g ON g.ContactGroup_ID=a.ContactGroup_ID"
                 + " WHERE c.Email=@emailID AND c.User_ID=@userID AND c.IsActive=1 AND g.IsActive=1 ORDER BY g.GroupName", new { emailID, userID });
         }
 

@@ -32,14 +32,16 @@ namespace WELMEVEXDAL
 
         public static DataTable GetGroupsByUserID(int UserID, bool IsPrivateModule)
         {
-            return DataAccess.GetDataTable("SELECT ContactGroup_ID, GroupName, Group_Type FROM T_ContactGroups WHERE User_ID=@UserID AND IsPrivateModule=@IsPrivateModule AND IsActive=1 ORDER BY GroupName",
+            return DataAccess.GetDataTable("SELECT ContactGroup_ID, GroupName, Group_Type FROM T_ContactGroups WHERE User_ID=@UserID AND IsPrivateModule=@IsPrivateModule AND IsActive=1 AND IsDeleted=0 ORDER BY GroupName",
                 new { UserID, IsPrivateModule });
         }
 
         public static DataTable GetContactsByContactGroupID(string ContactGroupIDs, int UserID, bool checkflag)
         {
-            return DataAccess.GetDataTable("SELECT Contact_ID, ContactGroup_ID, FirstName, LastName, Email, Mobile_Number FROM T_Contacts WHERE User_ID=@UserID AND IsActive=1 AND FIND_IN_SET(ContactGroup_ID, REPLACE(@ContactGroupIDs, ' ', ''))"
-                + " AND (@checkflag=0 OR IFNULL(Mobile_Number, '')<>'') ORDER BY FirstName, LastName",
+            return DataAccess.GetDataTable("SELECT c.Contact_ID, MIN(a.ContactGroup_ID) AS ContactGroup_ID, c.FirstName, c.LastName, c.Email, c.Mobile_Number FROM T_Contacts c"
+                + " JOIN T_ContactGroupAssignments a ON a.Contact_ID=c.Contact_ID AND FIND_IN_SET(a.ContactGroup_ID, REPLACE(@ContactGroupIDs, ' ', ''))"
+                + " WHERE c.User_ID=@UserID AND c.IsActive=1 AND (@checkflag=0 OR IFNULL(c.Mobile_Number, '')<>'')"
+                + " GROUP BY c.Contact_ID, c.FirstName, c.LastName, c.Email, c.Mobile_Number ORDER BY c.FirstName, c.LastName",
                 new { ContactGroupIDs, UserID, checkflag });
         }
 

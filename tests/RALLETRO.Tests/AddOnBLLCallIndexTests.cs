@@ -161,6 +161,7 @@ namespace RALLETRO.Tests
             Assert.Equal("Report a Tip", item["Title"]);
             Assert.Single(common.GetCallModuleProfileImages(moduleID, "").Rows);
             int itemID = Convert.ToInt32(item["Custom_ID"]);
+            Assert.Equal("", bll.GetPublicCallIndexDetailsByID(itemID).Rows[0]["Short_Url"]);
             Assert.Equal("Report a Tip", bll.GetCallModuleDefaultitems("uspdhub.com", "PublicCallAddOns").Rows[0]["CallTitle"]);
 
             DataAccess.ExecuteNonQuery("INSERT INTO T_AppMessages (UserModule_ID, Custom_ID, Message, IsRead) VALUES (@moduleID, @itemID, 'Loud party', 0), (@moduleID, @itemID, 'Lost dog', 1)", new { moduleID, itemID });

@@ -41,7 +41,7 @@ namespace RALLETRO.Tests
             bool isCard = cardType != PaymentModes.BillMe;
             int orderID = admin.AddInquiryTransactions(inquiryID, 12, 1200m, 100m, 1100m, "9 Elm St", "", "Springfield", "IL", "62701", EncryptDecrypt.DESEncrypt("1111"), "Pat", "Lee", 12, 2030, "123",
                 cardType, "USA", 0, isCard, "", isCard, discountCode, "PO-9", true, 50m);
-            int userID = agency.InsertUserDetails(0, 0, "secret", inquiryID);
+            int userID = agency.InsertNewSubcriptionUserDetails(0, 0, "secret", inquiryID, (int)ProfileSubscriptionTypes.Premium);
             admin.UpdateInquiryTransaction(orderID, inquiryID, userID);
             return (orderID, inquiryID, userID, (int)agency.GetVerifyDetailsById(inquiryID).Rows[0]["Profile_ID"]);
         }
@@ -92,7 +92,7 @@ namespace RALLETRO.Tests
             string domain = NewName("").ToLower() + ".test", vertical = "USPDhub-" + domain;
             DataAccess.ExecuteNonQuery("INSERT INTO T_Verticals (Vertical_Name, Domain_Name) VALUES (@vertical, @domain); INSERT INTO T_VerticalConfigs (Vertical_ID, Config_Type, Name, Value)"
                 + " VALUES (LAST_INSERT_ID(), 'Paths', 'RootPath', 'http://localhost/site'), (LAST_INSERT_ID(), 'EmailAccounts', 'EmailSupport', 'support@site.test')", new { vertical, domain });
-            AspNetHost.WriteSiteFile("Preview/InoviceFormat__New.txt", "#Logo#<p>#BillingAddress#</p><p>PO #PONumber# by #CCDetails#</p>\n<table>#OrderDetailsRows#</table>");
+            AspNetHost.WriteSiteFile("Preview/InoviceFormat__New.txt", "#Logo#<p>#BillingAddress#</p><p>Invoice #InvoiceNumber# PO #PONumber# by #CCDetails#</p>\n<table>#OrderDetailsRows#</table>");
             var order = NewSubscription();
 
             string html = admin.CreateInvoiceHtml(order.OrderID, vertical, domain, "PO-9", 100m, (int)ProfileSubscriptionTypes.Premium);
@@ -101,7 +101,10 @@ namespace RALLETRO.Tests
             string pdf = Path.Combine(root, "Upload", "Invoices", domain + "_invoice_" + order.OrderID + ".pdf");
             File.Delete(pdf);
             admin.CreateInvoiceReport(order.OrderID, vertical, domain, html);
-            Assert.Contains("(PO PO-9 by credit card ending XXXX1111) Tj T*\n(USPDhub Premium Yearly $1200.00) Tj", Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(pdf)));
+            Assert.Contains("(Invoice 101 PO PO-9 by credit card ending XXXX1111) Tj T*\n(USPDhub Premium Yearly $1200.00) Tj", Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(pdf)));
+
+            new CommonBLL().GenerateInvoice(order.ProfileID, vertical, domain);
+            Assert.Contains(domain + " Invoice ID: 101", File.ReadAllText(Path.Combine(root, "Upload", "Invoices", domain + "_Invoice_101.pdf")));
         }
 
         [Fact]

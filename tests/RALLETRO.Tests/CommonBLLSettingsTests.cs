@@ -25,13 +25,14 @@ namespace RALLETRO.Tests
             int first = NewCampaign(userID, profileID, 501, "a@example.test,b@example.test");
             NewCampaign(userID, profileID, 501, "c@example.test");
             NewCampaign(userID, profileID, 501, "d@example.test", cancelled: true);
+            new AddOnBLL().InsertItemScheduleDetails(501, profileID, userID, "Lost dog", "e@example.test", DateTime.Now, DateTime.Now, 0, true, "", false, "", userID, 0, false);
             Assert.Equal("2", common.GetScheduledCount(501, 0));
 
             common.ArchiveSelectedNewsletter(first, true, "BULLETINS", userID);
             Assert.Equal("1", common.GetScheduledCount(501, 0));
 
             common.RemainingScheduledEmailsCount(userID, profileID, 100, out int remaining);
-            Assert.Equal(97, remaining);
+            Assert.Equal(96, remaining);
         }
 
         [Fact]
@@ -48,8 +49,8 @@ namespace RALLETRO.Tests
             DataRow updated = common.SelectEmailContact(userID, contactID).Rows[0];
             Assert.Equal(("ann@news.test", "2 Oak St", "Editor", "Home"), ((string)updated["Email"], (string)updated["Address"], (string)updated["Description"], (string)updated["Email_Type"]));
 
-            int group = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ContactGroups (User_ID, GroupName) VALUES (@userID, 'Press'); SELECT LAST_INSERT_ID();", new { userID }));
-            DataAccess.ExecuteNonQuery("UPDATE T_Contacts SET ContactGroup_ID=@group WHERE Contact_ID=@contactID", new { group, contactID });
+            var contacts = new AddOnBLL();
+            contacts.AssignGroupContactID(0, contacts.AddGroup(0, "Press", "", true, false, 0, 0, userID, userID), contactID);
             Assert.Equal("Press", common.GetcontactgroupnameforEmailID("ann@news.test", userID).Rows[0]["GroupName"]);
 
             Assert.Equal(1, common.DeleteEmailContact(contactID));

@@ -40,17 +40,20 @@ namespace RALLETRO.Tests
         }
 
         [Fact]
-        public void RecipientsComeFromTheChosenGroupsAndNotificationIsStored()
+        public void RecipientsComeOnceFromTheChosenGroupsAndNotificationIsStored()
         {
             var (userID, profileID) = DatabaseFixture.NewProfile();
-            int staff = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ContactGroups (User_ID, GroupName) VALUES (@userID, 'Staff'); SELECT LAST_INSERT_ID();", new { userID }));
-            DataAccess.ExecuteNonQuery("INSERT INTO T_ContactGroups (User_ID, GroupName, Group_Type, IsPrivateModule) VALUES (@userID, 'Private', 'privatemodulegroup', 1)", new { userID });
-            int parents = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO T_ContactGroups (User_ID, GroupName) VALUES (@userID, 'Parents'); SELECT LAST_INSERT_ID();", new { userID }));
-            DataAccess.ExecuteNonQuery("INSERT INTO T_Contacts (User_ID, ContactGroup_ID, FirstName, Mobile_Number) VALUES (@userID, @staff, 'Ann', '5550001'), (@userID, @staff, 'Bob', ''), (@userID, @parents, 'Cy', '5550003')",
-                new { userID, staff, parents });
+            var contacts = new AddOnBLL();
+            int staff = contacts.AddGroup(0, "Staff", "", true, false, 0, profileID, userID, userID);
+            int parents = contacts.AddGroup(0, "Parents", "", true, false, 0, profileID, userID, userID);
+            Func<string, string, int, int> import = (name, mobile, groupID) => contacts.InsertImportContacts(0, name, "", "", "", "", "", "", "", "", mobile, "", true, false, 0, profileID, userID, userID, groupID, "", "");
+            contacts.AssignGroupContactID(0, parents, import("Ann", "5550001", staff));
+            import("Bob", "", staff);
+            import("Cy", "5550003", parents);
 
-            Assert.Equal(new[] { "Parents", "Staff" }, sms.GetGroupsByUserID(userID, false).Rows.Cast<DataRow>().Select(r => (string)r["GroupName"]));
-            Assert.Equal("Private", sms.GetGroupsByUserID(userID, true).Rows[0]["GroupName"]);
+            Func<DataTable> groups = () => sms.GetGroupsByUserID(userID, false);
+            Assert.Equal(new[] { "Parents", "Staff" }, groups().Rows.Cast<DataRow>().Select(r => (string)r["GroupName"]));
+            Assert.Empty(sms.GetGroupsByUserID(userID, true).Rows);
 
             DataTable withMobile = sms.GetContactsByContactGroupID(staff + "," + parents, userID, true);
             Assert.Equal(new[] { "Ann", "Cy" }, withMobile.Rows.Cast<DataRow>().Select(r => (string)r["FirstName"]));
@@ -59,6 +62,9 @@ namespace RALLETRO.Tests
             int contactID = Convert.ToInt32(withMobile.Rows[0]["Contact_ID"]);
             int notificationID = sms.AddSMSNotification("Meeting at 6", contactID, staff, 0, new DateTime(2026, 12, 10, 9, 0, 0), profileID, 1);
             Assert.Equal("Meeting at 6", DataAccess.ExecuteScalar("SELECT Message FROM T_SMSNotifications WHERE SMSNotification_ID=@notificationID AND Contact_ID=@contactID", new { notificationID, contactID }));
+
+            contacts.DeleteGroups(parents.ToString());
+            Assert.Equal("Staff", Assert.Single(groups().Rows.Cast<DataRow>())["GroupName"]);
         }
     }
 }
