@@ -819,7 +819,6 @@ CREATE TABLE T_ScheduleHistory (
     Browser VARCHAR(255)
 );
 
--- [C-items] tables
 CREATE TABLE T_DefaultAppButtons (
     DefaultButton_ID INT AUTO_INCREMENT PRIMARY KEY,
     Domain_Name VARCHAR(100) NOT NULL,
@@ -850,7 +849,6 @@ CREATE TABLE T_PurchasedForms (
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- [C-calls] tables
 CREATE TABLE T_ContactGroupAssignments (
     Assign_ID INT AUTO_INCREMENT PRIMARY KEY,
     ContactGroup_ID INT NOT NULL,
@@ -939,7 +937,6 @@ CREATE TABLE T_AppMessages (
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- [C-common1] tables
 CREATE TABLE T_Countries (
     Country_ID INT AUTO_INCREMENT PRIMARY KEY,
     Country_Name VARCHAR(100) NOT NULL,
@@ -1017,7 +1014,6 @@ CREATE TABLE T_ModuleDisplaySettings (
     PRIMARY KEY (Profile_ID, UserModule_ID, Button_Type)
 );
 
--- [C-common2] tables
 CREATE TABLE T_ProfileAccessTypes (
     AccessType_ID INT AUTO_INCREMENT PRIMARY KEY,
     Profile_ID INT NOT NULL,
@@ -1081,8 +1077,6 @@ CREATE TABLE T_SurveyQuestionOptions (
     Order_No INT NOT NULL DEFAULT 0
 );
 
--- [C-common3] tables
-
 CREATE TABLE T_CalendarAddOnItems (
     CalendarEvent_ID INT AUTO_INCREMENT PRIMARY KEY,
     UserModule_ID INT NOT NULL,
@@ -1118,7 +1112,6 @@ CREATE TABLE T_OTPLogs (
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- [D-bulletins] tables
 CREATE TABLE T_BulletinTemplates (
     Template_ID INT AUTO_INCREMENT PRIMARY KEY,
     Category_ID INT NOT NULL,
@@ -1165,7 +1158,6 @@ CREATE TABLE T_Officers (
     Mobile_Number VARCHAR(50)
 );
 
--- [D-app] tables
 CREATE TABLE T_ProfilePhotos (
     Profile_Photo_ID INT AUTO_INCREMENT PRIMARY KEY,
     Profile_ID INT NOT NULL,
@@ -1220,7 +1212,6 @@ CREATE TABLE T_SilentPushMessages (
     Created_Date DATETIME NOT NULL
 );
 
--- [E-a] tables
 CREATE TABLE T_LoginHistory (
     Login_ID INT AUTO_INCREMENT PRIMARY KEY,
     User_ID INT NOT NULL,
@@ -1290,7 +1281,6 @@ CREATE TABLE T_BusinessTypes (
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- [E-b] tables
 CREATE TABLE T_AlertTemplates (
     Template_ID INT AUTO_INCREMENT PRIMARY KEY,
     Alert_Group VARCHAR(100),
@@ -1354,7 +1344,6 @@ CREATE TABLE T_ChannelPartners (
     Created_Date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- [E-c] tables
 CREATE TABLE T_SubscriptionRenewDates (
     RenewDate_ID INT AUTO_INCREMENT PRIMARY KEY,
     Subscription_Text VARCHAR(500),
@@ -1489,7 +1478,7 @@ INSERT INTO T_CustomModuleAppIcons (Module_ID, Domain_Name, IsPrivate, Icon_Path
     (1, 'uspdhub.com', 0, 'AppIcons/wanted.png'),
     (1, 'uspdhub.com', 1, 'AppIcons/wanted-private.png');
 
--- [C-items] reference rows
+-- Reference rows: the app buttons and forms a new site of a domain starts with
 INSERT INTO T_DefaultAppButtons (DefaultButton_ID, Domain_Name, Module_ID, TabName, App_Icon, ButtonType, Manage_Url, IsHasChilds, IsInitialAddOn, Order_No) VALUES
     (1, 'uspdhub.com', NULL, 'Bulletins', 'AppIcons/bulletins.png', 'Bulletins', 'ManageBulletins.aspx', 1, 0, 1),
     (2, 'uspdhub.com', 1, 'Most Wanted', 'AppIcons/wanted.png', 'AddOn', 'ManageAddOns.aspx', 1, 1, 2);
@@ -1498,12 +1487,12 @@ INSERT INTO T_Forms (Form_ID, Domain_Name, Form_Name) VALUES
     (1, 'uspdhub.com', 'Incident Report'),
     (2, 'uspdhub.com', 'Volunteer Sign-up');
 
--- [C-calls] reference rows
+-- Reference rows: the call items a new public call module of a domain starts with
 INSERT INTO T_CallModuleDefaultItems (Domain_Name, Module_Type, CallTitle, ImagePath, MobileNumber, EmailSubject, EmailDescription, SMSSubject, SMSDescription, Description, PreviewHtml, Order_No) VALUES
     ('uspdhub.com', 'PublicCallAddOns', 'Report a Tip', 'tip.png', '5550100', 'New tip', 'A tip came in from the app.', 'New tip', 'A tip came in.',
      'Send a tip to the department.', '<img src="##ImagePathUrl##" /><a href="##Rootpath##">Report a Tip</a>', 1);
 
--- [C-common1] reference rows
+-- Reference rows: countries, time zones, bulletin categories, form headers and help videos
 INSERT INTO T_Countries (Country_Name, Country_Code) VALUES ('Australia', '+61'), ('United States', '+1');
 
 INSERT INTO T_TimeZones (Time_ZoneId, UTC_Offset) VALUES
@@ -1524,25 +1513,19 @@ INSERT INTO T_HelpVideos (Domain_Name, Video_Title, Video_Description, Video_Fil
     ('uspdhub.com', 'Schedule an E-mail', 'Send a bulletin to your contacts.', 'HelpVideos/ScheduleEmail.mp4', 'Bulletins', 0, 2),
     ('uspdhub.com', 'Lite: Your First Bulletin', 'A bulletin in the lite version.', 'HelpVideos/LiteBulletin.mp4', 'Bulletins', 1, 1);
 
--- [C-common2] reference rows
 -- Reference rows: the images the site offers per call module and domain, which a new public call module starts with
 INSERT INTO T_SystemImages (Module_Name, Domain_Name, Image_Path, Image_Name, Image_Dimension, Order_No) VALUES
     ('PublicCallAddOns', 'uspdhub.com', 'Upload/DefaultPublicCallModules/uspdhub.com/ambulance.png', 'ambulance.png', '120x120', 1),
     ('PublicCallAddOns', 'twovie.com', 'Upload/DefaultPublicCallModules/twovie.com/help-desk.png', 'help-desk.png', '120x120', 1);
 
-
--- [C-common3] reference rows
-
--- [D-bulletins] reference rows
+-- Reference rows: bulletin templates
 INSERT INTO T_BulletinTemplates (Category_ID, Template_Name, Template_Image, Template_HTML, Template_XML, IsBlank, Order_No)
     SELECT c.Category_ID, t.Template_Name, t.Template_Image, t.Template_HTML, '<Bulletin/>', t.IsBlank, t.Order_No FROM T_BulletinCategories c JOIN (
         SELECT 'Crime Alert' AS Category_Name, 'Crime Alert' AS Template_Name, 'Templates/CrimeAlert.jpg' AS Template_Image, '<h1>Crime Alert</h1><p>#Details#</p>' AS Template_HTML, 0 AS IsBlank, 1 AS Order_No
         UNION ALL SELECT 'Community News', 'Blank', 'Templates/Blank.jpg', '<p></p>', 1, 1) t ON t.Category_Name=c.Category_Name
     WHERE c.Vertical_Name='USPDhub';
 
--- [D-app] reference rows
-
--- [E-a] reference rows
+-- Reference rows: discount codes and filtered words
 INSERT INTO T_DiscountCodes (DiscountCode_ID, Discount_Code, Discount_Percentage, Description, Expiry_Date) VALUES
     (1, 'SPRING10', 10.00, 'Spring sign-up offer', '2030-06-30'),
     (2, 'SCHOOL25', 25.00, 'Schools', NULL);
@@ -1550,9 +1533,7 @@ INSERT INTO T_DiscountCodes (DiscountCode_ID, Discount_Code, Discount_Percentage
 INSERT INTO T_WordFilters (Word_ID, Word) VALUES
     (1, 'spam'), (2, 'scam');
 
--- [E-b] reference rows
+-- Reference rows: sales commissions
 INSERT INTO T_Commissions (Commission_ID, Commission_Name, Percentage, IsActive) VALUES
     (1, 'Standard', 10, 1),
     (2, 'Retired plan', 5, 0);
-
--- [E-c] reference rows

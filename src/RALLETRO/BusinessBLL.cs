@@ -61,7 +61,7 @@ namespace RALLETRO
             return BusinessDAL.GetStoreDetailsById(userID);
         }
 
-        #region Issue D
+        #region App buttons, messages and push
         public DataTable GetManageButtonsByProfileID(int pProfileID)
         {
             return BusinessDAL.GetManageButtonsByProfileID(pProfileID);

@@ -5,7 +5,7 @@ namespace WELMEVEXDAL
 {
     public static class AdminDAL
     {
-        #region E1 Admin sign-in and users
+        #region Admin sign-in and users
         private const string UserSelect = "SELECT u.User_ID, u.Username, u.Firstname, u.Lastname, u.User_email, u.Mobile_Number, u.User_address1, u.User_address2, u.user_city, u.user_state, u.user_zipcode, u.user_country,"
             + " u.Password_Question1, u.Password_Answer1, u.Password_Question2, u.Password_Answer2, u.Role_ID, u.Parent_UserID, u.Vertical, u.Status, u.IsActive, u.IsFree, u.IsArchived, u.Last_Login, u.Created_Date,"
             + " p.Profile_ID, p.Profile_name FROM T_Users u LEFT JOIN T_Profiles p ON p.User_ID=u.User_ID";
@@ -188,7 +188,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E2 Catalogue admin
+        #region Catalogue admin
         private const string SubscriptionSelect = "SELECT SubscriptionType_ID, Subscription_Name, Subscription_Period, Subscription_Description, Subscription_Price, Subscription_Type, IsActive, Modified_By FROM T_ProfileSubscriptionTypes";
         private const string IndustrySelect = "SELECT Industry_ID, Industry_name, Industry_Category, Industry_Description, Industry_Keywords, IsActive, Modified_By, Created_Date FROM T_Industries";
         private const string BusinessLinkSelect = "SELECT BLink_ID, BLink_Name, BLink_Url, BLink_Description, IsActive, Modified_By, Created_Date FROM T_BusinessLinks";
@@ -343,7 +343,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E3 Profiles admin
+        #region Profiles admin
         private const string ProfileSelect = "SELECT p.Profile_ID, p.User_ID, p.Profile_name, p.Profile_ContactName, p.Profile_City, p.Profile_State, p.Profile_Zipcode, p.Vertical, p.IsActive, p.IsEzSmartSite, p.Created_Date,"
             + " u.Username, u.User_email, u.Firstname, u.Lastname FROM T_Profiles p JOIN T_Users u ON u.User_ID=p.User_ID";
         private static readonly string[] ProfileSearchColumns = { "p.Profile_name", "u.Username", "u.User_email", "p.Profile_ContactName", "p.Profile_City", "p.Profile_State", "p.Profile_Zipcode", "p.Vertical" };
@@ -406,7 +406,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E4 Alert templates
+        #region Alert templates
         private const string AlertTemplateSelect = "SELECT Template_ID, Alert_Group, Subject, Event_Name, Message, From_Date, To_Date, Dest_Type, Event_Winner, Filter, Modified_By, Created_Date FROM T_AlertTemplates";
         private const string AlertTemplateIsActive = " CURDATE() BETWEEN DATE(From_Date) AND DATE(To_Date)";
 
@@ -455,7 +455,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E5 Reports
+        #region Reports
         private const string SalesCodeSelect = "SELECT c.Config_ID, c.Sales_Code, c.LTManager_ID, CONCAT_WS(' ', lt.FirstName, lt.LastName) AS LTManager_Name, c.LTManager_Commission,"
             + " c.ChannelPartner_ID, CONCAT_WS(' ', cp.FirstName, cp.LastName) AS ChannelPartner_Name, c.ChannelPartner_Commission, c.ChannelManager_ID, CONCAT_WS(' ', cm.FirstName, cm.LastName) AS ChannelManager_Name,"
             + " c.ChannelManager_Commission, c.ChannelAffiliate_ID, CONCAT_WS(' ', ca.FirstName, ca.LastName) AS ChannelAffiliate_Name, c.ChannelAffiliate_Commission, c.Agreement_Date, c.AgreementExpiry_Date,"
@@ -511,7 +511,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E6 Customer desk notes and contact-us
+        #region Customer desk notes and contact-us
         private const string CustomerDeskNoteSelect = "SELECT n.DeskNote_ID, n.User_ID, u.Username, u.Firstname, u.Lastname, p.Profile_ID, p.Profile_name, n.Notes, n.Admin_UserName, n.Notes_By, n.Created_Date"
             + " FROM T_CustomerDeskNotes n JOIN T_Users u ON u.User_ID=n.User_ID LEFT JOIN T_Profiles p ON p.User_ID=n.User_ID";
 
@@ -543,7 +543,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E7 Sales people, commissions and accounts
+        #region Sales people, commissions and accounts
         private const string SalesPersonSelect = "SELECT s.SalePerson_ID, s.Name, s.FirstName, s.LastName, s.Email, s.Phone, s.Effected_Date, s.Comments, s.Commission_ID, c.Commission_Name, s.Manager_ID, m.Name AS Manager_Name,"
             + " s.Percentage, s.Verticals, s.IsActive FROM T_SalesPersons s LEFT JOIN T_Commissions c ON c.Commission_ID=s.Commission_ID LEFT JOIN T_SalesPersons m ON m.SalePerson_ID=s.Manager_ID";
 
@@ -651,7 +651,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E8 Subscriptions and billing records
+        #region Subscriptions and billing records
         private const string SubscriptionOrderSelect = "SELECT o.Order_ID, o.User_ID, o.Profile_ID, p.Profile_name, u.Username, u.Firstname, u.Lastname, u.User_email, o.Subscription_Package, o.Subscription_Period,"
             + " o.Total_Amount, o.Discount_Amount, o.Billable_Amount, o.PaidAmount, o.Card_Type, o.IsRecurring, o.Subscription_EndDate AS Renewal_Date, o.Created_Date"
             + " FROM T_Orders o LEFT JOIN T_Profiles p ON p.Profile_ID=o.Profile_ID LEFT JOIN T_Users u ON u.User_ID=o.User_ID WHERE o.Subscription_Period IS NOT NULL";
@@ -733,7 +733,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E9 Inquiry orders and invoices
+        #region Inquiry orders and invoices
         private const int NewRegistrationItem = 10000;
 
         /// <summary>
@@ -804,7 +804,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E10 Promo codes and access codes
+        #region Promo codes and access codes
         private const string PromocodeColumns = "SELECT p.Promocode_ID, p.Promocode_Name, p.Domain_Name, p.IsSingle, p.Allowed_Count, p.Used_Count, p.IsAutoGenerated, p.Product_ID, p.Product_Price, p.Product_Amt_Charged,"
             + " p.Setup_Fee, p.Setup_Fee_Charged, p.IsLifeTime, p.Expiry_Date, p.Description, p.Valid_For, p.Duration, p.IsProduct, p.IsDollarAmount, p.IsArchive, p.Initial_First, p.Initial_Last, p.Created_User, p.Created_Date";
         private const string PromocodeUsable = " AND p.IsArchive=0 AND (p.IsLifeTime=1 OR p.Expiry_Date IS NULL OR p.Expiry_Date>=CURDATE())";
@@ -913,7 +913,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region E11 Sub-apps, webinars, branded apps and activity log
+        #region Sub-apps, webinars, branded apps and activity log
         private const string BrandedAppRequestSelect = "SELECT r.BrandedAppRequest_ID, r.BrandedApp_OrderId, r.Request_Details, r.Status, r.Created_Date, b.Profile_ID, b.App_Name, b.App_Version, p.Profile_name"
             + " FROM T_BrandedAppRequests r JOIN T_BrandedAppOrders b ON b.BrandedApp_OrderId=r.BrandedApp_OrderId LEFT JOIN T_Profiles p ON p.Profile_ID=b.Profile_ID";
 

@@ -11,7 +11,7 @@ namespace WELMEVEXDAL
             return DataAccess.GetDataTable("SELECT * FROM T_Bulletins WHERE Bulletin_ID=@bulletinID", new { bulletinID });
         }
 
-        #region Issue D
+        #region Bulletins, templates and campaigns
         private const string BulletinSelect = "SELECT b.Bulletin_ID, b.Profile_ID, b.User_ID, b.Created_User, b.Modified_User, b.Template_ID, b.Bulletin_Title, b.Bulletin_HTML, b.Bulletin_XML, b.Printer_Html,"
             + " b.Custom_Xml, b.List_Description, b.Category, b.IsArchive, b.IsCall, b.IsPhotoCapture, b.IsContactUs, b.IsPrivate, b.IsPublic, b.Expiry_Date, b.IsPublished, b.Publish_Date, b.Published_By,"
             + " b.Order_No, b.Short_Url, b.Created_Date, b.Modified_Date FROM T_Bulletins b";
@@ -225,7 +225,9 @@ namespace WELMEVEXDAL
         {
             return DataAccess.GetDataTable(RecipientSelect + " AND h.IsBounced=1 ORDER BY h.Email", new { MailID, MailType });
         }
+        #endregion
 
+        #region Crisis logs and officer reports
         public static DataTable GetCallerAgencyByPID(int pProfileID)
         {
             return DataAccess.GetDataTable("SELECT Profile_ID, User_ID, Profile_name, Profile_StreetAddress1, Profile_StreetAddress2, Profile_City, Profile_State, Profile_Zipcode, Mobile_Number,"
@@ -273,7 +275,9 @@ namespace WELMEVEXDAL
             return DataAccess.GetDataTable(BulletinSelect + " WHERE b.Profile_ID=@pPID AND b.IsDeleted=0 AND b.IsPublished=@pStatus AND b.Created_Date>=DATE(@pFromDate) AND b.Created_Date<DATE(@pToDate) + INTERVAL 1 DAY"
                 + " ORDER BY b.Created_Date", new { pFromDate, pToDate, pPID, pStatus });
         }
+        #endregion
 
+        #region Favourite and blank templates
         public static DataTable GetFavoriteCategories(int UserID)
         {
             return DataAccess.GetDataTable(FavoriteCategories, new { UserID });
@@ -316,12 +320,12 @@ namespace WELMEVEXDAL
             return DataAccess.GetDataTable(TemplateSelect + " JOIN T_Profiles p ON p.Vertical=c.Vertical_Name WHERE p.Profile_ID=@profileID AND t.IsBlank=1 ORDER BY t.Order_No LIMIT 1",
                 new { profileID = Convert.ToInt32(profileID) });
         }
+        #endregion
 
         public static DataTable GetActiveBulletinsByProfileID(int pProfileID)
         {
             return DataAccess.GetDataTable("SELECT Bulletin_ID, Profile_ID, Bulletin_Title, IsCall, IsContactUs, Publish_Date, Order_No FROM T_Bulletins WHERE Profile_ID=@pProfileID AND IsPublished=1"
                 + " AND IsDeleted=0 AND IsArchive=0 AND (Publish_Date IS NULL OR Publish_Date<=NOW()) AND (Expiry_Date IS NULL OR Expiry_Date>NOW()) ORDER BY Order_No, Bulletin_ID", new { pProfileID });
         }
-        #endregion
     }
 }

@@ -97,7 +97,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region Issue D
+        #region App content, messages and logos
         private const string AppMessageSelect = "SELECT AppMessage_ID, Profile_ID, User_ID, Message_Type, Subject, Message, Parent_ID, Status, Source_Type, Photo_Name, Latitude, Longitude, Address, IsRead, Created_Date"
             + " FROM T_AppMessages WHERE Message_Type=@messageType AND User_ID=@userid AND IsRead=@isRead AND IsActive=1 AND (@id=0 OR AppMessage_ID=@id)"
             + " AND (IFNULL(@searchText, '')='' OR CONCAT_WS(' ', Subject, Message) LIKE CONCAT('%', @searchText, '%')) ORDER BY Created_Date DESC, AppMessage_ID DESC";

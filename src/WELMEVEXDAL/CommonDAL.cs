@@ -389,7 +389,7 @@ namespace WELMEVEXDAL
         }
         #endregion
 
-        #region Other
+        #region OTP logs
         public static void Insert_OTP_Logs(string content, int profileID, int userID, string otpCode, string toMobileNumber, string deviceID, string status, string methodName)
         {
             DataAccess.ExecuteNonQuery("INSERT INTO T_OTPLogs (Content, Profile_ID, User_ID, OTP_Code, Mobile_Number, Device_ID, Status, Method_Name)"

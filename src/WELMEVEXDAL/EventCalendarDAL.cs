@@ -27,7 +27,6 @@ namespace WELMEVEXDAL
             return DataAccess.GetDataTable("SELECT * FROM T_Events WHERE EventId=@eventID", new { eventID });
         }
 
-        #region Issue D
         /// <summary>
         /// The profile's published events that fall in the month of the given date
         /// </summary>
@@ -38,6 +37,5 @@ namespace WELMEVEXDAL
                 + " AND EventStartDate<DATE_ADD(@monthStart, INTERVAL 1 MONTH) AND IFNULL(EventEndDate, EventStartDate)>=@monthStart ORDER BY EventStartDate, EventId",
                 new { pProfileID, monthStart = new DateTime(day.Year, day.Month, 1) });
         }
-        #endregion
     }
 }
