@@ -26,10 +26,14 @@ namespace RALLETRO.Tests
             }
         }
 
+        static AspNetHost()
+        {
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Upload", "Invoices"));
+        }
+
         public static HttpContext BeginRequest(string page = "Default.aspx")
         {
             string appPath = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Path.Combine(appPath, "Upload", "Invoices"));
             AppDomain.CurrentDomain.SetData(".appPath", appPath);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
