@@ -87,7 +87,7 @@ namespace RALLETRO
             messagetype1 = messageType;
             messagetitle1 = messageTitle;
             messageDesc = message.Replace("'", "\"");
-            string scriptString = "<script language=javascript>var strMessage_type;var strMessage_title;var strMessage_Desc; strMessage_type = '" + messageType + "'; strMessage_title = '" + messageTitle + "'; strMessage_Desc = '" + message + "';</script>";
+            string scriptString = "<script language=javascript>var strMessage_type;var strMessage_title;var strMessage_Desc; strMessage_type = '" + HttpUtility.JavaScriptStringEncode(messageType) + "'; strMessage_title = '" + HttpUtility.JavaScriptStringEncode(messageTitle) + "'; strMessage_Desc = '" + HttpUtility.JavaScriptStringEncode(message) + "';</script>";
             Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "MsgScript", scriptString);
         }
         public string GetUniversalDate(string date)
@@ -199,9 +199,9 @@ namespace RALLETRO
                             Bllcall.UpdateCallAddonOrder(Convert.ToInt32(arr[i]), i + 1, iuserID);
                         }
                         Bllbusiness.Insert_SilentPushMessages(Convert.ToInt32(HttpContext.Current.Session["ProfileID"].ToString()), DateTime.Now, false, 0, "PrivateCallAddOns", "OrderNumberUpdate");
+                        status = "success";
                     }
                 }
-                status = "success";
             }
             catch (Exception) { }
 
@@ -230,9 +230,9 @@ namespace RALLETRO
                             Bllcall.UpdatePublicCallAddonOrder(Convert.ToInt32(arr[i]), i + 1, iuserID);
                         }
                         Bllbusiness.Insert_SilentPushMessages(Convert.ToInt32(HttpContext.Current.Session["ProfileID"].ToString()), DateTime.Now, false, 0, "PublicCallAddOns", "OrderNumberUpdate");
+                        status = "success";
                     }
                 }
-                status = "success";
             }
             catch (Exception) { }
 
@@ -261,9 +261,9 @@ namespace RALLETRO
                             BllPSC.UpdatePSCAddonOrder(Convert.ToInt32(arr[i]), i + 1, iuserID);
                         }
                         Bllbusiness.Insert_SilentPushMessages(Convert.ToInt32(HttpContext.Current.Session["ProfileID"].ToString()), DateTime.Now, false, 0, "PrivateSmartConnectCallAddOns", "OrderNumberUpdate");
+                        status = "success";
                     }
                 }
-                status = "success";
             }
             catch (Exception) { }
 

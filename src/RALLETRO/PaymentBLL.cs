@@ -155,12 +155,12 @@ namespace RALLETRO
                 in_profile.description = "Update customer " + DateTime.Now.Ticks.ToString();
                 ret_val = UpdateCustomerProfile(in_profile, "");
 
-                if (in_profile.paymentProfiles.Length > 0)
+                if (in_profile.paymentProfiles != null && in_profile.paymentProfiles.Length > 0)
                 {
                     ret_val = UpdateCustomerPaymentProfile(customerProfileId, in_profile.paymentProfiles[0].customerPaymentProfileId, "4111111111111111", "2010-10", "Rob", "", "", "", "", "", "", "", "", "");
                 }
 
-                if (in_profile.shipToList.Length > 0)
+                if (in_profile.shipToList != null && in_profile.shipToList.Length > 0)
                 {
                     ret_val = UpdateCustomerAddress(customerProfileId, "", "", "", "", "", in_profile.shipToList[0].customerAddressId);
                 }
@@ -240,7 +240,7 @@ namespace RALLETRO
             apiRequest.profile = new AnetApi.Schema.customerProfileExType();
             apiRequest.profile.customerProfileId = in_profile.customerProfileId;
             apiRequest.profile.email = billingemail;
-            apiRequest.profile.description = billingemail;
+            apiRequest.profile.description = in_profile.description;
             apiRequest.profile.merchantCustomerId = in_profile.merchantCustomerId;
 
             System.Xml.XmlDocument response = null;
@@ -257,6 +257,8 @@ namespace RALLETRO
             {
                 AnetApi.Schema.ANetApiResponse errorResponse = (AnetApi.Schema.ANetApiResponse)deserializedResponse;
 
+                if (errorResponse == null)
+                    return ret_val;
                 code = errorResponse.messages.message[0].code;
                 text = errorResponse.messages.message[0].text;
 
@@ -389,6 +391,8 @@ namespace RALLETRO
             {
                 AnetApi.Schema.ANetApiResponse errorResponse = (AnetApi.Schema.ANetApiResponse)deserializedResponse;
 
+                if (errorResponse == null)
+                    return ret_val;
                 code = errorResponse.messages.message[0].code;
                 text = errorResponse.messages.message[0].text;
 
@@ -524,6 +528,8 @@ namespace RALLETRO
             {
                 AnetApi.Schema.ANetApiResponse errorResponse = (AnetApi.Schema.ANetApiResponse)deserializedResponse;
 
+                if (errorResponse == null)
+                    return ret_val;
                 ErrorMessage = errorResponse.messages.message[0].text;
                 StatusCode = errorResponse.messages.message[0].code;
 
@@ -627,6 +633,8 @@ namespace RALLETRO
             {
                 AnetApi.Schema.ANetApiResponse errorResponse = (AnetApi.Schema.ANetApiResponse)deserializedResponse;
 
+                if (errorResponse == null)
+                    return ret_val;
                 ErrorMessage = errorResponse.messages.message[0].text;
                 StatusCode = errorResponse.messages.message[0].code;
 

@@ -12,10 +12,15 @@ namespace RALLETRO.Tests
         [Fact]
         public void ResultsMessageIsKeptAndRegisteredAsScript()
         {
+            AspNetHost.BeginRequest();
             var page = new BaseWeb();
-            page.ShowResultsMessage(BaseWeb.ErrorMessage, BaseWeb.InsertMessageHeading, new Exception("Can't save\r\n"));
-            Assert.Equal(("E", "Error while Inserting", "Can\"t save"), (page.Messagetype, page.Messagetitle, page.Messagedescription));
+            page.Controls.Add(new System.Web.UI.HtmlControls.HtmlForm());
+            page.ShowResultsMessage(BaseWeb.ErrorMessage, @"Error in C:\Upload\", new Exception("Can't save\r\n"));
+            Assert.Equal(("E", @"Error in C:\Upload\", "Can\"t save"), (page.Messagetype, page.Messagetitle, page.Messagedescription));
             Assert.True(page.ClientScript.IsClientScriptBlockRegistered(typeof(BaseWeb), "MsgScript"));
+            var html = new System.IO.StringWriter();
+            page.RenderControl(new System.Web.UI.HtmlTextWriter(html));
+            Assert.Contains(@"strMessage_title = 'Error in C:\\Upload\\'; strMessage_Desc = 'Can\""t save';", html.ToString());
         }
 
         [Fact]
@@ -64,7 +69,7 @@ namespace RALLETRO.Tests
             int a = item("Dispatch"), b = item("Front Desk"), c = item("Records");
             Func<string> order = () => string.Join(",", addOn.GetAllCallIndexAddOnsByorder(moduleID).Rows.Cast<System.Data.DataRow>().Select(r => r["Custom_ID"]));
 
-            Assert.Equal("success", BaseWeb.UpdateCallItemsOrder($"{c},{a},{b}"));
+            Assert.Equal("failed", BaseWeb.UpdateCallItemsOrder($"{c},{a},{b}"));
             Assert.Equal($"{a},{b},{c}", order());
             HttpContext.Current.Session["UserID"] = userID;
             HttpContext.Current.Session["ProfileID"] = profileID;

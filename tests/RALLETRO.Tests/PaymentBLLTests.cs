@@ -45,11 +45,12 @@ namespace RALLETRO.Tests
             Assert.Equal(paymentID.ToString(), profile.paymentProfiles[0].customerPaymentProfileId);
             Assert.Equal("Springfield", profile.shipToList[0].city);
 
+            profile.description = "Springfield PD billing";
             Assert.True(gateway.UpdateCustomerProfile(profile, "billing@springfield.test"));
             Assert.True(gateway.UpdateCustomerAddress(profileID, "", "2 Oak Ave", "Chicago", "IL", "60601", addressID.ToString()));
             Assert.True(gateway.UpdateCustomerPaymentProfile(profileID, paymentID.ToString(), "4012888888881881", "2031-01", "Pat", "Lee", "", "2 Oak Ave", "Chicago", "IL", "60601", "US", "", ""));
             profile = gateway.GetCustomerProfile(profileID);
-            Assert.Equal("billing@springfield.test", profile.email);
+            Assert.Equal(("billing@springfield.test", "Springfield PD billing"), (profile.email, profile.description));
             Assert.Equal("Chicago", profile.shipToList[0].city);
             Assert.Equal("Chicago", profile.paymentProfiles[0].billTo.city);
             Assert.Equal("UpdateCustomerAddress() -  Message: Successful.", DataAccess.ExecuteScalar("SELECT Message FROM T_ErrorLog WHERE Error_Type='LOG' ORDER BY ErrorLog_ID DESC LIMIT 1"));
@@ -65,6 +66,27 @@ namespace RALLETRO.Tests
             Assert.Equal(0, gateway.CreateCustomerPaymentProfile(999999, "4111111111111111", "2030-12", "123", out string message, out string code));
             Assert.Equal(("The record cannot be found.", "E00040"), (message, code));
             Assert.Equal(0, gateway.CreateCustomerAddress(999999, "1 Main St", "Springfield", "IL", "62701"));
+        }
+
+        [Fact]
+        public void UnreachableGatewayIsReportedAsAFailure()
+        {
+            AspNetHost.BeginRequest();
+            var settings = ConfigurationManager.AppSettings;
+            typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(settings, false);
+            string url = settings["CheckPCXmlApiUrl"];
+            settings["CheckPCXmlApiUrl"] = "http://127.0.0.1:9/xml/v1/request.api";
+            try
+            {
+                Assert.Equal(0, gateway.CreateCustomerProfile("chief@springfield.test", "Springfield PD", out string message, out string code));
+                Assert.Equal(0, gateway.CreateCustomerPaymentProfile(1001, "4111111111111111", "2030-12", "123", out message, out code));
+                Assert.False(gateway.UpdateCustomerProfile(new AnetApi.Schema.customerProfileMaskedType { customerProfileId = "1001" }, "billing@springfield.test"));
+                Assert.False(gateway.UpdateCustomerAddress(1001, "", "2 Oak Ave", "Chicago", "IL", "60601", "1002"));
+            }
+            finally
+            {
+                settings["CheckPCXmlApiUrl"] = url;
+            }
         }
 
         [Fact]
