@@ -86,6 +86,7 @@ namespace RALLETRO.Tests
         public void TwitterAccountTweetsUntilItsCredentialsAreMissing()
         {
             var (userID, profileID) = DatabaseFixture.NewProfile();
+            Assert.False(share.TwitterAutoShare(userID, "Road closed on Main St"));
             share.InsertTwitterData("twtoken", "twsecret", "springfieldpd", true, userID, userID, profileID);
             Assert.Equal("springfieldpd", share.GetTwitterDataByUserID(userID).Rows[0]["Twitter_UserName"]);
             share.SetDefaultTwitter(userID, false);

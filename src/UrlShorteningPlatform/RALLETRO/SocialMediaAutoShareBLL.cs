@@ -49,6 +49,7 @@ namespace RALLETRO
             }
             catch (Exception ex)
             {
+                fbprofileID = "";
             }
             return fbprofileID;
         }
@@ -72,7 +73,10 @@ namespace RALLETRO
             }
             catch (Exception ex)
             {
+                string errorMessage = "Error at method 'AddFacebookPagesData()' in SocialMediaAutoShareBLL.";
+                errorMessage += ex.Message;
 
+                throw new Exception(errorMessage);
             }
         }
 
@@ -143,7 +147,13 @@ namespace RALLETRO
                 result = client.Get("oauth/access_token", parameters);
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                string errorMessage = "Error at method 'GetExtendedAccessToken()' in SocialMediaAutoShareBLL.";
+                errorMessage += ex.Message;
+
+                throw new Exception(errorMessage);
+            }
             finally
             {
 
@@ -213,6 +223,8 @@ namespace RALLETRO
             string twitterSecret = ConfigurationManager.AppSettings.Get("TwitterConsumerSecret");
 
             DataTable dt = GetTwitterDataByUserID(appUserID);
+            if (dt.Rows.Count == 0)
+                return false;
 
             Twitter.TwitterCredentials.SetCredentials(dt.Rows[0]["TwitterAccessToken"].ToString(), dt.Rows[0]["TwitterPin"].ToString(), twitterKey, twitterSecret);
 
