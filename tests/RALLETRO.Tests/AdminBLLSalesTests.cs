@@ -165,6 +165,10 @@ namespace RALLETRO.Tests
             Has(accounts.Select("Order_ID=" + inMarch).Single(), "SalesPerson_Name,ReferBy_Name", "Ola Seller", "Eve Seller");
             admin.InsertAccountExportDetails(march, march, "admin1", "March");
             Assert.Equal(new[] { "Commission", "Accounts" }, Col(DataAccess.GetDataTable("SELECT Report_Type FROM T_ReportExports WHERE Exported_By='admin1' AND Start_Date=@march ORDER BY Export_ID", new { march }), "Report_Type"));
+
+            int noRateID = admin.CreateSalesPerson(0, "Nia Seller", "Nia", "Seller", "nia@example.test", "555", DateTime.Today, "", 0, null, null, "USPDhub");
+            new UtilitiesBLL().CreateCommissionReportForUser(userID, Order(userID, profileID, march, 12, salesPersonID: noRateID));
+            Assert.Equal("CreateCommissionReportForUser", DataAccess.ExecuteScalar("SELECT Method_Name FROM T_ErrorLog WHERE Error_Type='ERROR' ORDER BY ErrorLog_ID DESC LIMIT 1"));
         }
     }
 }

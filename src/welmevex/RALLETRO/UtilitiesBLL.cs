@@ -500,8 +500,11 @@ namespace RALLETRO
                     }
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                InBuiltDataBLL objInBuiltDataBLL = new InBuiltDataBLL();
+                objInBuiltDataBLL.ErrorHandling("ERROR", "UtilitiesBLL.cs", "CreateCommissionReportForUser", ex.Message, Convert.ToString(ex.StackTrace), Convert.ToString(ex.InnerException), Convert.ToString(ex.Data));
+            }
 
         }
 
