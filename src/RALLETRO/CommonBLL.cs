@@ -534,7 +534,7 @@ namespace RALLETRO
             string LogoFilePath = System.Web.HttpContext.Current.Server.MapPath("~") + "\\Upload\\Logos\\" + pProfileID + "\\" + sname;
          
             FileInfo fileinfo = new FileInfo(LogoFilePath);
-            if (File.Exists(LogoFilePath))
+            if (Path != "")
             {
                 if(fileinfo.Exists)
                 { 
@@ -1588,7 +1588,7 @@ namespace RALLETRO
             }
             string topDomain = hostName.Substring(tldPos + 1);  // uk  
             string[] d = topDomain.Split('.');
-            string dom = Convert.ToString(topDomain[0]);
+            string dom = Convert.ToString(d[0]);
             return dom;
         }
 
@@ -2009,8 +2009,8 @@ namespace RALLETRO
             DateTime userDate = DateTime.UtcNow;
 
             TimeZoneInfo tzUserDetails =TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
-            int hours = tzUserDetails.BaseUtcOffset.Hours;
-            int minutes = tzUserDetails.BaseUtcOffset.Minutes;
+            int hours = tzUserDetails.GetUtcOffset(userDate).Hours;
+            int minutes = tzUserDetails.GetUtcOffset(userDate).Minutes;
 
             userDate = userDate.AddHours(hours).AddMinutes(minutes);
 
@@ -2262,6 +2262,7 @@ namespace RALLETRO
                         System.Drawing.Image imgnail = img.GetThumbnailImage(newWidth, newHeight, null, IntPtr.Zero);
                         img.Dispose();
                         imgnail.Save(strFilesPath);
+                        imgnail.Dispose();
                     }
                 }
 
@@ -2415,6 +2416,7 @@ namespace RALLETRO
                 {
                     mailBody += s;
                 }
+                sr.Close();
 
                 string registeredAppName = "";
                 DataTable dt = WELMEVEXDAL.PrivateModuleDAL.GetAppDisplayName(pProfileID);
@@ -2708,6 +2710,7 @@ namespace RALLETRO
                         System.Drawing.Image imgnail = img.GetThumbnailImage(newWidth, newHeight, null, IntPtr.Zero);
                         img.Dispose();
                         imgnail.Save(strFilesPath);
+                        imgnail.Dispose();
                     }
                 }           
             }
@@ -2876,6 +2879,7 @@ namespace RALLETRO
                 {
                     mailBody += s;
                 }
+                sr.Close();
 
                 string registeredAppName = "";
                 DataTable dt = WELMEVEXDAL.PrivateModuleDAL.GetAppDisplayName(pProfileID);
@@ -3173,6 +3177,7 @@ namespace RALLETRO
                         System.Drawing.Image imgnail = img.GetThumbnailImage(newWidth, newHeight, null, IntPtr.Zero);
                         img.Dispose();
                         imgnail.Save(strFilesPath);
+                        imgnail.Dispose();
                     }
                 }
             }

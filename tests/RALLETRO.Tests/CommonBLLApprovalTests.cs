@@ -123,7 +123,7 @@ namespace RALLETRO.Tests
         public void DomainHelpersTakeTheSiteNameAndUnreachableLookupsReturnAsWritten()
         {
             AspNetHost.BeginRequest();
-            Assert.Equal(("uspdhubcom", "uspdhubcom", "u"), (common.CreateAdminDomain("https://admin.uspdhub.com/Login.aspx"), common.CreateDomainUrlString("http://www.uspdhub.com"),
+            Assert.Equal(("uspdhubcom", "uspdhubcom", "uspdhub"), (common.CreateAdminDomain("https://admin.uspdhub.com/Login.aspx"), common.CreateDomainUrlString("http://www.uspdhub.com"),
                 common.GetDomainUrlWithOut("http://www.uspdhub.com")));
             Assert.Null(common.GetLocation("203.0.113.9"));
             Assert.Equal("", common.GetAddressByLatitude_Longitude("39.80", "-89.64"));
@@ -142,7 +142,9 @@ namespace RALLETRO.Tests
             Assert.Equal("Mar 01 2026 09:30 AM to Mar 02 2026 (All day)", common.GetEventAdjustDate(new DateTime(2026, 3, 1, 9, 30, 0), new DateTime(2026, 3, 2)));
 
             var (_, profileID) = DatabaseFixture.NewProfile();
-            Assert.InRange(common.ConvertToUserTimeZone(profileID) - DateTime.UtcNow.AddHours(-8), TimeSpan.FromSeconds(-5), TimeSpan.FromSeconds(5));
+            Assert.InRange(common.ConvertToUserTimeZone(profileID) - TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "Pacific Standard Time"), TimeSpan.FromSeconds(-5), TimeSpan.FromSeconds(5));
+            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Time_ZoneId='AUS Eastern Standard Time' WHERE Profile_ID=@profileID", new { profileID });
+            Assert.InRange(common.ConvertToUserTimeZone(profileID) - TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "AUS Eastern Standard Time"), TimeSpan.FromSeconds(-5), TimeSpan.FromSeconds(5));
             DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Time_ZoneId='India Standard Time' WHERE Profile_ID=@profileID", new { profileID });
             Assert.InRange(common.ConvertToUserTimeZone(profileID) - DateTime.UtcNow.AddMinutes(330), TimeSpan.FromSeconds(-5), TimeSpan.FromSeconds(5));
             Assert.Equal(new DateTime(2026, 12, 10, 9, 0, 0), common.ConvertUserTimeZoneToPST(new DateTime(2026, 12, 10, 17, 0, 0)));
