@@ -41,24 +41,25 @@ namespace RALLETRO.Tests
             var (userID, profileID) = DatabaseFixture.NewProfile("Metro PD");
             new ezSmartSiteWizard().InsertBusinessDescription(profileID, "<p>Welcome</p>", "12", "1999", "", "", "<p>About us</p>", "");
             new CommonBLL().InsertUserCustomModules(profileID, userID, userID, 0, "AppIcons/about.png", "Who We Are", true, DateTime.Now, DateTime.Now, DateTime.Now.AddYears(1), "", false, "AboutUs", "Free");
-            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Package_Number=5, Year_Established=1, PrimaryImage_Flag=1, Facebook_Link='https://fb.test/metro' WHERE Profile_ID=@profileID;"
+            DataAccess.ExecuteNonQuery("UPDATE T_Profiles SET Package_Number=5, Year_Established=1, PrimaryImage_Flag=1, Facebook_Link='https://fb.test/metro', Profile_StreetAddress1='1 O''Hare Way', Profile_City='Coeur d''Alene' WHERE Profile_ID=@profileID;"
                 + " INSERT INTO T_MobileAppSettings (User_ID, M_SettingValue) VALUES (@userID, \"<SubTools><Tools BName='True' Logo='True' Address='True' City='True' State='True' Country='True' ZipCode='True'"
                 + " PhoneNumber='True' AboutUs='True' Updates='False' Social='True' Coupons='False' Photos='True' Events='False' IsBulletins='False' IsContatUs='False' IsPhotoCapture='False' IsWebLinks='True' IsGeoLocation='False' /></SubTools>\");"
                 + " INSERT INTO T_ProfilePhotos (Profile_ID, Photo_Num, Image_OrderNo, Photo_image_path, Photo_Desc, Photo_Prime_Flag) VALUES (@profileID, 1, 1, 'front.jpg', 'Front desk', 0), (@profileID, 2, 2, 'team.jpg', 'Our team', 1);"
-                + " INSERT INTO T_WebLinks (Profile_ID, Link_Title, Link_Url) VALUES (@profileID, 'City Hall', 'https://city.test')", new { userID, profileID });
+                + " INSERT INTO T_WebLinks (Profile_ID, Link_Title, Link_Url) VALUES (@profileID, 'City Hall', 'https://city.test/?a=1&b=2')", new { userID, profileID });
 
             Assert.Equal("<p>Welcome</p>", bll.HomeTabDetails($"{profileID}"));
             Assert.Equal("<p>About us</p>", bll.GetAboutUsDetails($"{profileID}"));
             XElement tools = XElement.Parse(bll.GetSelectedTools($"{profileID}", "32"));
             Assert.Equal(new[] { "True", "True", "12", $"http://localhost/ralletro/Upload/Photos/{profileID}/team.jpg" },
                 new[] { "IsHomeImage", "IsYearEst", "NoOfEmps", "HomeImage" }.Select(a => (string)tools.Element("Tools").Attribute(a)));
+            Assert.Equal(("1 O Hare Way", "Coeur d Alene"), ((string)tools.Element("Tools").Attribute("P_Address"), (string)tools.Element("Tools").Attribute("P_City")));
             Assert.Equal(new[] { "HomeTab", "AboutUsTab", "MediaTab", "WebLinksTab", "SocialTab" }, tools.Elements("Tab").Select(t => (string)t.Attribute("ID")));
             XElement about = tools.Elements("Tab").Single(t => (string)t.Attribute("ID") == "AboutUsTab");
             Assert.Equal(("Who We Are", "http://localhost/ralletro/Upload/ProfileTabIcons/32/about_n_32.png"), ((string)about.Attribute("Name"), (string)about.Attribute("Icon")));
 
             Assert.Equal(new[] { "Our team", "Front desk" }, Attr(bll.GetAllPhotosByProfileID($"{profileID}"), "Caption"));
             Assert.Equal("https://fb.test/metro", (string)XElement.Parse(bll.GetSocilMedialinks($"{profileID}")).Element("Links").Attribute("FBProfileURL"));
-            Assert.Equal(new[] { "https://city.test" }, Attr(bll.GetWebLinks($"{profileID}"), "URL"));
+            Assert.Equal(new[] { "https://city.test/?a=1&b=2" }, Attr(bll.GetWebLinks($"{profileID}"), "URL"));
         }
 
         [Fact]

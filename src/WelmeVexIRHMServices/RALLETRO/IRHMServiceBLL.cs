@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Configuration;
+using System.Security;
 using System.Xml.Linq;
 using WELMEVEXDAL;
 
@@ -120,6 +121,8 @@ namespace RALLETRO
             string sAddress = string.Empty;
             bool showBulletins = false;
             DataTable dtBpdetails = IRHMServiceDAL.GetProfiledetailsByBCode(string.Empty, Convert.ToInt32(pProfileID), "2", "0.0", "0.0", "0");
+            if (dtBpdetails.Rows.Count == 0)
+                return strSelectedToolsList;
             if (Convert.ToString(dtBpdetails.Rows[0]["Profile_StreetAddress2"]) == string.Empty)
                 sAddress = Convert.ToString(dtBpdetails.Rows[0]["Profile_StreetAddress1"]);
             else
@@ -134,8 +137,8 @@ namespace RALLETRO
             }
 
             string strProfileData = " P_PName='" + ReplaceSpecialCharacter(Convert.ToString(dtBpdetails.Rows[0]["Profile_name"])) + "' P_BName='" + ReplaceSpecialCharacter(Convert.ToString(dtBpdetails.Rows[0]["Profile_displayname"])) +
-                    "' P_Address='" + sAddress + "' P_MobileNumber='" + Convert.ToString(dtBpdetails.Rows[0]["Mobile_Number"]) +
-                    "' P_City='" + Convert.ToString(dtBpdetails.Rows[0]["Profile_City"]) + "' P_State='" + Convert.ToString(dtBpdetails.Rows[0]["Profile_State"]) + "' P_Zipcode='" + Convert.ToString(dtBpdetails.Rows[0]["Profile_Zipcode"]) + "' P_Country='" + Convert.ToString(dtBpdetails.Rows[0]["Profile_County"]) +
+                    "' P_Address='" + ReplaceSpecialCharacter(sAddress) + "' P_MobileNumber='" + Convert.ToString(dtBpdetails.Rows[0]["Mobile_Number"]) +
+                    "' P_City='" + ReplaceSpecialCharacter(Convert.ToString(dtBpdetails.Rows[0]["Profile_City"])) + "' P_State='" + Convert.ToString(dtBpdetails.Rows[0]["Profile_State"]) + "' P_Zipcode='" + Convert.ToString(dtBpdetails.Rows[0]["Profile_Zipcode"]) + "' P_Country='" + Convert.ToString(dtBpdetails.Rows[0]["Profile_County"]) +
                     "' P_Latitude='" + Convert.ToString(dtBpdetails.Rows[0]["latitude1"]) + "' P_Longitude='" + Convert.ToString(dtBpdetails.Rows[0]["longitude1"]) + "' P_AlternatePhone='" + Convert.ToString(dtBpdetails.Rows[0]["Alternate_Phone"]) + "' " + HomeTabSettings(Convert.ToInt32(dtBpdetails.Rows[0]["Profile_ID"])) + " ";
 
             string strToolsSettings = GetSelectedToolsSettings(Convert.ToInt32(dtBpdetails.Rows[0]["User_ID"]), showBulletins);
@@ -232,6 +235,8 @@ namespace RALLETRO
         {
             string strUpdateDetails = string.Empty;
             DataTable dt = BusinessUpdatesDAL.UpdateBusinessUpdateDetails(Convert.ToInt32(pUpdateID));
+            if (dt.Rows.Count == 0)
+                return strUpdateDetails;
             string check = "<script language=\"javascript\" type=\"text/javascript\" src=\"/B1D671CF-E532-4481-99AA-19F420D90332/netdefender/hui/ndhui.js?0=0&amp;0=0&amp;0=0\"></script>";
             string check1 = "<script language=javascript type=text/javascript src=\"/b1d671cf-e532-4481-99aa-19f420d90332/netdefender/hui/ndhui.js?0=0&amp;0=0&amp;0=0\"></script>";
 
@@ -421,8 +426,8 @@ namespace RALLETRO
             DataTable dt = BusinessDAL.Getprofiledescription(Convert.ToInt32(pProfileID));
             if (dt.Rows.Count > 0)
             {
-                sSetLinks = "<Links FBProfileURL='" + Convert.ToString(dt.Rows[0]["Facebook_Link"]) + "' FBFanPageURL='" + Convert.ToString(dt.Rows[0]["Facebook_Fanpage"]) +
-                    "' LinkedinURL='" + Convert.ToString(dt.Rows[0]["LinkedIn_Link"]) + "' TwitterURL='" + Convert.ToString(dt.Rows[0]["Twitter_Link"]) + "' />";
+                sSetLinks = "<Links FBProfileURL='" + SecurityElement.Escape(Convert.ToString(dt.Rows[0]["Facebook_Link"])) + "' FBFanPageURL='" + SecurityElement.Escape(Convert.ToString(dt.Rows[0]["Facebook_Fanpage"])) +
+                    "' LinkedinURL='" + SecurityElement.Escape(Convert.ToString(dt.Rows[0]["LinkedIn_Link"])) + "' TwitterURL='" + SecurityElement.Escape(Convert.ToString(dt.Rows[0]["Twitter_Link"])) + "' />";
             }
             else
             {
@@ -445,7 +450,7 @@ namespace RALLETRO
             inputString = System.Text.RegularExpressions.Regex.Replace(inputString, @"<[^>]*>", String.Empty);
             inputString = inputString.Replace("'", " ");
 
-            if (!inputString.Contains("&amp;"))
+            if (inputString.Contains("&"))
             {
                 inputString = inputString.Replace("&", "&amp;");
                 inputString = inputString.Replace("&amp;amp;", "&amp;");
@@ -836,6 +841,8 @@ namespace RALLETRO
         public string GetBulletinHtmlStringByID(int pBulletinID)
         {
             DataTable dt = BulletinDAL.GetBulletinDetailsByID(Convert.ToInt32(pBulletinID));
+            if (dt.Rows.Count == 0)
+                return string.Empty;
             string strBulletinHtmlString = BuildHeader().Replace("#BuildHtmlForForm#", Convert.ToString(dt.Rows[0]["Bulletin_HTML"]));
             strBulletinHtmlString = strBulletinHtmlString.Replace("margin-left:20px;", "margin-left:0px;");
             strBulletinHtmlString = strBulletinHtmlString.Replace("margin-left: 20px;", "margin-left: 0px;");
@@ -854,7 +861,7 @@ namespace RALLETRO
             DataTable dt = BusinessDAL.GetWebLinks(Convert.ToInt32(pProfileID));
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                strWebLinks += "<Link Name='" + Convert.ToString(dt.Rows[i]["Link_Title"]) + "' URL='" + Convert.ToString(dt.Rows[i]["Link_Url"]) + "' />";
+                strWebLinks += "<Link Name='" + ReplaceSpecialCharacter(Convert.ToString(dt.Rows[i]["Link_Title"])) + "' URL='" + SecurityElement.Escape(Convert.ToString(dt.Rows[i]["Link_Url"])) + "' />";
             }
             strWebLinks = "<WebLinks>" + strWebLinks + "</WebLinks>";
             return strWebLinks;
