@@ -41,7 +41,7 @@ namespace RALLETRO
             string shareurl = rootpath + "/OnlineBulletin.aspx";
 
 
-            shareurl = shareurl + "?BLID=" + EncryptDecrypt.DESEncrypt(Convert.ToString(bulletinId).ToString()).Replace("=", "irhmalli").Replace("+", "irhPASS");
+            shareurl = shareurl + "?BLID=" + EncryptDecrypt.DESEncrypt(Convert.ToString(bulletinId)).Replace("=", "irhmalli").Replace("+", "irhPASS");
 
             shareurl = objCommon.longurlToshorturl(shareurl);
 
@@ -114,7 +114,7 @@ namespace RALLETRO
             {
                 string rootpath = objCommon.GetConfigSettings(System.Convert.ToString(pProfileID), "Paths", "RootPath");
                 string shareurl = rootpath + "/OnlineBulletin.aspx";
-                shareurl = shareurl + "?BLID=" + EncryptDecrypt.DESEncrypt(Convert.ToString(BulletinID).ToString()).Replace("=", "irhmalli").Replace("+", "irhPASS");
+                shareurl = shareurl + "?BLID=" + EncryptDecrypt.DESEncrypt(Convert.ToString(BulletinID)).Replace("=", "irhmalli").Replace("+", "irhPASS");
                 shareurl = objCommon.longurlToshorturl(shareurl);
                 CommonDAL.UpdateShortenURl(BulletinID, shareurl, "BULLETINS");
                 
