@@ -6,7 +6,7 @@ namespace RALLETRO
     public class MobileAppSettings
     {
         /// <summary>
-        /// Static: CommonBLL calls it on the class (MobileAppSettings.GetMobileAppSetting(userID))
+        /// The mobile app settings that the user saved
         /// </summary>
         public static DataTable GetMobileAppSetting(int userID)
         {

@@ -14,7 +14,7 @@ namespace RALLETRO.Tests
         private static string[] Col(DataTable dt, string name) => dt.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[name])).ToArray();
 
         /// <summary>
-        /// An app button of the profile, as the app-button jobs make them
+        /// An app button of the profile, as the manage-buttons page makes them
         /// </summary>
         private static int NewButton(int userID, int profileID, string buttonType)
         {
