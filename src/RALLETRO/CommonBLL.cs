@@ -2009,8 +2009,9 @@ namespace RALLETRO
             DateTime userDate = DateTime.UtcNow;
 
             TimeZoneInfo tzUserDetails =TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
-            int hours = tzUserDetails.GetUtcOffset(userDate).Hours;
-            int minutes = tzUserDetails.GetUtcOffset(userDate).Minutes;
+            TimeSpan userOffset = tzUserDetails.GetUtcOffset(userDate);
+            int hours = userOffset.Hours;
+            int minutes = userOffset.Minutes;
 
             userDate = userDate.AddHours(hours).AddMinutes(minutes);
 
